@@ -1,0 +1,86 @@
+namespace MIDEVO.Framework.Common.EtherCAT.Hongke
+{
+    /// <summary>
+    /// Passes each ICifx call to the remote service and returns its status code unchanged.
+    /// </summary>
+    public class WcfCifx : ICifx
+    {
+        IWcfCifxService _plcClient;
+        public WcfCifx()
+        {
+            // Uses the fixed client configuration name from the parameterless constructor.
+            _plcClient = new WcfCifxServiceClient();
+        }
+
+        #region ICifx 成员
+
+        public uint ChannelIOWrite(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, byte[] pvData, uint ulTimeout)
+        {
+            uint ret = 0;
+            ret =_plcClient.ChannelIOWrite(hChannel, ulAreaNumber, ulOffset, ulDataLen, pvData, ulTimeout);
+            return ret;
+        }
+
+        public uint ChannelIORead(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, ref byte[] pvData, uint ulTimeout)
+        {
+            uint ret = 0;
+            ret = _plcClient.ChannelIORead(hChannel, ulAreaNumber, ulOffset, ulDataLen, ref pvData, ulTimeout);
+            return ret;
+        }
+
+        public uint DriverGetErrorDescription(uint lError, byte[] szBuffer, uint ulBufferLen)
+        {
+            uint ret = 0;
+            ret = _plcClient.DriverGetErrorDescription(lError, szBuffer, ulBufferLen);
+            return ret;
+        }
+
+        #endregion
+    }
+
+    public class WcfCifxServiceClient : Torrozo.Core.WCF.ServiceClientWrapper<IWcfCifxService>, IWcfCifxService
+    {
+        public WcfCifxServiceClient(string configName)
+            : base(configName, "WcfCifxService")
+        {
+
+        }
+        /// <summary>
+        /// Endpoint configuration name is fixed; use the other constructor to pick a different one.
+        /// </summary>
+        public WcfCifxServiceClient():
+            base("Client_IWcfCifxService", "WcfCifxService")
+        {
+
+        }
+        #region IWcfCifxService Member
+
+        public uint ChannelIOWrite(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, byte[] pvData, uint ulTimeout)
+        {
+            uint result = 0;
+            Invoke(svc => { result = svc.ChannelIOWrite(hChannel, ulAreaNumber, ulOffset, ulDataLen, pvData, ulTimeout); });
+            return result;
+        }
+
+        public uint ChannelIORead(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, ref byte[] pvData, uint ulTimeout)
+        {
+            uint result = 0;
+            // A lambda cannot capture a ref parameter, so the call goes through this local. The
+            // service gets this 1024-byte array, not the caller's.
+            byte[] temp = new byte[1024];
+            Invoke(svc => { result = svc.ChannelIORead(hChannel, ulAreaNumber, ulOffset, ulDataLen, ref temp, ulTimeout); });
+            // The caller's array is replaced by the service's result, not filled in place.
+            pvData = temp;
+            return result;
+        }
+
+        public uint DriverGetErrorDescription(uint lError, byte[] szBuffer, uint ulBufferLen)
+        {
+            uint result = 0;
+            Invoke(svc => { result = svc.DriverGetErrorDescription(lError, szBuffer, ulBufferLen); });
+            return result;
+        }
+
+        #endregion
+    }  
+}

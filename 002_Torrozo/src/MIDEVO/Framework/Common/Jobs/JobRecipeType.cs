@@ -1,0 +1,14 @@
+namespace MIDEVO.Framework.Common.Jobs
+{
+    // Job Recipe Type
+    public enum JobRecipeType
+    {
+        PreLotClean,
+
+        Process,
+
+        WTWClean,
+
+        PostLotClean,
+    }
+}

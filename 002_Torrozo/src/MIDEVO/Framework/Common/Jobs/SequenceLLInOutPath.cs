@@ -1,0 +1,11 @@
+namespace MIDEVO.Framework.Common.Jobs
+{
+    public enum SequenceLLInOutPath
+    {
+        AInBOut,
+        BInAOut,
+        DInDOut,
+        AInAOut,
+        BInBOut
+    }
+}

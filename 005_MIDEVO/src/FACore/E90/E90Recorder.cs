@@ -1,0 +1,3 @@
+namespace FACore.E90
+{
+}
