@@ -2,9 +2,7 @@ using System;
 using System.Runtime.Serialization;
 using Torrozo.Core.RT.SCCore;
 using MIDEVO.Framework.Common.CommonData;
-using MIDEVO.Framework.Common.DBCore.ComponentConfig;
 using MIDEVO.Framework.Common.Equipment;
-using MIDEVO.Framework.Common.Global;
 
 namespace Torrozo.Core.Common.DeviceData
 {

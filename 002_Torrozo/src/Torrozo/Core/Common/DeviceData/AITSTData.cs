@@ -2,10 +2,8 @@ using System;
 using System.Runtime.Serialization;
 using Torrozo.Core.RT.SCCore;
 using MIDEVO.Framework.Common.CommonData;
-using MIDEVO.Framework.Common.DBCore.ComponentConfig;
 using Torrozo.Core.Common;
 using MIDEVO.Framework.Common.Equipment;
-using MIDEVO.Framework.Common.Global;
 
 namespace Torrozo.Core.Common.DeviceData
 {

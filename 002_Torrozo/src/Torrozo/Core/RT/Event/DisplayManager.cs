@@ -5,7 +5,6 @@ using System.Xml;
 using Torrozo.Core.RT.Log;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.RT.DataCenter;
-using Torrozo.Core.Utilities;
 using Torrozo.Core.Util;
 using Torrozo.Common.Util;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 using MIDEVO.Framework.Common.CommonData;
-using MIDEVO.Framework.Common.FAServices.E39s;
 
 namespace MIDEVO.Framework.Common.FAServices.E94s
 {
