@@ -1,10 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using MIDEVO.Framework.Common.RecipeCenter;
+using MIDEVO.Framework.Common.Torrozo.Core.RT.EMS;
+using MIDEVO.Framework.RT.Core.Managers.PDS;
 using Mono.Unix;
 using Mono.Unix.Native;
 using Torrozo.Common.Util;
+using Torrozo.Core.RT.DBCore;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Log;
 using Torrozo.Core.RT.SCCore;
+using Torrozo.Core.Util;
 using VenusCommon;
 
 namespace Torrozo.RT
@@ -15,6 +22,18 @@ namespace Torrozo.RT
     /// </summary>
     public static class Program
     {
+        private static PeriodicJob _maintainerJob;
+
+        /// <summary>
+        /// Per-run gas and energy statistics of each installed PM.
+        /// </summary>
+        public static Dictionary<string, ProcessDataStatManager> ProcessDataStats { get; } = new Dictionary<string, ProcessDataStatManager>();
+
+        /// <summary>
+        /// The coating, preset and process maintenance plans of each installed PM.
+        /// </summary>
+        public static List<IMaintainer> Maintainers { get; } = new List<IMaintainer>();
+
         public static int Main(string[] args)
         {
             Start();
@@ -32,15 +51,54 @@ namespace Torrozo.RT
             LOG.Write("RT starting in " + PathManager.GetAppDir());
             SystemConfigManager.Instance.Initialize(cfgDir + "System.xml");
 
+            DB.Initialize(cfgDir + "Schema.sql");
+            DataRecorder.Instance.Initialize(SC.GetValue<int>("System.DB.RecordInterval"));
+
             DisplayManager.Instance.Initialize();
             LogDefineManager.Initialize(cfgDir + "LogDefine.json");
             LeakCheckResultManager.Instance.Initialize("PM1");
+            RecipeEditManager.Instance.Initialize();
+
+            foreach (string pm in new[] { "PM1", "PM2" }.Where(m => SC.GetValue<bool>($"System.SetUp.Is{m}Installed")))
+            {
+                ProcessDataStats[pm] = new ProcessDataStatManager(pm);
+                CreateMaintainers(pm);
+            }
+            _maintainerJob = new PeriodicJob(1000, () => { Maintainers.ForEach(m => m.Monitor()); return true; }, "Maintainers", true);
 
             LOG.Write("RT started");
         }
 
+        /// <summary>
+        /// One plan of each kind for the module, with one item, thresholds from PM.Maintenance.
+        /// </summary>
+        private static void CreateMaintainers(string module)
+        {
+            foreach (string type in new[] { "Coating", "Preset", "Process" })
+            {
+                var items = new MaintainerItemCollection();
+                items.AddMaintainerItem(new MaintainerItem(new MaintainerItemConfigInfo(type, "Maintain", $"{module}.{type}", 1, $"{type} maintenance of {module}", "")));
+                double threshold = SC.GetValue<double>($"{module}.Maintenance.{type}Threshold");
+                DateTime start = DateTime.Now;
+                switch (type)
+                {
+                    case "Coating":
+                        Maintainers.Add(new CoatingMaintainer(items, type, module, 1, $"Coating of {module}", true, start, threshold, TimeUnit.Hours));
+                        break;
+                    case "Preset":
+                        Maintainers.Add(new PresetMaintainer(items, type, module, 2, $"Calendar maintenance of {module}", true, start, threshold, TimeUnit.Hours));
+                        break;
+                    default:
+                        Maintainers.Add(new ProcessMaintainer(items, type, module, 3, $"Process time of {module}", true, start, threshold, TimeUnit.Hours));
+                        break;
+                }
+            }
+        }
+
         public static void Stop()
         {
+            _maintainerJob?.Stop();
+            DataRecorder.Instance.Terminate();
             LOG.Write("RT stopped");
         }
     }

@@ -9,6 +9,7 @@ using Torrozo.Common.Util;
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Log;
+using Torrozo.Core.RT.OperationCenter;
 using Torrozo.Core.RT.Routine;
 using Torrozo.Core.RT.Tolerance;
 using Venus_Core;
@@ -110,6 +111,21 @@ namespace Torrozo.Tests
             {
                 Runner.Start(1, () => true, firstDone, 20).End(2, second, () => true, 100);
             }
+        }
+
+        [Fact]
+        public void RecipeEditStepsMoveByOperationsAndArePublished()
+        {
+            var steps = new List<Tuple<string, int>> { Tuple.Create("Heat", 0), Tuple.Create("Grow", 1), Tuple.Create("Cool", 2) };
+
+            Assert.True(OP.DoOperation("SetRecipeSteps", steps));
+            Assert.True(OP.DoOperation("SetCurrentStepName", Tuple.Create("Grow", 1)));
+            Assert.True(OP.DoOperation("SetNextStep"));
+
+            Assert.Equal("Cool", DATA.Poll("RecipeEdit.CurrentStepName"));
+            Assert.Equal(false, DATA.Poll("RecipeEdit.IsEnableNext"));
+            Assert.True(OP.DoOperation("SetPreviousStep"));
+            Assert.Equal(1, DATA.Poll("RecipeEdit.CurrentStepID"));
         }
 
         internal static string ReadLog()

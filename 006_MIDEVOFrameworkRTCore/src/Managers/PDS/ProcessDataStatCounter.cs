@@ -30,7 +30,7 @@ namespace MIDEVO.Framework.RT.Core.Managers.PDS
             _dataFilter = filter;
             // By default the run line and the vent line are both summed, so gas sent to vent is
             // counted as consumed too.
-            DataPath = new[] { module + ".GasRealTimeFlow." + name + "_Run.FeedBack", module + ".GasRealTimeFlow." + name + "_Vent.FeedBack" };
+            DataPath = new[] { module + ".Flow." + name + "_Run.FeedBack", module + ".Flow." + name + "_Vent.FeedBack" };
         }
 
         /// <summary>

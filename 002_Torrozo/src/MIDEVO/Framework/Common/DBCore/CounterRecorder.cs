@@ -1,4 +1,3 @@
-using Torrozo.Core.CommonLibrary;
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.DBCore;
 using Torrozo.Core.RT.Log;

@@ -111,7 +111,7 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
 
         /// <summary>
         /// One row sets the value and the remaining time; no row inserts the module with the
-        /// current _value.
+        /// current _value and counts the remaining time from it.
         /// </summary>
         private void UpdateValue()
         {
@@ -136,6 +136,7 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
                     sql =
                         $"INSERT INTO \"runtime_data2\" ( \"Module\", \"Process_Seconds\")VALUES ('{_info.Module?.Replace("'", "''")}',{_value});";
                     DB.ExecuteNonQuery(sql, true);
+                    _valueElapsed = _threshold - _value;
                 }
             }
         }
