@@ -42,9 +42,8 @@ namespace MIDEVO.Framework.Common.SCCore
         public void SetValue(string key, object value, string type)
         {
             string keyWithSV = key;
-            // The module key is taken as the first three characters of the key, so keys shorter
-            // than three characters throw here.
-            var indexName = keyWithSV.ToString().Substring(0, 3);
+            // The module key is the key's first part, the module name SetConfigMap registers.
+            var indexName = keyWithSV.ToString().Split('.')[0];
             // check contains keyWithSV
             if (_TwincatConfigs.Keys.Contains(keyWithSV + ".SV"))
             {

@@ -324,7 +324,7 @@ namespace MIDEVO.Framework.Common.Twincat
                 {
                     // Same handle checks as WriteValue, but the type passed in decides how ReadAny
                     // decodes the value.
-                    LOG.Write(eEvent.ERR_TWINCAT, "System", new string[] { "Twincat write variable " + name + " error " + ex.Message });
+                    LOG.Write(eEvent.ERR_TWINCAT, "System", new string[] { "Twincat read variable " + name + " error " + ex.Message });
                     return (false, null);
                 }
             }

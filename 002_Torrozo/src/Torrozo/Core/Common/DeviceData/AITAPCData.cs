@@ -1,7 +1,5 @@
 using Torrozo.Core.RT.Device;
 using MIDEVO.Framework.Common.CommonData;
-using MIDEVO.Framework.Common.Device;
-using MIDEVO.Framework.Common.Device.Bases;
 using System;
 using System.Runtime.Serialization;
 

@@ -3,9 +3,6 @@ using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.IOCore;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.Util;
-using MIDEVO.Framework.Common.Device;
-using MIDEVO.Framework.Common.Device.Bases;
-using MIDEVO.Framework.Common.Event;
 using System;
 using System.Runtime.Serialization;
 

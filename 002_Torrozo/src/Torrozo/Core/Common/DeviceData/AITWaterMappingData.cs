@@ -3,8 +3,6 @@ using System;
 using Torrozo.Core.RT.IOCore;
 
 using MIDEVO.Framework.Common.CommonData;
-using MIDEVO.Framework.Common.Device;
-using MIDEVO.Framework.Common.Device.Bases;
 using System.Runtime.Serialization;
 
 namespace Torrozo.Core.Common.DeviceData

@@ -1,6 +1,5 @@
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.Util;
-using Torrozo.Core.RT.Device.Unit;
 using Torrozo.Core.RT.IOCore;
 
 namespace MIDEVO.Framework.RT.Core.IoProviders
