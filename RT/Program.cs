@@ -1,10 +1,14 @@
 using System;
 using Mono.Unix;
 using Mono.Unix.Native;
+using MIDEVO.Framework.Common.Alarms;
+using MIDEVO.Framework.Common.OperationCenter;
 using Torrozo.Common.Util;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Log;
+using Torrozo.Core.RT.ParameterCenter;
 using Torrozo.Core.RT.SCCore;
+using Torrozo.Core.WCF;
 using VenusCommon;
 
 namespace Torrozo.RT
@@ -36,11 +40,16 @@ namespace Torrozo.RT
             LogDefineManager.Initialize(cfgDir + "LogDefine.json");
             LeakCheckResultManager.Instance.Initialize("PM1");
 
+            WcfServiceManager.Instance.Initialize(typeof(InvokeService));
+            ParameterFileManager.Instance.Initialize(new DefaultParameterFileContext(), true);
+            AlarmDefineFileManager.Instance.Initialize();
+
             LOG.Write("RT started");
         }
 
         public static void Stop()
         {
+            WcfServiceManager.Instance.Terminate();
             LOG.Write("RT stopped");
         }
     }

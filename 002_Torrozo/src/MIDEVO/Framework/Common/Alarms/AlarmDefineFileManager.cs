@@ -35,6 +35,8 @@ namespace MIDEVO.Framework.Common.Alarms
 
         public void Initialize()
         {
+            AlarmTables = new Dictionary<int, Dictionary<int, AlarmDefine>>();
+            InitAlarmTable();
             CreateWCFChanel();
         }
 

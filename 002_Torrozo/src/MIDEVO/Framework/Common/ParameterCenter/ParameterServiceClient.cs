@@ -4,6 +4,7 @@ using System.ServiceModel;
 using Torrozo.Core.WCF;
 using MIDEVO.Framework.Common.Equipment;
 using MIDEVO.Framework.Common.CommonData;
+using FileNodeItem = MIDEVO.Framework.Common.RecipeCenter.RecipeFileNode;
 
 
 

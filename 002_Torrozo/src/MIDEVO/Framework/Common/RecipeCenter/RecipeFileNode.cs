@@ -38,11 +38,8 @@ namespace MIDEVO.Framework.Common.RecipeCenter
         [DataMember]
         public string PrefixPath { get; set; }
 
-        /// <summary>
-        /// Private, but still serialized as a data member.
-        /// </summary>
         [DataMember]
-        private string Creator { get; set; }
+        public string Creator { get; set; }
 
         [DataMember]
         public string Revisor { get; set; }

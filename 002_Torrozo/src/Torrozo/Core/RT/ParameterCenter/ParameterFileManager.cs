@@ -18,6 +18,7 @@ using MIDEVO.Framework.Common.CommonData;
 using MIDEVO.Framework.Common.ParameterCenter;
 using MIDEVO.Framework.Common.Properties;
 using MIDEVO.Framework.Common.RecipeCenter;
+using FileNodeItem = MIDEVO.Framework.Common.RecipeCenter.RecipeFileNode;
 
 namespace Torrozo.Core.RT.ParameterCenter
 {
@@ -237,6 +238,7 @@ namespace Torrozo.Core.RT.ParameterCenter
         /// <summary>
         /// chamberId must be "chamber\type", and the split is outside the try. A file that cannot
         /// be loaded or parsed returns false with the message as its reason and is not rewritten.
+        /// Otherwise the reasons are its errors against the chamber's schema.
         /// </summary>
         public bool CheckParameter(string chamberId, string parameterName, out List<string> reasons)
         {
@@ -262,6 +264,7 @@ namespace Torrozo.Core.RT.ParameterCenter
                 LOG.Write(e);
                 return false;
             }
+            ValidateParameter(chamberId, parameterName, strContent, out reasons);
             var xn = doc.SelectSingleNode("Torrozo/TableParameterData") as XmlElement;
             bool result = reasons.Count == 0;
             if (result)
@@ -903,8 +906,8 @@ namespace Torrozo.Core.RT.ParameterCenter
                             }
 
                             doc.LoadXml(strContent);
-                            var nodes = doc.SelectNodes("Torrozo/TableRecipeData/Module[@Name='" + type + "']/Step");
-                            var config = doc.SelectNodes("Torrozo/TableRecipeData/Config")[0];
+                            var nodes = doc.SelectNodes("Torrozo/TableParameterData/Module[@Name='" + type + "']/Step");
+                            var config = doc.SelectNodes("Torrozo/TableParameterData/Config")[0];
                             switch (type)
                             {
                                 case "WaferFlow":
@@ -983,7 +986,7 @@ namespace Torrozo.Core.RT.ParameterCenter
                                                     var cotrecipeContent = LoadParameter(_chamberId + "\\" + moduleName, ProcessName, false);
                                                     if (string.IsNullOrEmpty(cotrecipeContent)) continue;
                                                     cotDoc.LoadXml(cotrecipeContent);
-                                                    var cotconfig = cotDoc.SelectNodes("Torrozo/TableRecipeData/Config")[0];
+                                                    var cotconfig = cotDoc.SelectNodes("Torrozo/TableParameterData/Config")[0];
                                                     //检查工艺管路
                                                     var cotPumpRecipe = cotconfig.Attributes["COTPumpRecipe"]?.Value;
                                                     if (!string.IsNullOrEmpty(cotPumpRecipe))
@@ -1192,7 +1195,7 @@ namespace Torrozo.Core.RT.ParameterCenter
         }
 
         /// <summary>
-        /// Both sides are made absolute and end in exactly one backslash before the prefix test, so
+        /// Both sides are made absolute and end in exactly one separator before the prefix test, so
         /// ".." segments are resolved first. A sibling such as "C:\P2\x" does not pass for base
         /// "C:\P", because "C:\P2\x\" does not start with "C:\P\". The base itself passes, case is
         /// ignored, an empty base means the current directory, and the unnormalized path is
@@ -1200,8 +1203,8 @@ namespace Torrozo.Core.RT.ParameterCenter
         /// </summary>
         private static string EnsurePathInBase(string baseDir, string path)
         {
-            var basePath = Path.GetFullPath(string.IsNullOrEmpty(baseDir) ? "." : baseDir).TrimEnd('\\', '/') + "\\";
-            var fullPath = Path.GetFullPath(path).TrimEnd('\\', '/') + "\\";
+            var basePath = Path.GetFullPath(string.IsNullOrEmpty(baseDir) ? "." : baseDir).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
+            var fullPath = Path.GetFullPath(path).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
             if (!fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
                 throw new ArgumentException("Path is outside the parameter folder: " + path);
             return path;
@@ -1674,8 +1677,8 @@ namespace Torrozo.Core.RT.ParameterCenter
         {
             try
             {
-                // Searches the folder from PathManager.GetRecipeDir through all subfolders.
-                var parameterpath = EnsurePathInBase(PathManager.GetRecipeDir(), PathManager.GetRecipeDir() + chamberId + "\\");
+                // Searches the chamber's parameter folder through all subfolders.
+                var parameterpath = getParameterDirPath(chamberId);
                 var dir = new DirectoryInfo(parameterpath);
                 var files = dir.GetFiles("*.rcp", SearchOption.AllDirectories);
                 XmlDocument xmlDocument = new XmlDocument();
@@ -1690,8 +1693,8 @@ namespace Torrozo.Core.RT.ParameterCenter
                     xmlDocument.Load(file.FullName);
                     // The barcode is placed inside a quoted XPath literal, so a barcode holding an
                     // apostrophe makes the expression invalid; the catch logs it and the result is
-                    // empty. The match requires TableParameterData as the document root.
-                    if (xmlDocument.SelectSingleNode(string.Format("/TableParameterData[@Barcode='{0}']", barcode))!=null)
+                    // empty. The match is on the Barcode of Torrozo/TableParameterData.
+                    if (xmlDocument.SelectSingleNode(string.Format("/Torrozo/TableParameterData[@Barcode='{0}']", barcode))!=null)
                     {
                         // Returns the path relative to the chamber folder without extension, e.g.
                         // "Sub\X".
@@ -1736,13 +1739,12 @@ namespace Torrozo.Core.RT.ParameterCenter
             {
                 string fullName = file.FullName.Substring(dirLength).TrimStart('\\');
                 FileNodeItem tempFileNode = new FileNodeItem();
-                // Name and FullPath are the bare file name without ".rcp"; the subfolder part is
-                // not kept.
+                // Name is the bare file name without ".rcp"; FullPath keeps the subfolder part.
                 tempFileNode.Name = file.Name.Replace(".rcp", "");
-                tempFileNode.FullPath = tempFileNode.Name;
+                tempFileNode.FullPath = fullName.Substring(0, fullName.Length - ".rcp".Length);
                 tempFileNode.PrefixPath = chamberId;
                 tempFileNode.IsFile = true;
-                ReadFileSetFileNode(chamberId, tempFileNode.Name, tempFileNode);
+                ReadFileSetFileNode(chamberId, tempFileNode.FullPath, tempFileNode);
                 fileNodeItem.Files.Add(tempFileNode);
             }
             return fileNodeItem;

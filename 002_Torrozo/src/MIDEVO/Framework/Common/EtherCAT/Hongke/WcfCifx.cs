@@ -38,7 +38,7 @@ namespace MIDEVO.Framework.Common.EtherCAT.Hongke
         #endregion
     }
 
-    public class WcfCifxServiceClient : Torrozo.Core.WCF.ServiceClientWrapper<IWcfCifxService>, IWcfCifxService
+    public class WcfCifxServiceClient : global::Torrozo.Core.WCF.ServiceClientWrapper<IWcfCifxService>, IWcfCifxService
     {
         public WcfCifxServiceClient(string configName)
             : base(configName, "WcfCifxService")
@@ -65,9 +65,9 @@ namespace MIDEVO.Framework.Common.EtherCAT.Hongke
         public uint ChannelIORead(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, ref byte[] pvData, uint ulTimeout)
         {
             uint result = 0;
-            // A lambda cannot capture a ref parameter, so the call goes through this local. The
-            // service gets this 1024-byte array, not the caller's.
-            byte[] temp = new byte[1024];
+            // A lambda cannot capture a ref parameter, so the call goes through this local, which
+            // hands the service the caller's array.
+            byte[] temp = pvData;
             Invoke(svc => { result = svc.ChannelIORead(hChannel, ulAreaNumber, ulOffset, ulDataLen, ref temp, ulTimeout); });
             // The caller's array is replaced by the service's result, not filled in place.
             pvData = temp;
