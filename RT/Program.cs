@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using MIDEVO.Framework.Common.Alarms;
+using MIDEVO.Framework.Common.OperationCenter;
 using MIDEVO.Framework.Common.RecipeCenter;
 using MIDEVO.Framework.Common.SCCore;
 using MIDEVO.Framework.Common.Torrozo.Core.RT.EMS;
@@ -14,8 +16,10 @@ using Torrozo.Core.RT.DBCore;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.IOCore;
 using Torrozo.Core.RT.Log;
+using Torrozo.Core.RT.ParameterCenter;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.Util;
+using Torrozo.Core.WCF;
 using VenusCommon;
 
 namespace Torrozo.RT
@@ -92,6 +96,10 @@ namespace Torrozo.RT
             }
             _maintainerJob = new PeriodicJob(1000, () => { Maintainers.ForEach(m => m.Monitor()); return true; }, "Maintainers", true);
 
+            WcfServiceManager.Instance.Initialize(typeof(InvokeService));
+            ParameterFileManager.Instance.Initialize(new DefaultParameterFileContext(), true);
+            AlarmDefineFileManager.Instance.Initialize();
+
             LOG.Write("RT started");
         }
 
@@ -125,6 +133,7 @@ namespace Torrozo.RT
         {
             _maintainerJob?.Stop();
             DataRecorder.Instance.Terminate();
+            WcfServiceManager.Instance.Terminate();
             LOG.Write("RT stopped");
         }
     }

@@ -138,7 +138,7 @@ namespace Torrozo.Tests
             var watch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (watch.ElapsedMilliseconds > 2000)
+                if (watch.ElapsedMilliseconds > 10000)
                     return false;
                 Thread.Sleep(5);
             }

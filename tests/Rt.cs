@@ -10,6 +10,8 @@ namespace Torrozo.Tests
     {
         private static readonly Lazy<bool> _started = new Lazy<bool>(() =>
         {
+            // Tests wait on pool threads; the PLC stand-in notifies on them too.
+            System.Threading.ThreadPool.SetMinThreads(32, 32);
             Program.Start();
             return true;
         });

@@ -30,6 +30,9 @@ namespace Torrozo.Core.RT.DBCore
                 Database = SC.GetStringValue("System.DB.Name"),
                 Username = SC.GetStringValue("System.DB.User"),
                 Password = SC.GetStringValue("System.DB.Password"),
+                // Mono's WCF host leaves an ambient System.Transactions transaction on the thread
+                // that opens it; the RT's statements take none of it.
+                Enlist = false,
             }.ConnectionString;
             try
             {
