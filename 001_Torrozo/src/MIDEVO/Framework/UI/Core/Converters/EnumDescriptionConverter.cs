@@ -8,7 +8,6 @@ namespace MIDEVO.Framework.UI.Core.Converters
 {
     using System.ComponentModel;
     using System.Globalization;
-    using MIDEVO.Framework.Common.Helper;
     using System.Windows;
 
     /// <summary>

@@ -8,7 +8,6 @@ using System.Windows.Markup;
 namespace MIDEVO.Framework.UI.Core.Converters
 {
     using System.Globalization;
-    using MIDEVO.Framework.Common.Helper;
     using System.Windows;
 
     /// <summary>
