@@ -1,12 +1,9 @@
 using Torrozo.Core.RT.DataCenter;
-using Torrozo.Core.Util;
 using FaConstants;
 using FaValues;
 using FACore.Fsm;
 using FACore.Util;
 using MIDEVO.Framework.FA.Core.FAControl;
-using MIDEVO.Framework.FA.Core.FACEMFactory;
-using MIDEVO.Framework.FA.Core.LoadPorts;
 using System;
 using System.Xml.Serialization;
 

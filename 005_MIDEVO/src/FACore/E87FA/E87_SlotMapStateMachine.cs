@@ -1,13 +1,10 @@
 using Torrozo.Core.RT.DataCenter;
-using Torrozo.Core.Util;
 using FaConstants;
 using FaValues;
 using FACore.Fsm;
 using FACore.Util;
 using MIDEVO.Framework.FA.Core.FAControl;
 using MIDEVO.Framework.FA.Core.E87FA;
-using MIDEVO.Framework.FA.Core.FACEMFactory;
-using MIDEVO.Framework.FA.Core.LoadPorts;
 
 namespace FACore.E87FA
 {

@@ -5,14 +5,10 @@ using MIDEVO.Framework.FA.Core.FAControl;
 using System;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.OperationCenter;
-using FACore.Controllers;
 using FACore.Util;
 using FabConnect.SecsGemInterface.Common;
-using MIDEVO.Framework.Common.DBCore;
 using MIDEVO.Framework.Common.Equipment;
 using Torrozo.Core.RT.DataCenter;
-using MIDEVO.Framework.FA.Core.Domain;
-using MIDEVO.Framework.FA.Core.MyFA;
 
 namespace FACore.E87FA
 {
@@ -224,11 +220,11 @@ namespace FACore.E87FA
 
         public bool InformTransferBlock()
         {
-            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.InformHoAvblOff);
+            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.InserviceGoTransferBlock);
         }
 
         /// <summary>
-        /// Posts HoAvblOn only when the port is IN_SERVICE, then polls at most 10 times at 100 ms,
+        /// Posts In_TR only when the port is IN_SERVICE, then polls at most 10 times at 100 ms,
         /// so it waits about 1 s for TRANSFER_READY. If the state never arrives, the method still
         /// goes on and returns true.
         /// </summary>
@@ -236,7 +232,7 @@ namespace FACore.E87FA
         {
             if (m_LPTransferStateMachine.TransferState == LPTransferState.IN_SERVICE)
             {
-                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.InformHoAvblOn);
+                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.In_TR);
                 int nCount = 0;
                 while (m_LPTransferStateMachine.TransferState != LPTransferState.TRANSFER_READY && nCount < 10)
                 {
@@ -267,34 +263,34 @@ namespace FACore.E87FA
 
         public bool InformE84LoadStart()
         {
-            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartLoad);
+            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartAcceptCarrier);
         }
 
         public bool InformE84LoadComplete()
         {
-            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.LoadComplete);
+            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
         }
 
         public bool InformCarrierStartAccept()
         {
-            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartLoad);
+            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartAcceptCarrier);
         }
 
         public bool InformCarrierArrived()
         {
-            // The placed flag is set even if the state machine rejects LoadComplete.
-            m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.LoadComplete);
+            // The placed flag is set even if the state machine rejects CarrierArrived.
+            m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
             IsPlaced = true;
             return true;
         }
 
         /// <summary>
-        /// The 100 ms pause gives the machine time to handle LoadComplete before CarrierArrived is
-        /// posted.
+        /// The 100 ms pause gives the machine time to handle the first CarrierArrived before the
+        /// second is posted.
         /// </summary>
         public bool InformInternalCarrierArrived()
         {
-            m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.LoadComplete);
+            m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
             System.Threading.Thread.Sleep(100);
             m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
 
@@ -309,14 +305,14 @@ namespace FACore.E87FA
         {
             if (isNeedTrigMsg)
             {
-                // StartUnLoad is posted only from READY_TO_UNLOAD. UnLoadComplete and the
+                // StartRemoveCarrier is posted only from READY_TO_UNLOAD. CarrierRemoved and the
                 // association CarrierRemoved message are posted in every case.
                 if (CurrentTransferState == LPTransferState.READY_TO_UNLOAD)
                 {
-                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartUnLoad);
+                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartRemoveCarrier);
                 }
                 System.Threading.Thread.Sleep(100);
-                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.UnLoadComplete);
+                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierRemoved);
                 m_LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.CarrierRemoved);
             }
             IsPlaced = false;
@@ -325,12 +321,12 @@ namespace FACore.E87FA
 
         public bool InformE84UnloadStart()
         {
-            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartUnLoad);
+            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartRemoveCarrier);
         }
 
         public bool InformE84UnloadComplete()
         {
-            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.UnLoadComplete);
+            return m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierRemoved);
         }
 
         public bool InformCancelCarrier()
@@ -365,8 +361,8 @@ namespace FACore.E87FA
             }
 
             ReservedCarrierID = carrierId;
-            m_LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.BindCarrier);
-            m_LPReservationStateMachine.CheckToPostMessage(E87_LPReservationStateMachine.LPReservationStateMsg.ReserveCarrier);
+            m_LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.Bind);
+            m_LPReservationStateMachine.CheckToPostMessage(E87_LPReservationStateMachine.LPReservationStateMsg.Bind);
 
             CurrentCarrier = new FACarrier(carrierId, _controller, this);
             CurrentCarrier.UpdateCarrierAttrByService(properties);
@@ -663,9 +659,9 @@ namespace FACore.E87FA
                 return false;
             }
             if (mode == AccessMode.Auto)
-                return m_LPAccessModeMachine.CheckToPostMessage(E87_AccessModeStateMachine.AccessModeStateMsg.SwitchAutoMode);
+                return m_LPAccessModeMachine.CheckToPostMessage((int)AccessModeMsg.GoAuto);
             else if (mode == AccessMode.Manual)
-                return m_LPAccessModeMachine.CheckToPostMessage(E87_AccessModeStateMachine.AccessModeStateMsg.SwitchManualMode);
+                return m_LPAccessModeMachine.CheckToPostMessage((int)AccessModeMsg.GoManual);
             else
                 return false;
         }
@@ -677,9 +673,9 @@ namespace FACore.E87FA
         {
             reason = "";
             if (state == ServiceStatus.IN_SERVICE)
-                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.InServices);
+                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.ChangeServiceToIn);
             else
-                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.OutServices);
+                m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.ChangeServiceToOut);
             return true;
         }
 
@@ -763,9 +759,9 @@ namespace FACore.E87FA
             }
             bool result = true;
             if (isLoadorUnload)
-                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartLoad);
+                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartAcceptCarrier);
             else
-                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartUnLoad);
+                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.StartRemoveCarrier);
             if (!result)
             {
                 reason = string.Format("TransferStateIn{0}", CurrentTransferState);
@@ -774,7 +770,7 @@ namespace FACore.E87FA
         }
 
         /// <summary>
-        /// Same rules as handoff start, but posts LoadComplete or UnLoadComplete.
+        /// Same rules as handoff start, but posts CarrierArrived or CarrierRemoved.
         /// </summary>
         public bool OnE84HandoffComplete(bool isLoadorUnload, out string reason)
         {
@@ -786,9 +782,9 @@ namespace FACore.E87FA
             }
             bool result = true;
             if (isLoadorUnload)
-                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.LoadComplete);
+                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
             else
-                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.UnLoadComplete);
+                result = m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierRemoved);
             if (!result)
             {
                 reason = string.Format("TransferStateIn{0}", CurrentTransferState);

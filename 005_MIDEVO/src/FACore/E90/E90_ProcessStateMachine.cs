@@ -173,7 +173,7 @@ namespace FACore.E90
         }
 
         /// <summary>
-        /// At creation the previous state is reported as NEEDS_PROCESSING_REPROCESSED with suffix
+        /// At creation the previous state is reported as NO_STATE with suffix
         /// 10, unlike the reprocess entry which uses 13.
         /// </summary>
         private bool FsmEnterNP1(object[] param)
@@ -181,7 +181,7 @@ namespace FACore.E90
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = Substrate.SubstrateID;
             dicTmp["SubstProcState"] = (int)SubstProcState.NEEDS_PROCESSING;
-            dicTmp["PrvSubstProcState"] = (int)SubstProcState.NEEDS_PROCESSING_REPROCESSED;
+            dicTmp["PrvSubstProcState"] = (int)SubstProcState.NO_STATE;
 
             _controller.NotifyEvent("STS_NEEDS PROCESSING#10", dicTmp);
 

@@ -4,8 +4,6 @@ using System.Runtime.Serialization;
 using MIDEVO.Framework.FA.Core.CommonTypes;
 using MIDEVO.Framework.FA.Core.E39FA;
 using MIDEVO.Framework.FA.Core.FAControl;
-using Event = MIDEVO.Framework.FA.Core.E39FA.Event;
-using MIDEVO.Framework.Common.JobManagement;
 using FACore.E90;
 using E90;
 using FACore.Log;
@@ -112,12 +110,12 @@ namespace FACore.E90FA
         /// </summary>
         public bool SubstMoveIn(string substId = "")
         {
-            return m_SubstLocStateMachine.CheckToPostMessage((int)SubstLocEvent.LE_MoveIn, new object[] { substId });
+            return m_SubstLocStateMachine.CheckToPostMessage((int)SubstLocMsg.SubstMoveIn, new object[] { substId });
         }
 
         public bool SubstMoveOut(string substId = "")
         {
-            return m_SubstLocStateMachine.CheckToPostMessage((int)SubstLocEvent.LE_MoveOut, new object[] { substId });
+            return m_SubstLocStateMachine.CheckToPostMessage((int)SubstLocMsg.SubstMoveOut, new object[] { substId });
         }
 
         public override void Dispose()
@@ -411,23 +409,23 @@ namespace FACore.E90FA
             // The location is stored and reported before the event is posted, so it changes even
             // when the machine rejects the move.
             SubstLocID = locationId;
-            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstEvent.SE_MoveToLocInEqp, new object[] { locationId });
+            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstTransportMsg.MoveToLocInEqp, new object[] { locationId });
         }
 
         public bool SubstReturnToSource(string locationId)   
         {
             // Unlike SubstMoveToLocInEqp, this method and the next two leave SubstLocID unchanged.
-            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstEvent.SE_Source, new object[] { locationId });
+            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstTransportMsg.ReturnToSource, new object[] { locationId });
         }
 
         public bool SubstMoveToDestination(string locationId)  
         {
-            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstEvent.SE_Destination, new object[] { locationId });
+            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstTransportMsg.MoveToDestination, new object[] { locationId });
         }
 
         public bool SubstDeleted(string locationId)  
         {
-            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstEvent.SE_Deleted, new object[] { locationId });
+            return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstTransportMsg.SubstrateDeleted, new object[] { locationId });
         }
 
         //process
@@ -435,42 +433,42 @@ namespace FACore.E90FA
         {
             // Processing events carry no arguments. The result says whether the machine accepted
             // the event.
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Started);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.ProcessStart);
         }
 
         public bool SubstProcessComplete()  
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Completed);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.ProcessCompleted);
         }
 
         public bool SubstProceeAborted()  
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Aborted);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.ProcessAborted);
         }
 
         public bool SubstProcessStopped() 
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Stopped);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.ProcessStopped);
         }
 
         public bool SubstProcessRejected() 
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Rejected);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.ProcessRejected);
         }
 
         public bool SubstLost() 
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Lost);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.SubstLost);
         }
 
         public bool SubstProcessSkipped()
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_Skipped);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.ProcessSkipped);
         }
 
         public bool SubstRequestReProcess()
         {
-            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcEvent.PE_RequestProcess);
+            return m_SubstProcessingStateMachine.CheckToPostMessage((int)SubstProcMsg.RequestReProcess);
         }
 
         public override void Dispose()

@@ -5,13 +5,14 @@ namespace FACore.Fsm
     public enum FSM_MSG
     {
         /// <summary>
-        /// TIMER is 0x0FFFFFF0 (268435440), followed by +1, +2 and +3. Other messages passed as int
+        /// TIMER is 0x0FFFFFF0 (268435440), followed by +1 to +4. Other messages passed as int
         /// must avoid these values.
         /// </summary>
         TIMER = 0x0FFFFFF0,
         NONE,
         WARNING,
         ALARM,
+        EXIT,
     }
 
     public enum FSM_STATE

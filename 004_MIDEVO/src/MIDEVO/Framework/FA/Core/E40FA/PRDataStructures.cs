@@ -4,7 +4,6 @@ using System.ComponentModel;
 using MIDEVO.Framework.Common.CommonData;
 using MIDEVO.Framework.Common.FAServices.SecsDataAttribute;
 using System.Runtime.Serialization;
-using MIDEVO.Framework.FA.Defines;
 using MIDEVO.Framework.FA.Core.E39FA;
 
 namespace MIDEVO.Framework.FA.Core.E40FA
@@ -15,36 +14,36 @@ namespace MIDEVO.Framework.FA.Core.E40FA
     /// </summary>
     [Serializable()]
     [DataContractAttribute]
-    public class E40ProcessJob : NotifiableItem
+    public partial class E40ProcessJob : NotifiableItem
     {
         [DataMemberAttribute]
         public string ObjType { get; set; }
         [DataMemberAttribute]
         public string ObjtID { get; set; }
         [DataMemberAttribute]
-        public List<Int32> PauseEvent { get; set; }
+        public int[] PauseEvent { get { return (int[])GetMemberAttr(ATTRIBUTE.PauseEvent); } }
         [DataMemberAttribute]
-        public List<ProcessMaterialName> PRMtlNameList { get; set; }
+        public PRMtlName[] PRMtlNameList { get { return (PRMtlName[])GetMemberAttr(ATTRIBUTE.PRMtlNameList); } }
         [DataMemberAttribute]
-        public MtlType PRMtlType { get; set; }
+        public PRMtlType PRMtlType { get { return (PRMtlType)(GetMemberAttr(ATTRIBUTE.PRMtlType) ?? default(PRMtlType)); } }
         [DataMemberAttribute]
-        public bool PRProcessStart { get; set; }
+        public bool PRProcessStart { get { return (bool)(GetMemberAttr(ATTRIBUTE.PRProcessStart) ?? false); } }
         [DataMemberAttribute]
-        public ProcessRecipeMethod PRRecipeMethod { get; set; }
+        public PRRecipeMethod PRRecipeMethod { get { return (PRRecipeMethod)(GetMemberAttr(ATTRIBUTE.PRRecipeMethod) ?? default(PRRecipeMethod)); } }
         [DataMemberAttribute]
-        public string RecID { get; set; }
+        public string RecID { get { return (string)GetMemberAttr(ATTRIBUTE.RecID); } }
         [DataMemberAttribute]
-        public Dictionary<string, Object> RecVariableList { get; set; }
+        public RecipeVariable[] RecVariableList { get { return (RecipeVariable[])GetMemberAttr(ATTRIBUTE.RecVariableList); } }
         /// <summary>
-        /// Read-only and taken from the state machine, so it reports NONE until InitSM has run.
+        /// Read-only and taken from the state machine, so it reports NO_STATE until InitSM has run.
         /// </summary>
         [DataMemberAttribute]
-        public ProcessJobState PJstate
+        public PRJobState PJstate
         {
             get
             {
-                if (_e40sm == null) return ProcessJobState.NONE;
-                return _e40sm.PJState;
+                if (_e40sm == null) return PRJobState.NO_STATE;
+                return _e40sm.CurrentPjState;
             }
         }
         [DataMemberAttribute]
@@ -52,14 +51,14 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         [DataMemberAttribute]
         public DateTime CompleteTime { get; set; }
 
-        private E40_ProcessJobStateMachine _e40sm;
+        private E40_PRJobStateMachine _e40sm;
         /// <summary>
         /// Must run before any of the event methods below, since each of them dereferences _e40sm
         /// and throws NullReferenceException if it is still null.
         /// </summary>
         public void InitSM()
         {
-            _e40sm = new E40_ProcessJobStateMachine(this);
+            _e40sm = new E40_PRJobStateMachine(this, _controller);
             _e40sm.Initialize();
         }
 
@@ -69,69 +68,69 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         /// </summary>
         public void ProcessResourceAllocated()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRSetup, null);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.ProcessResourceAllocated, null);
         }
         public void MaterialPresentAndResourceReady()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRSetup, null);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.ProcessResourceAllocated, null);
         }
         public void WaferProcessStart()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRExecute, null);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.JobStartRequest, null);
         }
         /// <summary>
-        /// PRProcessStart picks the event: true posts PRProcessingStart, false posts
-        /// PRProcessingStop.
+        /// PRProcessStart picks the event: true posts Setup_Processing, false posts
+        /// Setup_WFStart.
         /// </summary>
         public void MaterialReadyForProcessing()
         {
             if (this.PRProcessStart == true)
-                _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRProcessingStart, null);
+                _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.Setup_Processing, null);
             else
-                _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRProcessingStop, null);
+                _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.Setup_WFStart, null);
         }
         public void WaferProcessComplete()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRProcessingEnd, null);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.ProcessComplete, null);
         }
         public void MaterialRemoved()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRProcessingCleanup, null);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.MaterialRemoved, null);
         }
         /// <summary>
         /// Commands from here on pass an empty argument array, while the events above pass null.
         /// </summary>
         public void StopPJ()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRStop, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.StopJobRequest, new object[0]);
         }
         public void PJStopped()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRStopped, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.JobStopped, new object[0]);
         }
         public void AbortPJ()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRAbort, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.AbortJobRequest, new object[0]);
         }
         public void PJAborted()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRAborted, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.JobAborted, new object[0]);
         }
         public void PausePJ()
         {
-            _e40sm.CheckToPostMessage( (int)E40_ProcessJobStateMachine.E40Event.PRPause, new object[0]);
+            _e40sm.CheckToPostMessage( (int)E40_PRJobStateMachine.ProcessJobMsg.PauseJobRequest, new object[0]);
         }
         public void PJPaused()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRPaused, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.JobPaused, new object[0]);
         }
         public void ResumePJ()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRResume, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.ResumeJob, new object[0]);
         }
         public void TerminatePJ()
         {
-            _e40sm.CheckToPostMessage((int)E40_ProcessJobStateMachine.E40Event.PRTerminate, new object[0]);
+            _e40sm.CheckToPostMessage((int)E40_PRJobStateMachine.ProcessJobMsg.JobTerminate, new object[0]);
         }
 
     }

@@ -50,7 +50,7 @@ namespace MIDEVO.Framework.FA.Core.E39FA
             ObjectOSS ret = null;
             if (m_OwnedObjList.Count > 0)
             {
-                foreach (var childObj in m_OwnedObjList.Values)
+                foreach (var childObj in m_OwnedObjList)
                 {
                     if (((ObjectOSS)(childObj.Value)).m_ObjID == objID)
                     {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MIDEVO.Framework.FA.Core.FAObject;
 using MIDEVO.Framework.FA.Core.ConcurrentCollections;
 using System.ComponentModel;
 using MIDEVO.Framework.FA.Core.CommonTypes;

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using MIDEVO.Framework.FA.Core.CommonTypes;
 using MIDEVO.Framework.FA.Core.E39FA;
-using MIDEVO.Framework.FA.Core_FA.FACore.E90FA;
+using FACore.E90FA;
 using MIDEVO.Framework.FA.Core.FAControl;
-using static MIDEVO.Framework.FA.Core_FA.FACore.E87FA.E87_CarrierIDStateMachine;
+using static FACore.E87FA.E87_CarrierIDStateMachine;
 using MIDEVO.Framework.FA.Core.ConcurrentCollections;
-using MIDEVO.Framework.FA.Core_FA.FACore.E87FA;
+using FACore.E87FA;
 using FAJobController = MIDEVO.Framework.FA.Core.FAControl.FAJobController;
 
 namespace MIDEVO.Framework.FA.Core.E87FA
@@ -184,17 +184,17 @@ namespace MIDEVO.Framework.FA.Core.E87FA
         #region methods
         public bool AccessCompleted()
         {
-            return m_accessStatemachine.CheckToPostMessage((int)E87_AccessStateMachine.AccessStateMessage.ACCESS_COMPLETED);
+            return m_accessStatemachine.CheckToPostMessage((int)E87_AccessStateMachine.CarrierAccessingMsg.CarrierComplete);
         }
         public bool AccessStarted()
         {
-            return m_accessStatemachine.CheckToPostMessage((int)Core_FA.FACore.E87FA.E87_AccessStateMachine.AccessStateMessage.ACCESS_STARTED);
+            return m_accessStatemachine.CheckToPostMessage((int)E87_AccessStateMachine.CarrierAccessingMsg.StartAccessing);
 
         }
 
         public bool AccessStopped()
         {
-            return m_accessStatemachine.CheckToPostMessage((int)Core_FA.FACore.E87FA.E87_AccessStateMachine.AccessStateMessage.ACCESS_STOPPED);
+            return m_accessStatemachine.CheckToPostMessage((int)E87_AccessStateMachine.CarrierAccessingMsg.CarrierStopped);
         }
 
         public bool OnCarrierIdRead(string carrierId)
@@ -207,21 +207,21 @@ namespace MIDEVO.Framework.FA.Core.E87FA
             FACarrierManager.Instance.AddCarrierToList(m_ObjID, this);
             // The ID read event is posted only after the manager lists the carrier under the new
             // ID.
-            return m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDMessage.ID_READ);
+            return m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDStateMsg.CarrierIDReadAndEquipmentVerifyOK);
         }
 
         /// <summary>
-        /// The slot map is stored before MAP_READ is posted, so the state machine sees the new map.
+        /// The slot map is stored before the mapping message is posted, so the state machine sees the new map.
         /// </summary>
         public bool OnSlotmapRead(string slotmap)
         {
             StrSlotMap = slotmap;
 
-            return m_slotMapStatemachine.CheckToPostMessage((int)SlotMapMessage.MAP_READ);
+            return m_slotMapStatemachine.CheckToPostMessage((int)SlotMapStateMsg.MappingCompleteAndEqpVerifyOK);
         }
 
         /// <summary>
-        /// HOST_OK goes only to a machine in a state that waits for it. If both are posted, the
+        /// ProceedWithCarrier goes only to a machine in a state that waits for it. If both are posted, the
         /// slot map result overrides the ID result.
         /// </summary>
         public bool ProceedWithCarrier()
@@ -229,12 +229,12 @@ namespace MIDEVO.Framework.FA.Core.E87FA
             bool ret = false;
             if (CarrierIdStatus == CarrierIDStatus.ID_NOT_READ || CarrierIdStatus == CarrierIDStatus.ID_WAIT_FOR_HOST)
             {
-                ret = m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDMessage.HOST_OK);
+                ret = m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDStateMsg.ProceedWithCarrier);
             }
 
             if (SlotMapStatus == SlotMapStatus.SLOT_MAP_WAIT_FOR_HOST)
             {
-                ret = m_slotMapStatemachine.CheckToPostMessage((int)SlotMapMessage.HOST_OK);
+                ret = m_slotMapStatemachine.CheckToPostMessage((int)SlotMapStateMsg.ProceedWithCarrier);
             }
 
             return ret;
@@ -246,8 +246,8 @@ namespace MIDEVO.Framework.FA.Core.E87FA
         public bool CancelCarrier()
         {
             bool ret = false;
-            ret = m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDMessage.CANCEL);
-            ret = m_slotMapStatemachine.CheckToPostMessage((int)SlotMapMessage.CANCEL);
+            ret = m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDStateMsg.CancelCarrier);
+            ret = m_slotMapStatemachine.CheckToPostMessage((int)SlotMapStateMsg.CancelCarrier);
             return ret;
         }
 

@@ -1083,7 +1083,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
 
         internal void InformSlotMapRead(int portId, string slotMap, string carrierID)
         {
-            FaLoadPort port = FALoadPortManager.Instance.GetLoadPort(portId, carrierID);
+            FaLoadPort port = FALoadPortManager.Instance.GetLoadPort(portId);
             FACarrier carrier = GetCarrierByCarrierId(carrierID);
 
             carrier.OnSlotmapRead(slotMap);            

@@ -47,7 +47,7 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 		{
 			m_TypeObj.objType = "Substrate";
 
-			Init(new SubstObjATTRIBUTE().Names, new SERVICE().Names, new SERVICEPARAMETER().Names);
+			Init(new SubstObjATTRIBUTE().Names, new E90.SERVICE().Names, new E90.SERVICEPARAMETER().Names);
 		}
 
 		public void Initialize(FAJobController controller)

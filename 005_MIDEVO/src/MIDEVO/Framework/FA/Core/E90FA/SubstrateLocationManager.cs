@@ -29,7 +29,7 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 		public SubstrateLocationManager()
 		{
 			m_TypeObj.objType = "SubstLoc";
-			Init(new SubstLocObjATTRIBUTE().Names, new SERVICE().Names, new SERVICEPARAMETER().Names);
+			Init(new SubstLocObjATTRIBUTE().Names, new E90.SERVICE().Names, new E90.SERVICEPARAMETER().Names);
 
 		}
 

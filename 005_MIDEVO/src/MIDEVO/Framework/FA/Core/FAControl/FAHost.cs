@@ -13,7 +13,6 @@ using Torrozo.Core.RT.SCCore;
 
 using FACore.E87FA;
 using FACore.Util;
-using FACore.FAMessages;
 
 using FabConnect.SecsGemInterface.Common;
 using FabConnect.SecsGemInterface.Common.ToolModel;
@@ -549,7 +548,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                             break;
                         
                         accMode = e.Inputs.DataItem[0][2][0][1].ToInt() == 0 ? false : true;
-                        FALoadPortManager.Instance.ChangeServiceStatusRequest(PortID, accMode ? ServiceStatus.InService : ServiceStatus.OutOfService, out status);
+                        FALoadPortManager.Instance.ChangeServiceStatusRequest(PortID, accMode ? ServiceStatus.IN_SERVICE : ServiceStatus.OUT_OF_SERVICE, out status);
                         break;
 
                     case "reserveatport":
@@ -1873,7 +1872,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
         #region Format Sequence
 
-        public SECsDataItem GetFormattedSequence(string param, string ppid, out string reason)
+        public SECsDataItem GetFormattedSequence(string prefix, string ppid, out string reason)
         {
             reason = "";
             SECsDataItem result = new SECsDataItem(SECsFormat.List);

@@ -783,7 +783,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 pj.attrSettingList.Add("PRRecipeMethod", PRRec.recipeMethod);
                 pj.attrSettingList.Add("RecVariableList", PRRec.recVar);
 
-                var carrierId = (PRMtlNameList != null && PRMtlNameList.Length > 0 && PRMtlNameList[0] != null)
+                var carrierId = (PRMtlNameList != null && PRMtlNameList.Length > 0)
                     ? PRMtlNameList[0].CarrierID
                     : null;
 
