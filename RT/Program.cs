@@ -1,10 +1,14 @@
 using System;
+using MIDEVO.Framework.Common.Equipment;
+using MIDEVO.Framework.FA.Core.FAControl;
 using Mono.Unix;
 using Mono.Unix.Native;
 using Torrozo.Common.Util;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Log;
 using Torrozo.Core.RT.SCCore;
+using Torrozo.Core.Util;
+using ToolStandIn;
 using VenusCommon;
 
 namespace Torrozo.RT
@@ -36,11 +40,20 @@ namespace Torrozo.RT
             LogDefineManager.Initialize(cfgDir + "LogDefine.json");
             LeakCheckResultManager.Instance.Initialize("PM1");
 
+            // Factory automation: the scheduler and load-port stand-in, then FA on the two load
+            // ports with its equipment side, enabled as the settings say.
+            Scheduler.Start();
+            Singleton<FAJobController>.Instance.Initialize(SC.GetStringValue("FA.EquipmentName"), cfgDir + SC.GetStringValue("FA.ModelFile"),
+                new[] { (int)ModuleName.LP1, (int)ModuleName.LP2 }, new FAEquipment());
+            if (SC.GetValue<bool>("FA.Enable"))
+                Singleton<FAJobController>.Instance.Enable();
+
             LOG.Write("RT started");
         }
 
         public static void Stop()
         {
+            Singleton<FAJobController>.Instance.Terminate();
             LOG.Write("RT stopped");
         }
     }

@@ -147,7 +147,7 @@ namespace FabConnect.SecsGemInterface.Common
             get { return Value is Array array && !(Value is string) ? array.GetValue(0) : Value; }
         }
 
-        public static SECsFormat FormatOf(object value)
+        private static SECsFormat FormatOf(object value)
         {
             if (value == null || value is string || value is char)
                 return SECsFormat.ASCII;
@@ -175,7 +175,7 @@ namespace FabConnect.SecsGemInterface.Common
         /// <summary>
         /// The item in SML-like text, for the SECS log.
         /// </summary>
-        public string ToSml()
+        internal string ToSml()
         {
             if (Format == SECsFormat.List)
                 return "<L[" + Count + "]" + string.Concat(_items.Select(i => " " + i.ToSml())) + ">";
@@ -203,7 +203,7 @@ namespace FabConnect.SecsGemInterface.Common
 
         public override string ToString()
         {
-            return "S" + Stream + "F" + Function + (NeedReply ? " W " : " ") + DataItem.ToSml();
+            return "S" + Stream + "F" + Function + (NeedReply ? " W" : "") + string.Concat(Enumerable.Range(0, DataItem.Count).Select(i => " " + DataItem[i].ToSml()));
         }
     }
 

@@ -199,7 +199,7 @@ namespace FabConnect.SecsGemInterface.Application
         /// The value a report carries for a variable: from the status variables, data variables or
         /// constants, in that order.
         /// </summary>
-        public SECsDataItem ReportValue(string name)
+        internal SECsDataItem ReportValue(string name)
         {
             foreach (var type in new[] { AttributeType.SV, AttributeType.DVVAL, AttributeType.EC })
             {
