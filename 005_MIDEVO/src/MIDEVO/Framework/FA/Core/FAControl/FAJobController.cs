@@ -575,12 +575,12 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
         /// <summary>
         /// The internal location change is only passed to the carrier manager while the control
-        /// state is OnlineRemote. A positive destination port still creates the carrier object
+        /// state is online remote. A positive destination port still creates the carrier object
         /// there in any state.
         /// </summary>
         public bool Eqp_NoteCarrierInternalLocationChange(string carrierId, string locationName, int destPortId = 0)
         {
-            if (FaControlState == "OnlineRemote")
+            if (FaControlState == "Remote")
                 FACarrierManager.Instance.InformCarrierInternalLocationChange(carrierId, locationName, destPortId);
 
             if (destPortId > 0)
