@@ -31,6 +31,7 @@ namespace FabConnect.SecsGemInterface.Application
     public class EquipmentController
     {
         protected readonly object _locker = new object();
+        private readonly object _logLocker = new object();
         private readonly Dictionary<AttributeType, Dictionary<string, object>> _values = new Dictionary<AttributeType, Dictionary<string, object>>();
         private readonly Dictionary<long, SECsMessage> _replies = new Dictionary<long, SECsMessage>();
         private readonly List<SECsMessage> _sent = new List<SECsMessage>();
@@ -239,7 +240,7 @@ namespace FabConnect.SecsGemInterface.Application
         {
             if (_logFile == null)
                 return;
-            lock (_logFile)
+            lock (_logLocker)
                 File.AppendAllText(_logFile, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + direction + " " + text + Environment.NewLine);
         }
     }
