@@ -3,14 +3,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using MIDEVO.Framework.Common.Alarms;
+using MIDEVO.Framework.Common.Equipment;
 using MIDEVO.Framework.Common.OperationCenter;
 using MIDEVO.Framework.Common.RecipeCenter;
 using MIDEVO.Framework.Common.SCCore;
 using MIDEVO.Framework.Common.Torrozo.Core.RT.EMS;
 using MIDEVO.Framework.Common.Twincat;
+using MIDEVO.Framework.FA.Core.FAControl;
 using MIDEVO.Framework.RT.Core.Managers.PDS;
 using Mono.Unix;
 using Mono.Unix.Native;
+using ToolStandIn;
 using Torrozo.Common.Util;
 using Torrozo.Core.RT.DBCore;
 using Torrozo.Core.RT.Event;
@@ -100,6 +103,14 @@ namespace Torrozo.RT
             ParameterFileManager.Instance.Initialize(new DefaultParameterFileContext(), true);
             AlarmDefineFileManager.Instance.Initialize();
 
+            // Factory automation: the scheduler and load-port stand-in, then FA on the two load
+            // ports with its equipment side, enabled as the settings say.
+            Scheduler.Start();
+            Singleton<FAJobController>.Instance.Initialize(SC.GetStringValue("FA.EquipmentName"), cfgDir + SC.GetStringValue("FA.ModelFile"),
+                new[] { (int)ModuleName.LP1, (int)ModuleName.LP2 }, new FAEquipment());
+            if (SC.GetValue<bool>("FA.Enable"))
+                Singleton<FAJobController>.Instance.Enable();
+
             LOG.Write("RT started");
         }
 
@@ -131,9 +142,10 @@ namespace Torrozo.RT
 
         public static void Stop()
         {
+            Singleton<FAJobController>.Instance.Terminate();
+            WcfServiceManager.Instance.Terminate();
             _maintainerJob?.Stop();
             DataRecorder.Instance.Terminate();
-            WcfServiceManager.Instance.Terminate();
             LOG.Write("RT stopped");
         }
     }
