@@ -27,6 +27,7 @@ namespace Torrozo.RT
     public static class Program
     {
         private static PeriodicJob _maintainerJob;
+        private static PeriodicJob _deviceJob;
 
         /// <summary>
         /// Per-run gas and energy statistics of each installed PM.
@@ -80,6 +81,10 @@ namespace Torrozo.RT
             foreach (var item in SystemConfigManager.Instance.GetAllConfigs())
                 SC.RegisterValueChangedCallback(item.PathName, value => TwincatConfigManager.Instance.SetValue(item.PathName, value, item.Type));
 
+            // The devices of the device file, monitored every 100 ms.
+            DeviceLoader.Load(cfgDir + "Devices.xml");
+            _deviceJob = new PeriodicJob(100, () => { DeviceLoader.Monitor(); return true; }, "DeviceMonitor", true);
+
             DisplayManager.Instance.Initialize();
             LogDefineManager.Initialize(cfgDir + "LogDefine.json");
             LeakCheckResultManager.Instance.Initialize("PM1");
@@ -123,6 +128,8 @@ namespace Torrozo.RT
 
         public static void Stop()
         {
+            _deviceJob?.Stop();
+            DeviceLoader.Terminate();
             _maintainerJob?.Stop();
             DataRecorder.Instance.Terminate();
             LOG.Write("RT stopped");

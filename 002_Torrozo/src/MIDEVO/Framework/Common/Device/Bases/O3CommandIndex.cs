@@ -1,6 +1,5 @@
 using Torrozo.Core.RT.Device;
 
-using MIDEVO.Framework.Common.Device.PreHeater;
 
 
 namespace MIDEVO.Framework.Common.Device.Bases

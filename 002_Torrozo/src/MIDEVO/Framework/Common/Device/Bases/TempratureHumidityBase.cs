@@ -1,6 +1,5 @@
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.Device;
-using Torrozo.Core.RT.RecipeCenter;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.Util;
 using MIDEVO.Framework.Common.CommonData.DeviceData;

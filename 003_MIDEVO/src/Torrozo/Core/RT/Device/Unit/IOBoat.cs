@@ -2,17 +2,13 @@ using System;
 using System.Xml;
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.Device;
-using Torrozo.Core.RT.Device.Scheduler;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Log;
 using Torrozo.Core.RT.OperationCenter;
 using Torrozo.Core.RT.Routine;
 using Torrozo.Core.Util;
 using MIDEVO.Framework.Common.Device.Bases;
-using MIDEVO.Framework.Common.Event;
 using Torrozo.Core.RT.IOCore;
-using MIDEVO.Framework.Common.OperationCenter;
-using MIDEVO.Framework.Common.Device.Recipe;
 using MIDEVO.Framework.Common.Equipment;
 
 namespace Torrozo.Core.RT.Device.Unit
@@ -245,19 +241,19 @@ namespace Torrozo.Core.RT.Device.Unit
         }
 
         /// <summary>
-        /// Values are published under the device name. Missing accessors are reported as false or 0
+        /// Values are published under Module.Name. Missing accessors are reported as false or 0
         /// instead of throwing, so an unconfigured signal reads the same as an inactive one.
         /// </summary>
         public bool Initialize()
         {
             // Published as the enum name text, for example "HomePosition" or "Unknown".
-            DATA.Subscribe($"{Name}", "BoatPosition", () => BoatCurrentPosition.ToString());
-            DATA.Subscribe($"{Name}", "BoatCurrentRotationMode", () => BoatCurrentRotationMode.ToString());
-            DATA.Subscribe($"{Name}", "IsBoatRotating", () => _diRAxisMoving == null ? false : _diRAxisMoving.Value == true);
-            DATA.Subscribe($"{Name}", "BoatZAxisSpeed", () => _aiZAxisSpeed == null ? 0 : _aiZAxisSpeed.Value);
-            DATA.Subscribe($"{Name}", "BoatRAxisSpeed", () => _aiRAxisSpeed == null ? 0 : _aiRAxisSpeed.Value);
-            DATA.Subscribe($"{Name}", "BoatRAxisAngle", () => _aiRAxisCurrentAngle == null ? 0 : _aiRAxisCurrentAngle.Value);
-            DATA.Subscribe($"{Name}", "BoatZCurrentPosition", () => _aiZAxisCurrentPos == null ? 0 : _aiZAxisCurrentPos.Value);
+            DATA.Subscribe($"{Module}.{Name}", "BoatPosition", () => BoatCurrentPosition.ToString());
+            DATA.Subscribe($"{Module}.{Name}", "BoatCurrentRotationMode", () => BoatCurrentRotationMode.ToString());
+            DATA.Subscribe($"{Module}.{Name}", "IsBoatRotating", () => _diRAxisMoving == null ? false : _diRAxisMoving.Value == true);
+            DATA.Subscribe($"{Module}.{Name}", "BoatZAxisSpeed", () => _aiZAxisSpeed == null ? 0 : _aiZAxisSpeed.Value);
+            DATA.Subscribe($"{Module}.{Name}", "BoatRAxisSpeed", () => _aiRAxisSpeed == null ? 0 : _aiRAxisSpeed.Value);
+            DATA.Subscribe($"{Module}.{Name}", "BoatRAxisAngle", () => _aiRAxisCurrentAngle == null ? 0 : _aiRAxisCurrentAngle.Value);
+            DATA.Subscribe($"{Module}.{Name}", "BoatZCurrentPosition", () => _aiZAxisCurrentPos == null ? 0 : _aiZAxisCurrentPos.Value);
 
             // Every alarm is registered with a condition that always returns true. Only the four
             // home alarms further down use ResetModules as their action; all others use None.

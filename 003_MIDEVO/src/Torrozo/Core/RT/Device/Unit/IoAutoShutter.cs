@@ -3,7 +3,6 @@ using System.Xml;
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.SCCore;
 using MIDEVO.Framework.Common.Equipment;
-using MIDEVO.Framework.Common.Event;
 using Torrozo.Core.RT.IOCore;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.Util;
@@ -106,8 +105,8 @@ namespace Torrozo.Core.RT.Device.Unit
         {
             // Values are read through delegates, so each poll reflects the current sensor state
             // rather than a snapshot taken here.
-            DATA.Subscribe(this.Name, "OpenCloseStatus", () => this.OpenCloseStatus.ToString());
-            DATA.Subscribe(this.Name, "UpDownStatus", () => this.UpDownStatus.ToString());
+            DATA.Subscribe(this.UniqueName, "OpenCloseStatus", () => this.OpenCloseStatus.ToString());
+            DATA.Subscribe(this.UniqueName, "UpDownStatus", () => this.UpDownStatus.ToString());
             return true;
         }
 

@@ -7,7 +7,6 @@ using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.Device;
 using Torrozo.Core.RT.IOCore;
 using Torrozo.Core.RT.Log;
-using Torrozo.Core.RT.PRM;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.Util;
 using Torrozo.Core.RT.Tolerance;

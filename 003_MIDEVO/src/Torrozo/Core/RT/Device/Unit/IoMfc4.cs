@@ -5,13 +5,9 @@ using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.IOCore;
 using Torrozo.Core.RT.Log;
 using Torrozo.Core.RT.OperationCenter;
-using Torrozo.Core.RT.PRM;
-using Torrozo.Core.RT.RecipeCenter;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.RT.Tolerance;
 using Torrozo.Core.Util;
-using Drivers.DigitalIoDevice;
-using MIDEVO.Framework.Common.Event;
 using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MFCs;
 using System;
 using System.Linq;
@@ -214,8 +210,7 @@ namespace Torrozo.Core.RT.Device.Unit
             }
             _scGasName = SC.GetConfigItem(scModule + "." + Name + ".GasName");
             _scEnable = SC.GetConfigItem(scModule + "." + Name + ".Enable");
-            // Unlike the items above, this key uses Display rather than Name.
-            _isMFCInstalled = SC.GetConfigItem(scModule + "." + Display + ".IsMFCInstalled").BoolValue;
+            _isMFCInstalled = SC.GetConfigItem(scModule + "." + Name + ".IsMFCInstalled").BoolValue;
 
             _scN2Scale = ParseScNode("scN2Scale", node, ioModule, scModule + "." + Name + ".N2Scale");
 
@@ -264,6 +259,8 @@ namespace Torrozo.Core.RT.Device.Unit
 
         public bool Initialize()
         {
+            AlarmToleranceWarning = SubscribeAlarm(new AlarmEventItem { EventEnum = $"{Module}.{Name}.ToleranceWarning", Description = $"{Display} flow out of tolerance", Level = EventLevel.Warning }, () => true);
+            AlarmToleranceAlarm = SubscribeAlarm(new AlarmEventItem { EventEnum = $"{Module}.{Name}.ToleranceAlarm", Description = $"{Display} flow out of tolerance", Level = EventLevel.Alarm }, () => true);
             DATA.Subscribe(Module + "." + Name + ".DeviceData", () => DeviceData, SubscriptionAttribute.FLAG.IgnoreSaving);
             DATA.Subscribe(Module + "." + Name + ".Feedback", () => FeedBack, SubscriptionAttribute.FLAG.IgnoreSaving);
             DATA.Subscribe(Module + "." + Name + ".SetPoint", () => SetPoint, SubscriptionAttribute.FLAG.IgnoreSaving);

@@ -1,5 +1,4 @@
 using Torrozo.Core.Common.DeviceData;
-using Torrozo.Core.RT.Alarm;
 using Torrozo.Core.RT.Device;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.IOCore;
@@ -8,12 +7,9 @@ using Torrozo.Core.RT.OperationCenter;
 using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.RT.Tolerance;
 using Torrozo.Core.Util;
-using MIDEVO.Framework.Common.Event;
 using System;
 using System.Xml;
 using ECORE = Torrozo.Core.Common;
-using EXCEPT = Torrozo.Core.Common.Exceptions;
-using MIDEVO.Framework.Common.Alarm;
 using DATA = Torrozo.Core.RT.DataCenter.DATA;
 
 namespace Torrozo.Core.RT.Device.Unit
@@ -233,6 +229,8 @@ namespace Torrozo.Core.RT.Device.Unit
 
         public bool Initialize()
         {
+            AlarmToleranceWarning = SubscribeAlarm(new AlarmEventItem { EventEnum = $"{Module}.{Name}.ToleranceWarning", Description = $"{Display} flow out of tolerance", Level = EventLevel.Warning }, () => true);
+            AlarmToleranceAlarm = SubscribeAlarm(new AlarmEventItem { EventEnum = $"{Module}.{Name}.ToleranceAlarm", Description = $"{Display} flow out of tolerance", Level = EventLevel.Alarm }, () => true);
             DATA.Subscribe(Module + "." + Name + ".DeviceData", () => DeviceData);
             DATA.Subscribe(Module + "." + Name + ".Feedback", () => FeedBack);
             DATA.Subscribe(Module + "." + Name + ".SetPoint", () => _setpoint);
@@ -271,8 +269,6 @@ namespace Torrozo.Core.RT.Device.Unit
         /// </summary>
         public void Reset()
         {
-            // AlarmToleranceWarning and AlarmToleranceAlarm are not assigned in this class; they
-            // must be set before Reset or MonitorTolerance runs.
             AlarmToleranceWarning.Reset();
             AlarmToleranceAlarm.Reset();
         }
@@ -295,9 +291,7 @@ namespace Torrozo.Core.RT.Device.Unit
                 }
             }
             else {
-                // This parses the whole first parameter, not param1[0], so a value carrying a
-                // ";table" suffix fails to parse and leaves _setpoint at 0.
-                float.TryParse(param[0].ToString(), out _setpoint);
+                float.TryParse(param1[0], out _setpoint);
                 // The parsed value is in logical units and is mapped onto 0.._phyScale, so the
                 // setpoint stored here is in physical units; with Scale 100 and _phyScale 10, an
                 // input of 50 becomes 5.

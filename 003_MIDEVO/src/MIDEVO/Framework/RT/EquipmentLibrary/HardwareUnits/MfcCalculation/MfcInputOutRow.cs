@@ -4,6 +4,7 @@ using System.Linq;
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.Device;
 using Torrozo.Core.RT.Device.Devices;
+using Torrozo.Core.RT.Device.Unit;
 
 namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MfcCalculation
 {
@@ -68,7 +69,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MfcCalculation
                 {
                     if (item.ControlName.Contains("Mfc"))
                     {
-                        var dev = DEVICE.GetDevice<IoMFC>($"{module}.{item.ControlName}");
+                        var dev = DEVICE.GetDevice<IoMfc4>($"{module}.{item.ControlName}");
                         // otherValue is added once per Mfc output, not once per row.
                         ret += dev.FeedBack * item.Value + otherValue;
                     }
@@ -126,20 +127,21 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MfcCalculation
                 {
                     if (item.ControlName.Contains("Mfc5"))
                     {
-                        var dev = DEVICE.GetDevice<IoMFC>($"{module}.{item.ControlName}");
+                        var dev = DEVICE.GetDevice<IoMfc4>($"{module}.{item.ControlName}");
                         ret += dev.FeedBack * item.Value;
                     }
                     else if (item.ControlName.Contains("Mfc6"))
                     {
-                        var dev3 = DEVICE.GetDevice<IoMFC>($"{module}.Mfc3");
-                        var dev4 = DEVICE.GetDevice<IoMFC>($"{module}.Mfc4");
-                        var dev6 = DEVICE.GetDevice<IoMFC>($"{module}.Mfc6");
+                        var dev3 = DEVICE.GetDevice<IoMfc4>($"{module}.Mfc3");
+                        var dev4 = DEVICE.GetDevice<IoMfc4>($"{module}.Mfc4");
+                        var dev6 = DEVICE.GetDevice<IoMfc4>($"{module}.Mfc6");
                         var value3 = dev3.FeedBack;
                         var value4 = dev4.FeedBack;
                         var value6 = dev6.FeedBack;
-                        // Example: Mfc6 10, Mfc3 3, Mfc4 1 gives 10 * 1/4 = 2.5 times Value. If
-                        // Mfc3 plus Mfc4 is zero the result is NaN or infinite.
-                        ret += value6 * value4 / (value3 + value4) * item.Value;
+                        // Example: Mfc6 10, Mfc3 3, Mfc4 1 gives 10 * 1/4 = 2.5 times Value. With
+                        // Mfc3 plus Mfc4 zero Mfc4 has no share, and nothing is added.
+                        if (value3 + value4 != 0)
+                            ret += value6 * value4 / (value3 + value4) * item.Value;
                     }
                 }
                 catch (Exception e)

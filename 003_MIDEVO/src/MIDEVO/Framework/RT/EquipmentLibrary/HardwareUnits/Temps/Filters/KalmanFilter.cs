@@ -45,8 +45,8 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.Temps.Filters
             DATA.Subscribe(FilterName + ".DeltaT", () => Dt);
 
             var scName = ScBase + ".R";
-            // With the fallback of 0 for R, the innovation variance s is just H*P*H', which is
-            // still positive after a reset because P starts at identity.
+            // With the fallback of 0 for R, the innovation variance s is just H*P*H', which
+            // reaches 0 once P has shrunk to nothing; HandleFilter then takes the reading as is.
             R = SC.SafeGetValue<double>(scName, 0d);
             SC.RegisterValueChangedCallback(scName, value =>
             {
@@ -125,7 +125,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.Temps.Filters
             var s = H[0, 0] * pht[0] + H[0, 1] * pht[1] + R;
             // Worked example: P00 = 1, P10 = 0, R = 1 gives s = 2 and k = [0.5, 0], so the
             // estimate moves halfway toward the reading.
-            var k = new[] { pht[0] / s, pht[1] / s };
+            var k = s > 0 ? new[] { pht[0] / s, pht[1] / s } : new[] { 1d, 0d };
 
             x[0] = xPred[0] + k[0] * innovation[0];
             x[1] = xPred[1] + k[1] * innovation[0];
