@@ -14,8 +14,9 @@ namespace Torrozo.RT
     /// <summary>
     /// Creates the devices of the device file: for each &lt;Module name="M"&gt; whose setting
     /// System.SetUp.IsMInstalled is on, the module's own class (constructed with module and name)
-    /// and each child's class (constructed with module, node and the module as IO module), each
-    /// registered with DEVICE as M.id (the module as M); then initializes them in file order.
+    /// and each child's class (constructed with module, node and IO module: the module's ioModule
+    /// attribute, else M), each registered with DEVICE as M.id (the module as M); then initializes
+    /// them in file order.
     /// </summary>
     public static class DeviceLoader
     {
@@ -32,14 +33,16 @@ namespace Torrozo.RT
                     continue;
                 if (module.HasAttribute("class"))
                     Add(name, (IDevice)Activator.CreateInstance(FindType(module.GetAttribute("class")), name, name));
+                string ioModule = module.HasAttribute("ioModule") ? module.GetAttribute("ioModule") : name;
                 foreach (XmlElement node in module.ChildNodes.OfType<XmlElement>())
-                    Add(name + "." + node.GetAttribute("id"), Create(name, node));
+                    Add(name + "." + node.GetAttribute("id"), Create(name, node, ioModule));
             }
             foreach (var device in _devices)
             {
                 if (!device.Value.Initialize())
                     LOG.Error($"Device {device.Key} not initialized");
             }
+            LOG.Write($"{_devices.Count} devices created from {file}");
         }
 
         /// <summary>
@@ -81,7 +84,7 @@ namespace Torrozo.RT
             return typeof(IDevice).Assembly.GetType(name) ?? Type.GetType(name, true);
         }
 
-        private static IDevice Create(string module, XmlElement node)
+        private static IDevice Create(string module, XmlElement node, string ioModule)
         {
             var type = FindType(node.GetAttribute("class"));
             if (type == typeof(IoSignalLight))
@@ -92,11 +95,11 @@ namespace Torrozo.RT
                     Module = module,
                     Name = node.GetAttribute("id"),
                     Display = node.GetAttribute("display"),
-                    doLight = IO.DO[module + "." + node.GetAttribute("doLight")],
+                    doLight = IO.DO[ioModule + "." + node.GetAttribute("doLight")],
                     lightType = (LightType)Enum.Parse(typeof(LightType), node.GetAttribute("lightType")),
                 };
             }
-            return (IDevice)Activator.CreateInstance(type, module, node, module);
+            return (IDevice)Activator.CreateInstance(type, module, node, ioModule);
         }
     }
 }
