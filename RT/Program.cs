@@ -34,6 +34,7 @@ namespace Torrozo.RT
     public static class Program
     {
         private static PeriodicJob _maintainerJob;
+        private static PeriodicJob _deviceJob;
 
         /// <summary>
         /// Per-run gas and energy statistics of each installed PM.
@@ -86,6 +87,10 @@ namespace Torrozo.RT
             TwincatConfigManager.Instance.Initialize();
             foreach (var item in SystemConfigManager.Instance.GetAllConfigs())
                 SC.RegisterValueChangedCallback(item.PathName, value => TwincatConfigManager.Instance.SetValue(item.PathName, value, item.Type));
+
+            // The devices of the device file, monitored every 100 ms.
+            DeviceLoader.Load(cfgDir + "Devices.xml");
+            _deviceJob = new PeriodicJob(100, () => { DeviceLoader.Monitor(); return true; }, "DeviceMonitor", true);
 
             DisplayManager.Instance.Initialize();
             LogDefineManager.Initialize(cfgDir + "LogDefine.json");
@@ -144,6 +149,8 @@ namespace Torrozo.RT
         {
             Singleton<FAJobController>.Instance.Terminate();
             WcfServiceManager.Instance.Terminate();
+            _deviceJob?.Stop();
+            DeviceLoader.Terminate();
             _maintainerJob?.Stop();
             DataRecorder.Instance.Terminate();
             LOG.Write("RT stopped");
