@@ -9,6 +9,7 @@ using MIDEVO.Framework.Common.RecipeCenter;
 using MIDEVO.Framework.Common.SCCore;
 using MIDEVO.Framework.Common.Torrozo.Core.RT.EMS;
 using MIDEVO.Framework.Common.Twincat;
+using MIDEVO.Framework.FA.Core.E90FA;
 using MIDEVO.Framework.FA.Core.FAControl;
 using MIDEVO.Framework.RT.Core.Managers.PDS;
 using Mono.Unix;
@@ -110,6 +111,12 @@ namespace Torrozo.RT
                 new[] { (int)ModuleName.LP1, (int)ModuleName.LP2 }, new FAEquipment());
             if (SC.GetValue<bool>("FA.Enable"))
                 Singleton<FAJobController>.Instance.Enable();
+            // E90: one substrate location per module the substrates pass through.
+            foreach (ModuleName module in Enum.GetValues(typeof(ModuleName)))
+            {
+                if (module != ModuleName.System)
+                    SubstrateLocationManager.Instance.SubsribeSubstLoc(module.ToString());
+            }
 
             LOG.Write("RT started");
         }

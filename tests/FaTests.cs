@@ -15,8 +15,9 @@ namespace Torrozo.Tests
 {
     /// <summary>
     /// Factory automation as the start joins it, the factory host played through the SECS/GEM
-    /// driver stand-in. One class, so the tests share the GEM states one at a time.
+    /// driver stand-in. One collection, so the tests share the GEM states one at a time.
     /// </summary>
+    [Collection("FA")]
     public class FaTests
     {
         private readonly EquipmentController _host;

@@ -93,7 +93,7 @@ namespace FACore.E87FA
             SerializableDictionary<string, object> dictEventParam = new SerializableDictionary<string, object>();
             dictEventParam[FaEventParams.PortID] = _loadport.PortId;
             dictEventParam[FaEventParams.LoadPortReservationState] = (int)LPReservationState.NOT_RESERVED;
-            _controller.NotifyEvent("LPCA_NAtoA", dictEventParam);
+            _controller.NotifyEvent("LPR_RtoNR", dictEventParam);
             _controller.InformPostEvent(FaModules.E87, $"LP{_loadport.PortId} reservation state change from {(LPReservationState)fsm.State} to {LPReservationState.NOT_RESERVED}.");
 
             return true;

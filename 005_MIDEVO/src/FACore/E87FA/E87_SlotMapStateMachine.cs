@@ -107,6 +107,9 @@ namespace FACore.E87FA
             _controller.InformPostEvent(FaModules.E87, $"LP{_loadportID} carrier {_carrier.CarrierID}" +
                 $" slotmap state change from {(SlotMapStatus)fsm.State} to {SlotMapStatus.SLOT_MAP_VERIFICATION_OK}.");
 
+            // Notifies the controller that this carrier is ready before broadcasting the OK state.
+            _controller.Instance_eNoteCarrierReady(_carrier);
+
             _controller.InformCarrierSlotMapStateChange(_loadportID, _carrier.CarrierID, SlotMapStatus.SLOT_MAP_VERIFICATION_OK);
 
             return true;
@@ -158,10 +161,6 @@ namespace FACore.E87FA
             }
             _controller.InformPostEvent(FaModules.E87, $"LP{_loadportID} carrier {_carrier.CarrierID}" +
                 $" slotmap state change from {(SlotMapStatus)fsm.State} to {SlotMapStatus.SLOT_MAP_VERIFICATION_FAIL}.");
-
-            // Notifies the controller with this carrier before broadcasting the FAIL state.
-            // Reordering these two calls changes what listeners see first.
-            _controller.Instance_eNoteCarrierReady(_carrier);
 
             _controller.InformCarrierSlotMapStateChange(_loadportID, _carrier.CarrierID, SlotMapStatus.SLOT_MAP_VERIFICATION_FAIL);
 

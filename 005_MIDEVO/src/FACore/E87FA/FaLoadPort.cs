@@ -245,15 +245,15 @@ namespace FACore.E87FA
             if (m_LPTransferStateMachine.TransferState == LPTransferState.TRANSFER_READY)
             {
                 if (isCarrierOn)
-                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
+                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.TransferReadyWithCarrierOn);
                 else
-                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierRemoved);
+                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.TransferReadyWithCarrierOff);
             }
             if (m_LPTransferStateMachine.TransferState == LPTransferState.TRANSFER_BLOCKED)
             {
-                // The carrier ID is passed with CarrierArrived only from TRANSFER_BLOCKED.
+                // The carrier ID is passed to READY_TO_UNLOAD only from TRANSFER_BLOCKED.
                 if (isCarrierOn)
-                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived, carrierID);
+                    m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.TransferReadyWithCarrierOn, carrierID);
                 else
                     m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierRemoved);
             }
@@ -338,7 +338,7 @@ namespace FACore.E87FA
         /// Rejected with invalid state if the controller already reports this ID on a load port, or
         /// if this port already holds a carrier. On success the reserved ID is recorded, the
         /// association and reservation messages are posted, and only then is the carrier object
-        /// created and given the host's properties.
+        /// created, given the host's properties and its ID marked not read.
         /// </summary>
         public bool BindCarrier(string carrierId, ThreadSafeList<Properties> properties, out CMStatus Status)
         {
@@ -366,12 +366,14 @@ namespace FACore.E87FA
 
             CurrentCarrier = new FACarrier(carrierId, _controller, this);
             CurrentCarrier.UpdateCarrierAttrByService(properties);
+            CurrentCarrier.CarrierIDStateMachine.CheckToPostMessage(CarrierIDStateMsg.BindOrCarrierNorification);
 
             return true;
         }
 
         /// <summary>
-        /// Rejected unless the port holds a carrier whose ID matches carrierId.
+        /// Rejected unless the port holds a carrier whose ID matches carrierId. The association and
+        /// reservation the bind made are cancelled with the carrier.
         /// </summary>
         public bool CancelBind(string carrierId, out CMStatus Status)
         {
@@ -383,11 +385,8 @@ namespace FACore.E87FA
                 return false;
             }
 
-            if(this.CurrentCarrier != null)
-            {
-                Status.ack = CMAcknowledge.Rejected_invalid_state;
-                return false;
-            }
+            m_LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.CancelCarrier);
+            m_LPReservationStateMachine.CheckToPostMessage(E87_LPReservationStateMachine.LPReservationStateMsg.CancelBind);
             CurrentCarrier.Terminate();
             CurrentCarrier = null;
             return true;
@@ -511,8 +510,8 @@ namespace FACore.E87FA
 
         /// <summary>
         /// A duplicate ID is answered with Invalid_command and Object_identifier_in_use. Unlike
-        /// BindCarrier, this method posts no association or reservation message, and the items
-        /// argument is not read.
+        /// BindCarrier, this method posts no association or reservation message (the carrier's ID
+        /// is marked not read as there), and the items argument is not read.
         /// </summary>
         public bool CarrierNotification(string carrierId, ThreadSafeList<Properties> properties, out CMStatus Status, SECsDataItem items)
         {
@@ -538,6 +537,7 @@ namespace FACore.E87FA
 
             CurrentCarrier = new FACarrier(carrierId, _controller, this);
             CurrentCarrier.UpdateCarrierAttrByService(properties);
+            CurrentCarrier.CarrierIDStateMachine.CheckToPostMessage(CarrierIDStateMsg.BindOrCarrierNorification);
             return true;
         }
 

@@ -126,21 +126,14 @@ namespace FACore.E90
             return true;
         }
 
-        /// <summary>
-        /// Bound to ProcessStopped; the data and event names it sends are taken from the skipped
-        /// case.
-        /// </summary>
         private bool FsmEnterPS(object[] param)
         {
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = Substrate.SubstrateID;
-            dicTmp["SubstProcState"] = (int)SubstProcState.SKIPPED;
+            dicTmp["SubstProcState"] = (int)SubstProcState.STOPPED;
             dicTmp["PrvSubstProcState"] = (int)CurrentSubstrateProcState;
 
-            if (CurrentSubstrateProcState == SubstProcState.IN_PROCESS)
-                _controller.NotifyEvent("STS_SKIPPED#12", dicTmp);
-            if (CurrentSubstrateProcState == SubstProcState.NEEDS_PROCESSING)
-                _controller.NotifyEvent("STS_SKIPPED#14", dicTmp);
+            _controller.NotifyEvent("STS_STOPPED", dicTmp);
 
             _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
             return true;
@@ -193,7 +186,7 @@ namespace FACore.E90
         {
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = Substrate.SubstrateID;
-            dicTmp["SubstProcState"] = (int)SubstProcState.NEEDS_PROCESSING;
+            dicTmp["SubstProcState"] = (int)SubstProcState.IN_PROCESS;
             dicTmp["PrvSubstProcState"] = (int)CurrentSubstrateProcState;
 
             _controller.NotifyEvent("STS_IN PROCESS", dicTmp);

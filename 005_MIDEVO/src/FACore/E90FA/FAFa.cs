@@ -35,9 +35,11 @@ namespace FACore.E90FA
             : base(ID, type)
         {
             _controller = controller;
+            LocationID = ID;
             // The location machine gets an empty name, while substrate machines are named from
             // their ID.
             m_SubstLocStateMachine = new E90_SubstLocationStateMachine(this, _controller, "");
+            m_SubstLocStateMachine.Initialize();
         }
 
         /// <summary>
@@ -110,6 +112,7 @@ namespace FACore.E90FA
         /// </summary>
         public bool SubstMoveIn(string substId = "")
         {
+            CurrentSubstID = substId;
             return m_SubstLocStateMachine.CheckToPostMessage((int)SubstLocMsg.SubstMoveIn, new object[] { substId });
         }
 
@@ -390,7 +393,7 @@ namespace FACore.E90FA
         {
             // Reads and writes the base object ID directly, with no host notification.
             get { return objID; }
-            set { objID = value; }
+            set { m_ObjID = value; }
         }
 
         public FASubstrate(string ID, TypeObject type, FAJobController controller)
@@ -402,6 +405,8 @@ namespace FACore.E90FA
             // "W01ProcessMachine" and "W01TransferPortMachine".
             m_SubstProcessingStateMachine = new E90_ProcessStateMachine(this, _controller, ID + "ProcessMachine");
             m_SubstTransportStateMachine = new E90_TransportStateMachine(this, _controller, ID + "TransferPortMachine");
+            m_SubstProcessingStateMachine.Initialize();
+            m_SubstTransportStateMachine.Initialize();
         }
 
         public bool SubstMoveToLocInEqp(string locationId)
@@ -414,12 +419,15 @@ namespace FACore.E90FA
 
         public bool SubstReturnToSource(string locationId)   
         {
-            // Unlike SubstMoveToLocInEqp, this method and the next two leave SubstLocID unchanged.
+            // Like SubstMoveToLocInEqp, this method and the next store the location first;
+            // SubstDeleted leaves SubstLocID unchanged.
+            SubstLocID = locationId;
             return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstTransportMsg.ReturnToSource, new object[] { locationId });
         }
 
         public bool SubstMoveToDestination(string locationId)  
         {
+            SubstLocID = locationId;
             return m_SubstTransportStateMachine.CheckToPostMessage((int)SubstTransportMsg.MoveToDestination, new object[] { locationId });
         }
 

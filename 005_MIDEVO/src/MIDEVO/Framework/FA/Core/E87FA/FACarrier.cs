@@ -206,18 +206,22 @@ namespace MIDEVO.Framework.FA.Core.E87FA
             m_ObjID = carrierId;
             FACarrierManager.Instance.AddCarrierToList(m_ObjID, this);
             // The ID read event is posted only after the manager lists the carrier under the new
-            // ID.
-            return m_carrierIDStatemachine.CheckToPostMessage((int)CarrierIDStateMsg.CarrierIDReadAndEquipmentVerifyOK);
+            // ID: a carrier whose ID was expected (bound or notified) is verified by the read, any
+            // other waits for the host.
+            return m_carrierIDStatemachine.CheckToPostMessage((int)(CarrierIdStatus == CarrierIDStatus.ID_NOT_READ
+                ? CarrierIDStateMsg.CarrierIDReadAndEquipmentVerifyOK : CarrierIDStateMsg.CarrierIDReadButVerifyFail));
         }
 
         /// <summary>
         /// The slot map is stored before the mapping message is posted, so the state machine sees the new map.
+        /// A map the equipment does not accept waits for the host.
         /// </summary>
         public bool OnSlotmapRead(string slotmap)
         {
             StrSlotMap = slotmap;
 
-            return m_slotMapStatemachine.CheckToPostMessage((int)SlotMapStateMsg.MappingCompleteAndEqpVerifyOK);
+            return m_slotMapStatemachine.CheckToPostMessage((int)(_controller.InformVerifySlotMap(CurrentLoadPort.PortId, SlotMap)
+                ? SlotMapStateMsg.MappingCompleteAndEqpVerifyOK : SlotMapStateMsg.MappingCompleteButEqpVerifyFail));
         }
 
         /// <summary>
@@ -280,9 +284,8 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                         Capacity = capacity;
                         break;
                     case CarrierATTRIBUTE.SlotMap:
-                        // The SlotMap getter never returns null, so this branch does not run and
-                        // an existing map is never overwritten here.
-                        if (SlotMap == null)
+                        // An existing map is never overwritten here.
+                        if (SlotMap.Length == 0)
                         {
                             string strSlotMap = "";
                             var slotmapList = (List<object>)property.AttributeData;

@@ -174,7 +174,6 @@ namespace MIDEVO.Framework.FA.Core.E87FA
             var carrier = GetCarrierByCarrierId(CarrierID);
             if (carrier != null)
             {
-                carrier.CancelCarrier();
                 port = (FaLoadPort)carrier.CurrentLoadPort;
                 if (carrier.CarrierAccessingStatus != AccessStatus.NOT_ACCESSED)
                 {
@@ -196,6 +195,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                 }
                 else
                 {
+                    carrier.CancelCarrier();
                     if(port.PortId == 1 || port.PortId == 2 || port.PortId == 3 || port.PortId ==4 )
                     {
                     port.InformCancelCarrier();

@@ -113,7 +113,7 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 			if (m_ObjectList.ContainsKey(originSubstId))
 			{
 				var obj = (FACore.E90FA.FASubstrate)m_ObjectList[originSubstId];
-				obj.objID = newSubstId;
+				obj.SubstrateID = newSubstId;
 				if (!string.IsNullOrEmpty(lotId))
 				{
 					obj.LotID = lotId;

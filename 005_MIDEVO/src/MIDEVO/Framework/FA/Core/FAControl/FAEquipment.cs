@@ -8,6 +8,7 @@ using MIDEVO.Framework.Common.Equipment;
 using MIDEVO.Framework.Common.SubstrateTrackings;
 using MIDEVO.Framework.FA.Core.CommonTypes;
 using MIDEVO.Framework.FA.Core.ConcurrentCollections;
+using MIDEVO.Framework.FA.Core.E39FA;
 using MIDEVO.Framework.FA.Core.E40FA;
 using MIDEVO.Framework.FA.Core.E87FA;
 using MIDEVO.Framework.FA.Core.E94FA;
@@ -26,9 +27,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
     /// equipment's operations, equipment constants to the settings (the constant's name is the
     /// setting's), status variables to the published data (the variable's name is the data key),
     /// recipes come from the recipe folder (Recipes\name.rcp), and what the scheduler or the load
-    /// ports do goes to their operations (System.*, LP1.*, LP2.*, WaferRobot.MapWafer).
+    /// ports do goes to their operations (System.*, LP1.*, LP2.*, WaferRobot.MapWafer). As the
+    /// user of the E39 root it is told of attribute changes (logged).
     /// </summary>
-    public class FAEquipment : IEquipmentCallBack
+    public class FAEquipment : IEquipmentCallBack, IE39Callbacks
     {
         private string _terminalMessage = "";
 
@@ -410,6 +412,16 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         }
 
         #endregion
+
+        /// <summary>
+        /// An attribute of an E39 object (a substrate or location) changed: logged.
+        /// </summary>
+        public int InformAttrChange(ObjectType objectType, ref IE39Attribute[] newValues)
+        {
+            foreach (IE39Attribute attribute in newValues)
+                PostLog("E39", $"{objectType} {attribute.Name} = {attribute.Value}");
+            return 0;
+        }
 
         private static string RecipeFile(string recipeName)
         {

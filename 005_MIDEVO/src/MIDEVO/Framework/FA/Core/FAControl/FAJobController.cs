@@ -119,6 +119,9 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             // managers below receive this controller.
             Initialize(gemModelfile, para);
 
+            // The E39 root reports attribute changes (of substrates and locations) to the
+            // equipment side.
+            new Root(facontroller);
             FALoadPortManager.Instance.InitPort(portNumbers, this);
             FACarrierManager.Instance.Initialize(this);
             FASubstrateManager.Instance.Initialize(this);
