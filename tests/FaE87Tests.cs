@@ -44,8 +44,13 @@ namespace Torrozo.Tests
             get { return _fa.GetLoadPort(Port); }
         }
 
+        /// <summary>
+        /// Back in service, manual and empty; the reports of that are sent before the next test's
+        /// mark.
+        /// </summary>
         public void Dispose()
         {
+            int mark = Mark();
             if (Lp.CurrentCarrier != null)
                 _fa.Eqp_NoteCarrierRemoved(Port, true);
             OP.DoOperation("LP2.SetOutService");
@@ -56,6 +61,7 @@ namespace Torrozo.Tests
             Wait(() => Lp.CurrentAccessMode == AccessMode.Manual && Lp.CurrentAssociationState == LPAssociationState.NOT_ASSOCAITED);
             foreach (var substrate in _fa.GetAllSubstrates().Where(s => s.SubstrateID.StartsWith("E90-")))
                 _fa.Eqp_NoteDeleteSubstrateObject(substrate.SubstrateID);
+            Event(mark, "LPT_OtoI");
         }
 
         [Fact]
@@ -157,7 +163,6 @@ namespace Torrozo.Tests
             const string id = "E87-X1";
             int mark = Arrive(id);
             FACarrier carrier = _fa.GetCarrier(id);
-            Wait(() => carrier.CarrierIdStatus == CarrierIDStatus.ID_WAIT_FOR_HOST);
             carrier.AccessStarted();
             Wait(() => carrier.CarrierAccessingStatus == AccessStatus.IN_ACCESS);
 
@@ -265,6 +270,7 @@ namespace Torrozo.Tests
             Assert.Equal((int)CMAcknowledge.Invalid_data_or_argument, Send(3, 27, b => AccessModes(b, 7, Port)).DataItem[0][0].ToInt());
             Assert.Equal(0, PortAction("ChangeServiceStatus", Port, "ServiceStatus", 0)[0].ToInt());
             Event(mark, "LPT_ItoO");
+            WaitState(LPTransferState.OUT_OF_SERVICE);
             PortAction("ChangeServiceStatus", Port, "ServiceStatus", 1);
             Event(mark, "LPT_OtoI");
 
@@ -338,7 +344,8 @@ namespace Torrozo.Tests
         }
 
         /// <summary>
-        /// The port made ready to load, then the carrier placed and its ID read; the mark before.
+        /// The port made ready to load, then the carrier placed and its ID read (waiting for the
+        /// host); the mark before.
         /// </summary>
         private int Arrive(string carrierId)
         {
@@ -348,7 +355,7 @@ namespace Torrozo.Tests
             _fa.Eqp_NoteCarrierArrived(Port);
             WaitState(LPTransferState.TRANSFER_BLOCKED);
             _fa.Eqp_NoteCarrierIdRead(Port, carrierId);
-            Wait(() => _fa.GetCarrier(carrierId) != null);
+            Wait(() => _fa.GetCarrier(carrierId)?.CarrierIdStatus == CarrierIDStatus.ID_WAIT_FOR_HOST);
             return mark;
         }
 
