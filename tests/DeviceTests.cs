@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using MIDEVO.Framework.Common.CommonData.DeviceData;
 using MIDEVO.Framework.Common.Device.Bases;
+using MIDEVO.Framework.Common.OperationCenter;
 using MIDEVO.Framework.Common.Torrozo.Core.Common.DeviceData;
 using MIDEVO.Framework.RT.Core.Equipments;
 using MIDEVO.Framework.RT.EquipmentLibrary.Devices;
@@ -13,6 +14,7 @@ using Torrozo.Core.RT.Device;
 using Torrozo.Core.RT.Device.Unit;
 using Torrozo.Core.RT.OperationCenter;
 using Torrozo.Core.RT.SCCore;
+using Torrozo.Core.Util;
 using TwinCAT.Ads;
 using Xunit;
 using static Torrozo.Tests.GasTests;
@@ -88,7 +90,8 @@ namespace Torrozo.Tests
         [Fact]
         public async Task PumpTurnsOnAndOffByTheUiOperations()
         {
-            Assert.True(OP.DoOperation($"PM1.Pump1.{AITPumpOperation.On}"));
+            // As AITDryPump sends it: through the invoke service.
+            Singleton<InvokeClient>.Instance.Service.DoOperation(string.Format("{0}.{1}.{2}", "PM1", "Pump1", AITPumpOperation.On));
             Assert.True(Out("doPump1On"));
             _plc.Write("MAIN.PM1.IO.diPump1Running", true);
             Assert.True(await Until(() => ((AITPumpData)DATA.Poll("PM1.Pump1.DeviceData")).IsOn));
