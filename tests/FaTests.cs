@@ -15,8 +15,10 @@ namespace Torrozo.Tests
 {
     /// <summary>
     /// Factory automation as the start joins it, the factory host played through the SECS/GEM
-    /// driver stand-in. One class, so the tests share the GEM states one at a time.
+    /// driver stand-in. One class, so the tests share the GEM states one at a time; in the FA
+    /// collection, so no other FA class runs beside them.
     /// </summary>
+    [Collection("FA")]
     public class FaTests
     {
         private readonly EquipmentController _host;

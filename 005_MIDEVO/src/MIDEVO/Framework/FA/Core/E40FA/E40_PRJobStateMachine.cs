@@ -70,9 +70,12 @@ namespace MIDEVO.Framework.FA.Core.E40FA
             Transition<PRJobState, FSM_MSG>(PRJobState.QUEUED, FSM_MSG.TIMER, FsmMonitorPOOLED, PRJobState.QUEUED);
             Transition<PRJobState, ProcessJobMsg>(PRJobState.QUEUED, ProcessJobMsg.ProcessResourceAllocated, FsmEnterSettingUp, PRJobState.SETTING_UP);
 
+            // Timer ticks while SETTING_UP move the job on once set up: to PROCESSING with
+            // PRProcessStart, else to WAITING_FOR_START.
+            Transition<PRJobState, FSM_MSG>(PRJobState.SETTING_UP, FSM_MSG.TIMER, FsmMonitorSettingUp, PRJobState.SETTING_UP);
             Transition<PRJobState, ProcessJobMsg>(PRJobState.SETTING_UP, ProcessJobMsg.Setup_WFStart, FsmEnterWFS, PRJobState.WAITING_FOR_START);
             Transition<PRJobState, ProcessJobMsg>(PRJobState.SETTING_UP, ProcessJobMsg.Setup_Processing, FsmEnterProcessing, PRJobState.PROCESSING);
-            Transition<PRJobState, ProcessJobMsg>(PRJobState.WAITING_FOR_START, ProcessJobMsg.JobStartRequest, FsmEnterProcessing, PRJobState.WAITING_FOR_START);
+            Transition<PRJobState, ProcessJobMsg>(PRJobState.WAITING_FOR_START, ProcessJobMsg.JobStartRequest, FsmEnterProcessing, PRJobState.PROCESSING);
             Transition<PRJobState, ProcessJobMsg>(PRJobState.PROCESSING, ProcessJobMsg.ProcessComplete, FsmEnterProcessComplete, PRJobState.PROCESS_COMPLETE);
             // Material removal ends a finished, aborted or stopped job the same way JobTerminate
             // does.
@@ -197,6 +200,12 @@ namespace MIDEVO.Framework.FA.Core.E40FA
 
             if (_controller.FAControlJobs.ContainsKey(_processjob.ControlJobID))
                     _controller.FAControlJobs[_processjob.ControlJobID].CJExcuting();
+            return true;
+        }
+
+        private bool FsmMonitorSettingUp(object[] args)
+        {
+            _processjob.MaterialReadyForProcessing();
             return true;
         }
 

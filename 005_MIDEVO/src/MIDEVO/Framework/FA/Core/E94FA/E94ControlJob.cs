@@ -237,7 +237,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 
         /// <summary>
         /// Posts the prepared message only when at least one process job has verified carriers, so
-        /// without them the job stays where it is.
+        /// without them the job stays where it is. The message is posted behind a selection still
+        /// waiting in the queue, and the machine acts on it only in Selected.
         /// </summary>
         public void CJExcuting()
         {
@@ -247,13 +248,13 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 
                 if (canSetUpPrJobs.Count > 0)
                 {
-                    m_CtrlJobStateMachine.CheckToPostMessage(MessageName.PREPARED);
+                    m_CtrlJobStateMachine.PostMsg(MessageName.PREPARED);
 
                     this.TriggerPRJobsToSetUp(canSetUpPrJobs);
                 }
             }
             else
-                m_CtrlJobStateMachine.CheckToPostMessage(MessageName.WAITING_FOR_START);
+                m_CtrlJobStateMachine.PostMsg(MessageName.WAITING_FOR_START);
 
         }
 
@@ -663,7 +664,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                 else if (this.State == CtrlJobState.Paused)
                 {
                     m_CtrlJobStateMachine.CheckToPostMessage(MessageName.RESUME);
-                    m_CtrlJobStateMachine.CheckToPostMessage(MessageName.COMPLETED);
+                    m_CtrlJobStateMachine.PostMsg(MessageName.COMPLETED);
                 }
                 else if (this.State == CtrlJobState.Completed)
                 {
@@ -673,7 +674,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                     || this.State == CtrlJobState.WaitingForStart)
                     m_CtrlJobStateMachine.CheckToPostMessage(MessageName.ABORT);
                 else                    
-                    m_CtrlJobStateMachine.CheckToPostMessage(MessageName.COMPLETED);
+                    m_CtrlJobStateMachine.PostMsg(MessageName.COMPLETED);
             }
         }
 

@@ -10,7 +10,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 	/// <summary>
 	/// Drives one control job through Queued, Selected, WaitingForStart, Executing, Paused and
 	/// Completed, and each entry handler reports the change to the host and keeps the controller's
-	/// PRJobQueue in step.
+	/// CTRLJOBQUEUE in step.
 	/// </summary>
 	public class E94_ControlJobStateMachine : Entity
 	{
@@ -54,7 +54,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 		protected override bool Init()
 		{
 			// Queued is entered through its enter handler, so a newly created job reports
-			// CJ_CREATED and joins the end of PRJobQueue.
+			// CJ_CREATED and joins the end of CTRLJOBQUEUE.
 			EnterExitTransition((int)CtrlJobState.Queued, new FsmFunc(FsmEnterQueued), 268435441, null);
 
 			// Cancel, abort and stop from Queued all end the job straight away without going
@@ -118,11 +118,11 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			// fsm.State still holds the previous state here, so the log shows "from old to
 			// Queued".
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to {2}.", _ctrljob.objID, (CtrlJobState)fsm.State, CtrlJobState.Queued));
-			// Removing the ID before adding it keeps it in PRJobQueue once, now at the tail; a
+			// Removing the ID before adding it keeps it in CTRLJOBQUEUE once, now at the tail; a
 			// deselected job therefore goes to the back.
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
-			_controller.PRJobQueue.AddLast(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
+			_controller.CTRLJOBQUEUE.AddLast(_ctrljob.objID);
 
 
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Queued);
@@ -153,18 +153,18 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			if (CJState == CtrlJobState.Completed)
 				_controller.NotifyEvent(CEIDName.CJ_DELETED, CJEvArgs);
 
-			// The ID is dropped from PRJobQueue in every case, so an ended job can never be picked
+			// The ID is dropped from CTRLJOBQUEUE in every case, so an ended job can never be picked
 			// again.
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to Deleted.", _ctrljob.objID, (CtrlJobState)fsm.State));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Nostate);
 			return true;
 		}
 
 
 		/// <summary>
-		/// Once selected, the job leaves PRJobQueue; only Queued keeps it there.
+		/// Once selected, the job leaves CTRLJOBQUEUE; only Queued keeps it there.
 		/// </summary>
 		private bool FsmEnterSelected(object[] args)
 		{
@@ -182,8 +182,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			_controller.NotifyEvent(CEIDName.CJ_SELECTED, CJEvArgs);
 
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to {2}.", _ctrljob.objID, (CtrlJobState)fsm.State, CtrlJobState.Selected));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 
             //Inform event to MES
             _controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Selected);
@@ -219,8 +219,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			_controller.NotifyEvent(CEIDName.CJ_WAITINGFORSTART, CJEvArgs);
 
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to {2}.", _ctrljob.objID, (CtrlJobState)fsm.State, CtrlJobState.WaitingForStart));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 
 			//Inform event to MES
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.WaitingForStart);
@@ -253,8 +253,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 				_controller.NotifyEvent(CEIDName.CJ_RESUMED, CJEvArgs);
 
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to {2}.", _ctrljob.objID, (CtrlJobState)fsm.State, CtrlJobState.Executing));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 
 			//Inform event to MES
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Executing);
@@ -278,8 +278,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			_controller.NotifyEvent(CEIDName.CJ_PAUSED, CJEvArgs);
 
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to {2}.", _ctrljob.objID, (CtrlJobState)fsm.State, CtrlJobState.Paused));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Paused);
 
@@ -302,8 +302,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			_controller.NotifyEvent(CEIDName.CJ_COMPLETED, CJEvArgs);
 
 			_controller.InformPostEvent("E94", string.Format("Control Job:{0} state change from {1} to {2}.", _ctrljob.objID, (CtrlJobState)fsm.State, CtrlJobState.Completed));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Completed);
 
 			return true;
@@ -329,8 +329,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			_controller.NotifyEvent(CEIDName.CJ_STOPPED, CJEvArgs);
 
 			_controller.InformPostEvent("E94", "Control Job:" + _ctrljob.objID + " state change from " + string.Format("{0} to {1}.", (CtrlJobState)fsm.State, CtrlJobState.Completed));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Completed);
 
 			return true;
@@ -355,8 +355,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			_controller.NotifyEvent(CEIDName.CJ_ABORTED, CJEvArgs);
 
 			_controller.InformPostEvent("E94", "Control Job:" + _ctrljob.objID + " state change from " + string.Format("{0} to {1}.", (CtrlJobState)fsm.State, CtrlJobState.Completed));
-			if (_controller.PRJobQueue.Contains(_ctrljob.objID))
-				_controller.PRJobQueue.Remove(_ctrljob.objID);
+			if (_controller.CTRLJOBQUEUE.Contains(_ctrljob.objID))
+				_controller.CTRLJOBQUEUE.Remove(_ctrljob.objID);
 			_controller.InformCtrlJobStateChange(_ctrljob, CtrlJobState.Completed);
 
 			return true;

@@ -730,7 +730,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
                 FACallBack.PostLog("FA", "Handle_S16F27, E40 Action: CJ Command");
                 SECsDataItem returnItem = new SECsDataItem();
-                SECsDataItem dataItem = e.Inputs.DataItem;
+                SECsDataItem dataItem = e.Inputs.DataItem[0];
                 // The control job command needs exactly three elements: CJID, CJCMD and
                 // change-state list.
                 if (dataItem.Count != 3)
@@ -881,9 +881,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             {
                 FACallBack.PostLog("E94", "Handle_S14F9 exception:" + ex.Message);
 
-                SECsMessage s16f0 = _gem.Services.CustomMessage.CreateMessage(14, 0);
-                // This exception reply is sent as S14F0 even though the request is S16F27, and it
-                // is sent whether or not a reply was requested.
+                SECsMessage s16f0 = _gem.Services.CustomMessage.CreateMessage(16, 0);
+                // This exception reply is sent whether or not a reply was requested.
                 _gem.SendReply(s16f0, e.TransactionID);
             }
         }
@@ -898,7 +897,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
                 Singleton<FAJobController>.Instance.PostLog("FA", "Handle_S16F5, E94 Action: PJ Command");
                 SECsDataItem returnItem = new SECsDataItem();
-                SECsDataItem dataItem = e.Inputs.DataItem;
+                SECsDataItem dataItem = e.Inputs.DataItem[0];
                 PRStatus status;
 
                 // PJ commands require exactly four elements: job ID, object spec, command and
@@ -1430,10 +1429,12 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             Torrozo.Core.RT.Log.LOG.Write("Handle_S16F17, Remove process jobs:");
 
             bool bSucess = false;
-            // Each listed job ID is terminated in turn. Only IDs that succeed are echoed back.
+            // Each listed job ID is dequeued in turn. Only IDs that succeed are echoed back.
             for (int i = 0; i < e.Inputs.DataItem[0].Count; i++)// Enter the jobs to be cleared
             {
-                bSucess = Singleton<FAJobController>.Instance.PJTerminate(((object)e.Inputs.DataItem[0][i]).ToString());
+                string[] pjIds = { ((object)e.Inputs.DataItem[0][i]).ToString() };
+                Singleton<FAJobController>.Instance.PRJobDequeue(ref pjIds, out PRStatus dequeued);
+                bSucess = dequeued.ack == PRAck.Successful;
                 if (bSucess)
                     s16f18.DataItem[0][0].Add("PJob", ((object)e.Inputs.DataItem[0][i]).ToString(), SECsFormat.ASCII);
             }
@@ -1494,9 +1495,9 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 string reason = string.Empty;
 
                 int space = Singleton<FAJobController>.Instance.FAProcessJobs.Values.Count;
-                // Space is counted against a fixed capacity of 10 jobs, not PRJobMaxSpace. 7 jobs
-                // give 3, and 12 jobs give 0 because the value is clamped.
-                int availableSpace = 10 - space;
+                // Space is counted against PRJobMaxSpace. With 10, 7 jobs give 3, and 12 jobs
+                // give 0 because the value is clamped.
+                int availableSpace = PRJobMaxSpace - space;
                 s16f22.DataItem.Add("PRJOBSPACE", (availableSpace >= 0) ? availableSpace : 0, SECsFormat.UInt2);
 
                 FACore.Util.Singleton<FAJobController>.Instance.PostLog("FA", "Handle_S16F21, E94 Action: Get space.");

@@ -316,11 +316,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             DATA.Subscribe("ProcessJobs", () => _lstPjobs);
             DATA.Subscribe("ControlJobs", () => _lstCjobs);
 
-            // Both queues are treated as holding 10 jobs, so free space is 10 minus the current
-            // count. For example, 3 control jobs gives CJQueue_Space 7, and the value goes
-            // negative past 10.
-            DATA.Subscribe("CJQueue_Space", () => (10 - m_ControlJobList.Count));
-            DATA.Subscribe("PJQueue_Space", () => (10 - m_ProcessJobList.Count));
+            // Free space is the configured maximum minus the current count. For example, 3
+            // control jobs of 10 gives CJQueue_Space 7.
+            DATA.Subscribe("CJQueue_Space", () => (CtrJobMaxSpace - m_ControlJobList.Count));
+            DATA.Subscribe("PJQueue_Space", () => (PRJobMaxSpace - m_ProcessJobList.Count));
         }
 
         /// <summary>
@@ -408,11 +407,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             }
 
-            // Resume returns true without acting. Queue and unknown operations return false.
+            // Queue and unknown operations return false.
             switch (operation)
             {
                 case "Resume":
-                    return true;
+                    return CJResume(objId);
                 case "Pause":
                     return CJPause(objId);
                 case "Start":
@@ -459,9 +458,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     return PJStopping(objId);
                 case "Abort":
                     return PJAbort(objId);
-                // Cancel is acknowledged without looking the job up.
                 case "Cancel":
-                    return true;
+                    return PJCancel(objId);
                 // DeSelect here is sent to the control job handler, so the ID is looked up as a
                 // control job ID.
                 case "DeSelect":
@@ -995,8 +993,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             FACallBack?.PostLog("E94", "Create control job");
             Status = new E94FA.Status();
             Status.ackCode = OBJACK.SUCCESS;
-            // When the ID is new but m_CtrJobValidSpace is zero or less, nothing is created, yet
-            // ackCode stays SUCCESS with no error entry.
+            // When the ID is new but m_CtrJobValidSpace is zero or less, nothing is created and
+            // ackCode is FAILURE with no error entry.
             if (FAControlJobs.ContainsKey(CtrlJobID))
             {
                 Status.ackCode = OBJACK.FAILURE;
@@ -1062,6 +1060,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     GetStatus(CtrlJobID, "CJCreate", ErrorCode.Missing_Process_Job, ref Status);
                 }
             }
+            else
+                Status.ackCode = OBJACK.FAILURE;
 
             // The requested ID is returned in every case, including failure. Callers must check
             // Status.ackCode to learn whether the job exists.
@@ -1073,20 +1073,21 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestStart();
         }
 
         public bool PJStopping(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestStop();
         }
 
         public bool PJStopped(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
+            m_ProcessJobList[pjID].PJStopped();
             return true;
         }
 
@@ -1095,19 +1096,20 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestPause();
         }
 
         public bool PJResume(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestResume();
         }
 
         /// <summary>
-        /// Of the process job commands here, only terminate changes state: it removes the job from
-        /// m_ProcessJobList. The others only check that the ID exists.
+        /// Terminate removes the job from m_ProcessJobList. The other process job commands pass
+        /// the request to the job (cancel as an abort, as S16F5 does) and return whether its
+        /// state accepts it.
         /// </summary>
         public bool PJTerminate(string pjID)
         {
@@ -1121,14 +1123,14 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestAbort();
         }
 
         public bool PJCancel(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestAbort();
         }
 
         /// <summary>
@@ -1153,8 +1155,9 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         }
 
         /// <summary>
-        /// The control job commands report only whether the ID exists. The status returned by the
-        /// job's own command is discarded.
+        /// The control job commands report only whether the ID exists. A command the job accepts
+        /// is passed on to its process jobs as the host's S16F27 is, with the default action
+        /// REMOVEJOBS.
         /// </summary>
         public bool CJAbort(string cjID)
         {
@@ -1162,6 +1165,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJAbort(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJAbort);
             return true;
         }
 
@@ -1171,6 +1176,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJCancel(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJCancel);
             return true;
         }
 
@@ -1180,6 +1187,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJPause(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJPause);
             return true;
         }
 
@@ -1198,6 +1207,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJResume(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJResume);
             return true;
         }
 
@@ -1207,6 +1218,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJStart(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJStart);
             return true;
         }
 
@@ -1216,6 +1229,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJStop(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJStop);
             return true;
         }
 
@@ -1297,9 +1312,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             // Unknown or non-queued entries are left alone without any error.
             if (PRJobID == null)
             {
-                // Entries are removed from PRJobQueue while this loop walks it, so this depends on
-                // PRJobQueue tolerating changes during enumeration.
-                foreach (var pj in PRJobQueue)
+                // The loop walks a copy, as entries are removed from PRJobQueue on the way.
+                foreach (var pj in PRJobQueue.ToList())
                 {
                     if (string.IsNullOrEmpty(pj))
                         continue;
@@ -1464,6 +1478,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
         internal void InformPRJobStateChange(E40ProcessJob processjob, PRJobState qUEUED)
         {
+            if (FACallBack != null)
+                FACallBack.InformPRJobStateChange(processjob, qUEUED);
         }
     }
 }
