@@ -674,7 +674,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                     || this.State == CtrlJobState.WaitingForStart)
                     m_CtrlJobStateMachine.CheckToPostMessage(MessageName.ABORT);
                 else                    
-                    m_CtrlJobStateMachine.PostMsg(MessageName.COMPLETED);
+                    m_CtrlJobStateMachine.CheckToPostMessage(MessageName.COMPLETED);
             }
         }
 
