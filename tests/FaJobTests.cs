@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using FabConnect.SecsGemInterface.Application;
 using FabConnect.SecsGemInterface.Common;
@@ -134,8 +135,7 @@ namespace Torrozo.Tests
 
             // The equipment takes the next control job; its carrier is ready, so it runs.
             _fa.Instance_eCtrlJobChoose();
-            WaitFor(() => PjState("FJ-P7") == PRJobState.PROCESSING);
-            Assert.Equal(CtrlJobState.Executing, _fa.FAControlJobs["FJ-J7"].State);
+            WaitFor(() => CjState("FJ-J7") == CtrlJobState.Executing && PjState("FJ-P7") == PRJobState.PROCESSING);
             Assert.Equal("Started", ((Dictionary<string, string>)DATA.Poll("Scheduler.Jobs"))["FJ-P7"]);
             Assert.False(Dequeue("FJ-P7").DataItem[0][1][0].ToBoolean());
 
@@ -157,11 +157,11 @@ namespace Torrozo.Tests
             WaitFor(() => CjState("FJ-J8") == CtrlJobState.WaitingForStart);
 
             Assert.True(CjCommand("FJ-J8", CrtlJobCMD.CJStart));
-            WaitFor(() => PjState("FJ-P8") == PRJobState.PROCESSING);
+            WaitFor(() => CjState("FJ-J8") == CtrlJobState.Executing && PjState("FJ-P8") == PRJobState.PROCESSING);
             Assert.True(CjCommand("FJ-J8", CrtlJobCMD.CJPause));
-            WaitFor(() => PjState("FJ-P8") == PRJobState.PAUSING);
+            WaitFor(() => CjState("FJ-J8") == CtrlJobState.Paused && PjState("FJ-P8") == PRJobState.PAUSING);
             Assert.True(CjCommand("FJ-J8", CrtlJobCMD.CJResume));
-            WaitFor(() => PjState("FJ-P8") == PRJobState.PROCESSING);
+            WaitFor(() => CjState("FJ-J8") == CtrlJobState.Executing && PjState("FJ-P8") == PRJobState.PROCESSING);
             Assert.True(CjCommand("FJ-J8", CrtlJobCMD.CJAbort, 0));
 
             Assert.Equal(new[] { 301, 303, 306, 307, 308, 309, 312 }, Events(mark, "FJ-J8", 312));
@@ -304,17 +304,16 @@ namespace Torrozo.Tests
             WaitFor(() => CjState("FJ-J17") == CtrlJobState.WaitingForStart);
 
             Assert.True(OP.DoOperation("FAControlJobsOperation", "Start", "FJ-J17"));
-            WaitFor(() => CjState("FJ-J17") == CtrlJobState.Executing);
+            WaitFor(() => CjState("FJ-J17") == CtrlJobState.Executing && PjState("FJ-P17") == PRJobState.PROCESSING);
             Assert.True(OP.DoOperation("FAControlJobsOperation", "Pause", "FJ-J17"));
-            WaitFor(() => CjState("FJ-J17") == CtrlJobState.Paused);
+            WaitFor(() => CjState("FJ-J17") == CtrlJobState.Paused && PjState("FJ-P17") == PRJobState.PAUSING);
             Assert.True(OP.DoOperation("FAControlJobsOperation", "Resume", "FJ-J17"));
-            WaitFor(() => CjState("FJ-J17") == CtrlJobState.Executing);
+            WaitFor(() => CjState("FJ-J17") == CtrlJobState.Executing && PjState("FJ-P17") == PRJobState.PROCESSING);
             Assert.False(OP.DoOperation("FAControlJobsOperation", "Start", "FJ-NoJob"));
 
             Assert.False(OP.DoOperation("FAProcessJobsOperation", "Start", "FJ-P18"));
             Assert.True(OP.DoOperation("FAProcessJobsOperation", "Cancel", "FJ-P18"));
             WaitFor(() => PjState("FJ-P18") == PRJobState.NO_STATE);
-            WaitFor(() => PjState("FJ-P17") == PRJobState.PROCESSING);
             Assert.True(OP.DoOperation("FAProcessJobsOperation", "Pause", "FJ-P17"));
             WaitFor(() => PjState("FJ-P17") == PRJobState.PAUSING);
             Assert.True(OP.DoOperation("FAControlJobsOperation", "Stop", "FJ-J17"));
@@ -345,9 +344,9 @@ namespace Torrozo.Tests
             _fa.Instance_eCtrlJobChoose();
             WaitFor(() => CjState("FJ-J20") == CtrlJobState.WaitingForStart);
             Assert.True(CjCommand("FJ-J20", CrtlJobCMD.CJStart));
-            WaitFor(() => PjState("FJ-P20") == PRJobState.PROCESSING);
+            WaitFor(() => CjState("FJ-J20") == CtrlJobState.Executing && PjState("FJ-P20") == PRJobState.PROCESSING);
             Assert.True(CjCommand("FJ-J20", CrtlJobCMD.CJPause));
-            WaitFor(() => PjState("FJ-P20") == PRJobState.PAUSING);
+            WaitFor(() => CjState("FJ-J20") == CtrlJobState.Paused && PjState("FJ-P20") == PRJobState.PAUSING);
             Assert.True(PjCommand("FJ-P20", "ABORT"));
             WaitFor(() => PjState("FJ-P20") == PRJobState.ABORTING);
             _fa.FAProcessJobs["FJ-P20"].AbortComplete();
@@ -591,11 +590,11 @@ namespace Torrozo.Tests
                 .Select(m => m.DataItem[0]["CEID"].ToInt()).ToArray();
         }
 
-        private static void WaitFor(Func<bool> condition)
+        private static void WaitFor(Func<bool> condition, [CallerLineNumber] int line = 0)
         {
             for (int i = 0; i < 50 && !condition(); i++)
                 Thread.Sleep(100);
-            Assert.True(condition());
+            Assert.True(condition(), "Not so at line " + line);
         }
     }
 }
