@@ -319,11 +319,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             DATA.Subscribe("ProcessJobs", () => _lstPjobs);
             DATA.Subscribe("ControlJobs", () => _lstCjobs);
 
-            // Both queues are treated as holding 10 jobs, so free space is 10 minus the current
-            // count. For example, 3 control jobs gives CJQueue_Space 7, and the value goes
-            // negative past 10.
-            DATA.Subscribe("CJQueue_Space", () => (10 - m_ControlJobList.Count));
-            DATA.Subscribe("PJQueue_Space", () => (10 - m_ProcessJobList.Count));
+            // Free space is the configured maximum minus the current count. For example, 3
+            // control jobs of 10 gives CJQueue_Space 7.
+            DATA.Subscribe("CJQueue_Space", () => (CtrJobMaxSpace - m_ControlJobList.Count));
+            DATA.Subscribe("PJQueue_Space", () => (PRJobMaxSpace - m_ProcessJobList.Count));
         }
 
         /// <summary>
@@ -411,11 +410,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             }
 
-            // Resume returns true without acting. Queue and unknown operations return false.
+            // Queue and unknown operations return false.
             switch (operation)
             {
                 case "Resume":
-                    return true;
+                    return CJResume(objId);
                 case "Pause":
                     return CJPause(objId);
                 case "Start":
@@ -462,9 +461,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     return PJStopping(objId);
                 case "Abort":
                     return PJAbort(objId);
-                // Cancel is acknowledged without looking the job up.
                 case "Cancel":
-                    return true;
+                    return PJCancel(objId);
                 // DeSelect here is sent to the control job handler, so the ID is looked up as a
                 // control job ID.
                 case "DeSelect":
@@ -998,8 +996,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             FACallBack?.PostLog("E94", "Create control job");
             Status = new E94FA.Status();
             Status.ackCode = OBJACK.SUCCESS;
-            // When the ID is new but m_CtrJobValidSpace is zero or less, nothing is created, yet
-            // ackCode stays SUCCESS with no error entry.
+            // When the ID is new but m_CtrJobValidSpace is zero or less, nothing is created and
+            // ackCode is FAILURE with no error entry.
             if (FAControlJobs.ContainsKey(CtrlJobID))
             {
                 Status.ackCode = OBJACK.FAILURE;
@@ -1065,6 +1063,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     GetStatus(CtrlJobID, "CJCreate", ErrorCode.Missing_Process_Job, ref Status);
                 }
             }
+            else
+                Status.ackCode = OBJACK.FAILURE;
 
             // The requested ID is returned in every case, including failure. Callers must check
             // Status.ackCode to learn whether the job exists.
@@ -1076,20 +1076,21 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestStart();
         }
 
         public bool PJStopping(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestStop();
         }
 
         public bool PJStopped(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
+            m_ProcessJobList[pjID].PJStopped();
             return true;
         }
 
@@ -1098,19 +1099,20 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestPause();
         }
 
         public bool PJResume(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestResume();
         }
 
         /// <summary>
-        /// Of the process job commands here, only terminate changes state: it removes the job from
-        /// m_ProcessJobList. The others only check that the ID exists.
+        /// Terminate removes the job from m_ProcessJobList. The other process job commands pass
+        /// the request to the job (cancel as an abort, as S16F5 does) and return whether its
+        /// state accepts it.
         /// </summary>
         public bool PJTerminate(string pjID)
         {
@@ -1124,14 +1126,14 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestAbort();
         }
 
         public bool PJCancel(string pjID)
         {
             if (!m_ProcessJobList.ContainsKey(pjID))
                 return false;
-            return true;
+            return m_ProcessJobList[pjID].RequestAbort();
         }
 
         /// <summary>
@@ -1156,8 +1158,9 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         }
 
         /// <summary>
-        /// The control job commands report only whether the ID exists. The status returned by the
-        /// job's own command is discarded.
+        /// The control job commands report only whether the ID exists. A command the job accepts
+        /// is passed on to its process jobs as the host's S16F27 is, with the default action
+        /// REMOVEJOBS.
         /// </summary>
         public bool CJAbort(string cjID)
         {
@@ -1165,6 +1168,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJAbort(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJAbort);
             return true;
         }
 
@@ -1174,6 +1179,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJCancel(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJCancel);
             return true;
         }
 
@@ -1183,6 +1190,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJPause(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJPause);
             return true;
         }
 
@@ -1201,6 +1210,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJResume(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJResume);
             return true;
         }
 
@@ -1210,6 +1221,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJStart(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJStart);
             return true;
         }
 
@@ -1219,6 +1232,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 return false;
             E94FA.Status status = new E94FA.Status();
             m_ControlJobList[cjID].CJStop(out status);
+            if (status.ackCode == OBJACK.SUCCESS)
+                m_ControlJobList[cjID].TriggerCJCommandTransition(E94FA.Action.REMOVEJOBS, CrtlJobCMD.CJStop);
             return true;
         }
 
@@ -1300,9 +1315,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             // Unknown or non-queued entries are left alone without any error.
             if (PRJobID == null)
             {
-                // Entries are removed from PRJobQueue while this loop walks it, so this depends on
-                // PRJobQueue tolerating changes during enumeration.
-                foreach (var pj in PRJobQueue)
+                // The loop walks a copy, as entries are removed from PRJobQueue on the way.
+                foreach (var pj in PRJobQueue.ToList())
                 {
                     if (string.IsNullOrEmpty(pj))
                         continue;
@@ -1467,6 +1481,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
         internal void InformPRJobStateChange(E40ProcessJob processjob, PRJobState qUEUED)
         {
+            if (FACallBack != null)
+                FACallBack.InformPRJobStateChange(processjob, qUEUED);
         }
     }
 }
