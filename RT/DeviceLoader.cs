@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml;
 using MIDEVO.Framework.Common.Device.Bases;
 using MIDEVO.Framework.RT.EquipmentLibrary.Devices;
+using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MachineVision.HikVision;
 using Torrozo.Core.RT.Device;
 using Torrozo.Core.RT.IOCore;
 using Torrozo.Core.RT.Log;
@@ -98,6 +99,12 @@ namespace Torrozo.RT
                     doLight = IO.DO[ioModule + "." + node.GetAttribute("doLight")],
                     lightType = (LightType)Enum.Parse(typeof(LightType), node.GetAttribute("lightType")),
                 };
+            }
+            if (type == typeof(HikMV) || type == typeof(HikGigeCamera))
+            {
+                // The vision devices take (module, settings root, name); their settings are
+                // <name>.IP, <name>.Port, <name>.Address, ...
+                return (IDevice)Activator.CreateInstance(type, module, node.GetAttribute("scRoot"), node.GetAttribute("id"));
             }
             return (IDevice)Activator.CreateInstance(type, module, node, ioModule);
         }

@@ -12,6 +12,8 @@ namespace Torrozo.Tests
         {
             // Tests wait on pool threads; the PLC stand-in notifies on them too.
             System.Threading.ThreadPool.SetMinThreads(32, 32);
+            // The far ends of the devices, started before the RT as the README says.
+            DeviceEnds.Start();
             Program.Start();
             return true;
         });

@@ -34,6 +34,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
             DeviceID = node.GetAttribute("schematicId");
             _diReady = ParseDiNode("diReady", node, ioModule);
             _diPodInPlace = ParseDiNode("diPodInPlace", node, ioModule);
+            _diAlarm = ParseDiNode("diAlarm", node, ioModule);
             DoUnloadEnable = ParseDoNode("doUnloadEnable", node, ioModule);
             DoStartRun = ParseDoNode("doStartRun", node, ioModule);
             DoPortLock = ParseDoNode("doPodLock", node, ioModule);
@@ -185,10 +186,11 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
             else if (message.StartsWith("ARS"))
             {
                 var alarm = message.Replace("ARS ", "");
-                // The alarm text is expected as a code and a message separated by the first space.
+                // The alarm is a code and a message separated by the first space (a code alone has
+                // no message).
                 var index = alarm.IndexOf(' ');
-                var alarmCode = alarm.Substring(0, index);
-                var alarmText = alarm.Substring(index + 1);
+                var alarmCode = index < 0 ? alarm : alarm.Substring(0, index);
+                var alarmText = index < 0 ? "" : alarm.Substring(index + 1);
                 EV.PostAlarmLog(Module, $"{Module} Alarm,Alarm Code is {alarmCode},Alarm Text: {alarmText}");
             }
             else if (message.StartsWith("FSD"))
@@ -197,7 +199,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
                 // is 0, and items are space-separated KEY=value pairs.
                 IsDone = true;
                 var status = message.Replace("FSD", "");
-                if (int.TryParse(status.Substring(0, 1), out var statusCode) && statusCode == 0)
+                if (status.Length > 0 && int.TryParse(status.Substring(0, 1), out var statusCode) && statusCode == 0)
                 {
                     List<string> items = message.Replace("FSD0 ", "").Split(' ').ToList();
                     foreach (var item in items)

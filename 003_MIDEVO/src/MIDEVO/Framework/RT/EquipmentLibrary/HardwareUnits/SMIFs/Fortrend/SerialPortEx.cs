@@ -3,6 +3,9 @@ using System;
 using System.IO.Ports;
 using System.Linq;
 using System.Text;
+using System.Threading;
+using Mono.Unix;
+using Mono.Unix.Native;
 using Torrozo.Core.RT.Log;
 
 namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
@@ -31,6 +34,14 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         private int _dataBits = 8;
 
         public string Delimiter = "\r\n";
+
+        /// <summary>
+        /// Mono's SerialPort opens no pseudo-terminal (its modem-line calls fail there) and raises no
+        /// DataReceived: under Mono the port is opened as a device file, without the line settings
+        /// (a pseudo-terminal has none), and read on its own thread.
+        /// </summary>
+        private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+        private UnixStream _stream;
         #endregion
 
         #region Attribute
@@ -78,7 +89,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         /// <summary>
         /// 串口状态
         /// </summary>
-        public bool IsOpen => _serialPort != null && _serialPort.IsOpen;
+        public bool IsOpen => IsMono ? _stream != null : _serialPort != null && _serialPort.IsOpen;
 
         #endregion
 
@@ -159,15 +170,15 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         {
             try
             {
-                if (_serialPort != null && !_serialPort.IsOpen)
+                if (!IsOpen)
                 {
                     if (_retryConnect)
                     {
                         // The flag is cleared before Open, so a failed open is not retried until
                         // Reset is called.
                         _retryConnect = false;
-                        _serialPort.Open();
-                        if (_serialPort.IsOpen)
+                        Open();
+                        if (IsOpen)
                         {
                             LOG.Info($"Retry Connect {"PortName : " + _serialPort?.PortName} success");
                         }
@@ -187,10 +198,14 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         /// <param name="e"></param>
         private void OnDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            OnDataReceived(_serialPort.ReadExisting());
+        }
+
+        private void OnDataReceived(string data)
+        {
             // Data can arrive in pieces, so it is buffered and split on Delimiter. Each emitted
             // message still ends with the delimiter, and any incomplete tail waits for the next
             // read.
-            string data = _serialPort.ReadExisting();
             _buffer.Append(data);
             string str = _buffer.ToString();
             int index;
@@ -222,9 +237,9 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         {
             try
             {
-                if (_serialPort.IsOpen)
+                if (IsOpen)
                 {
-                    _serialPort.Close();
+                    Close();
                 }
                 _serialPort.PortName = _portName;
                 _serialPort.BaudRate = _baudRate;
@@ -235,7 +250,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
                 // is open.
                 _serialPort.ReadBufferSize = 4096;
                 _serialPort.WriteBufferSize = 4096;
-                _serialPort.Open();
+                Open();
             }
             catch (Exception ex)
             {
@@ -243,12 +258,55 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
             }
         }
         /// <summary>
+        /// Opens the port; under Mono as a device file read by its own thread.
+        /// </summary>
+        private void Open()
+        {
+            if (!IsMono)
+            {
+                _serialPort.Open();
+                return;
+            }
+            int fd = Syscall.open(_portName, OpenFlags.O_RDWR | OpenFlags.O_NOCTTY);
+            UnixMarshal.ThrowExceptionForLastErrorIf(fd);
+            var stream = new UnixStream(fd, true);
+            _stream = stream;
+            new Thread(() => Receive(stream)) { Name = _portName, IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// Reads the port under Mono; when the line fails (the far end is gone) the port is closed.
+        /// </summary>
+        private void Receive(UnixStream stream)
+        {
+            var buffer = new byte[4096];
+            try
+            {
+                int count;
+                while ((count = stream.Read(buffer, 0, buffer.Length)) > 0)
+                    OnDataReceived(Encoding.ASCII.GetString(buffer, 0, count));
+            }
+            catch (Exception e)
+            {
+                if (_stream == stream)
+                    LOG.Error(_portName + " " + e.Message);
+            }
+            if (_stream == stream)
+                Close();
+        }
+
+        /// <summary>
         /// 关闭串口
         /// </summary>
         public void Close()
         {
             try
             {
+                if (_stream != null)
+                {
+                    _stream.Close();
+                    _stream = null;
+                }
                 if (_serialPort.IsOpen)
                 {
                     _serialPort.Close();
@@ -276,12 +334,15 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         {
             try
             {
-                if (_serialPort.IsOpen)
+                if (IsOpen)
                 {
                     // Text is sent as UTF-8 bytes rather than through the port's own Encoding
                     // setting.
                     var data = Encoding.UTF8.GetBytes(sendMsg);
-                    _serialPort.Write(data, 0, data.Length);
+                    if (IsMono)
+                        _stream.Write(data, 0, data.Length);
+                    else
+                        _serialPort.Write(data, 0, data.Length);
                     return true;
                 }
                 LOG.Error(_serialPort.PortName + " is not open");
