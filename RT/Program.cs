@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using MIDEVO.Framework.Common.Alarms;
 using MIDEVO.Framework.Common.Equipment;
+using MIDEVO.Framework.Common.Gem;
 using MIDEVO.Framework.Common.OperationCenter;
 using MIDEVO.Framework.Common.RecipeCenter;
 using MIDEVO.Framework.Common.SCCore;
@@ -111,6 +112,9 @@ namespace Torrozo.RT
             if (SC.GetValue<bool>("FA.Enable"))
                 Singleton<FAJobController>.Instance.Enable();
 
+            // GEM bridge (GemManager over the Kxware driver): acts when the setting Gem.Enable is on.
+            GemManager.Instance.Initialize();
+
             LOG.Write("RT started");
         }
 
@@ -142,6 +146,7 @@ namespace Torrozo.RT
 
         public static void Stop()
         {
+            GemManager.Instance.Terminate();
             Singleton<FAJobController>.Instance.Terminate();
             WcfServiceManager.Instance.Terminate();
             _maintainerJob?.Stop();

@@ -17,6 +17,7 @@ namespace Torrozo.Tests
     /// Factory automation as the start joins it, the factory host played through the SECS/GEM
     /// driver stand-in. One class, so the tests share the GEM states one at a time.
     /// </summary>
+    [Collection("Scheduler")]
     public class FaTests
     {
         private readonly EquipmentController _host;

@@ -1,11 +1,13 @@
 // Stand-in for the tool's scheduler and load-port hardware, which the GEM bridge and the FA
 // equipment side call by operation name but which no file of the project holds. It subscribes
 // those operations and keeps what their callers' replies need: the jobs (System.CreateJob,
-// System.StartJob, System.Abort; published as Scheduler.Jobs), the modules' online state
-// (<Module>.SetOnline/SetOffline; <Module>.IsOnline), the wafers of a slot (CreateWafer,
-// DeleteWafer, through WaferManager), and per load port the carrier ID tag (LPn.ReadCarrierID,
-// LPn.WriteCarrierID; LPn.CarrierID), the clamp (LPn.ReleaseCarrier), carrier out (LPn.CarrierOut)
-// and the robot's slot mapping (WaferRobot.MapWafer; <Module>.SlotMap).
+// System.StartJob, System.Abort; published as Scheduler.Jobs) and the RT's state (Rt.Status:
+// AutoRunning while a job is started, else AutoIdle), the modules' online state
+// (<Module>.SetOnline/SetOffline; <Module>.IsOnline), the wafers and trays of a slot (CreateWafer,
+// DeleteWafer, CreateTray, DeleteTray, through WaferManager), and per load port the carrier ID tag
+// (LPn.ReadCarrierID, LPn.WriteCarrierID; LPn.CarrierID), the clamp (LPn.ReleaseCarrier), carrier
+// out (LPn.CarrierOut) and the robots' slot mapping (WaferRobot.MapWafer, TrayRobot.MapTray;
+// <Module>.SlotMap).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,12 +30,17 @@ namespace ToolStandIn
         public static void Start()
         {
             DATA.Subscribe("Scheduler.Jobs", () => { lock (_jobs) return new Dictionary<string, string>(_jobs); });
+            DATA.Subscribe("Rt.Status", () => { lock (_jobs) return _jobs.ContainsValue("Started") ? "AutoRunning" : "AutoIdle"; });
             OP.Subscribe("System.CreateJob", (string cmd, object[] args) => CreateJob(args.FirstOrDefault() as Dictionary<string, object>));
             OP.Subscribe("System.StartJob", (string cmd, object[] args) => SetJob(Convert.ToString(args.FirstOrDefault()), "Created", "Started"));
             OP.Subscribe("System.Abort", (string cmd, object[] args) => Abort());
             OP.Subscribe("CreateWafer", (string cmd, object[] args) => Wafer(args, true));
             OP.Subscribe("DeleteWafer", (string cmd, object[] args) => Wafer(args, false));
             OP.Subscribe("WaferRobot.MapWafer", (string cmd, object[] args) => MapWafer(Convert.ToString(args.FirstOrDefault())));
+            // Trays are kept in their slots as wafers are.
+            OP.Subscribe("CreateTray", (string cmd, object[] args) => Wafer(args, true));
+            OP.Subscribe("DeleteTray", (string cmd, object[] args) => Wafer(args, false));
+            OP.Subscribe("TrayRobot.MapTray", (string cmd, object[] args) => MapWafer(Convert.ToString(args.FirstOrDefault())));
 
             foreach (string module in Enum.GetNames(typeof(ModuleName)))
             {

@@ -11,5 +11,9 @@ namespace MIDEVO.Framework.Common.Equipment
         PM1,
         SMIFA,
         SMIFB,
+        LoadLock,
+        CassAL,
+        CassAR,
+        CassBL,
     }
 }

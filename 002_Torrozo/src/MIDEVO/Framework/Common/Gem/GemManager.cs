@@ -19,7 +19,7 @@ using SciChart.Core.Extensions;
 using Torrozo.Core.Common;
 using Kxware.ToolAutomation.Capabilities;
 using Torrozo.Core.Common.DeviceData;
-using MIDEVO.Framework.Common.Alarm;
+using MIDEVO.Framework.Common.Alarms;
 using Kxware.Connectivity.Remoting;
 using log4net;
 using Kxware.Automation.Secs;
@@ -28,7 +28,7 @@ namespace MIDEVO.Framework.Common.Gem
 {
     public class GemManager : Singleton<GemManager>
     {
-        private Equipment _equipment = null;
+        private Kxware.ToolAutomation.Equipment _equipment = null;
         private PeriodicJob _monitorJob;
         private string JobID = "";
 
@@ -59,7 +59,7 @@ namespace MIDEVO.Framework.Common.Gem
         /// <summary>
         /// GEM实例    
         /// </summary>
-        public Equipment Equipment => _equipment;
+        public Kxware.ToolAutomation.Equipment Equipment => _equipment;
         /// <summary>
         /// 连接状态
         /// </summary>
@@ -227,7 +227,7 @@ namespace MIDEVO.Framework.Common.Gem
                 string equipmentName = SC.GetStringValue("System.EquipmentName");
                 int equipNo = SC.GetValue<int>("System.EquipmentNo", 0);
 
-                _equipment = new Equipment("SicEquipment");
+                _equipment = new Kxware.ToolAutomation.Equipment("SicEquipment");
 
                 // Gem.exml must load before any SetValue, event hookup or handler registration
                 // below, because those act on its defined variables.
@@ -236,7 +236,7 @@ namespace MIDEVO.Framework.Common.Gem
                 _equipment.SetValue("Manufacturer", "Talrolor");                   //制造商
                 _equipment.SetValue("EqpModel", equipmentName);                     //机器型号 
                 _equipment.SetValue("EqpSerialNum", equipNo.ToString());            //机器序列号
-                _equipment.SetValue("PPDirectory", @"../SicRT/Recipes");            //配方目录
+                _equipment.SetValue("PPDirectory", @".\Recipes");            //配方目录
                 _equipment.SetValue("PPFileExtension", @"seq,rcp");                             //配方扩展名
                 // 0 selects CXD and 1 selects SML file format.
                 _equipment.SetValue("PPFormat", 1);                                //配方格式,0 for CXD, 1 for SML file
@@ -260,6 +260,9 @@ namespace MIDEVO.Framework.Common.Gem
 
                 _equipment.RegisterRemoteCommandHandler("Mapping", OnReceivedRemoteCommand);
                 _equipment.EventTriggered += EventTriggered;                        //事件响应
+                _equipment.DataMessageSent += DataMessageSent;
+                _equipment.DataMessageReceived += DataMessageReceived;
+                Kxware.Common.Log.NewMessage += Log_NewMessage;
 
                 _equipment.RegisterMessageHandler(7, 7, HandleS7F7);
 
