@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using MIDEVO.Framework.Common.Alarms;
 using MIDEVO.Framework.Common.Equipment;
+using MIDEVO.Framework.Common.Gem;
 using MIDEVO.Framework.Common.OperationCenter;
 using MIDEVO.Framework.Common.RecipeCenter;
 using MIDEVO.Framework.Common.SCCore;
@@ -123,6 +124,9 @@ namespace Torrozo.RT
                     SubstrateLocationManager.Instance.SubsribeSubstLoc(module.ToString());
             }
 
+            // GEM bridge (GemManager over the Kxware driver): acts when the setting Gem.Enable is on.
+            GemManager.Instance.Initialize();
+
             LOG.Write("RT started");
         }
 
@@ -154,6 +158,7 @@ namespace Torrozo.RT
 
         public static void Stop()
         {
+            GemManager.Instance.Terminate();
             Singleton<FAJobController>.Instance.Terminate();
             WcfServiceManager.Instance.Terminate();
             _deviceJob?.Stop();
