@@ -210,7 +210,7 @@ namespace Torrozo.Tests
         {
             Carrier(2, "FJ-C12");
             Pj("FJ-P12", "FJ-C12", true, 1);
-            _fa.Eqp_NoteCarrierRemoved(2, false);
+            _fa.Eqp_NoteCarrierRemoved(2, true);
             int mark = _host.HostInbox().Length;
             Cj("FJ-J12", true, "FJ-C12", "FJ-P12");
 
@@ -355,7 +355,8 @@ namespace Torrozo.Tests
         }
 
         /// <summary>
-        /// Ends what the test left: control jobs, process jobs, carriers.
+        /// Ends what the test left: control jobs, process jobs, carriers (removed as the port
+        /// reports it, so the port is no longer associated).
         /// </summary>
         public void Dispose()
         {
@@ -372,22 +373,30 @@ namespace Torrozo.Tests
                 _fa.PRJobQueue.Remove(pj);
             }
             foreach (int port in _ports)
-                _fa.Eqp_NoteCarrierRemoved(port, false);
+                _fa.Eqp_NoteCarrierRemoved(port, true);
         }
 
         /// <summary>
-        /// The equipment: a carrier arrives on the port, its ID and slot map (default all 25
-        /// slots occupied) are read and verified.
+        /// The equipment: a carrier arrives on the port and its ID is read; the host verifies the
+        /// ID (S3F17 ProceedWithCarrier); the slot map (default all 25 slots occupied) is read and
+        /// verified.
         /// </summary>
         private void Carrier(int port, string carrierId, string slotMap = "3333333333333333333333333")
         {
             _ports.Add(port);
             Singleton<CarrierManager>.Instance.UpdateCarrierId("LP" + port, carrierId);
             _fa.Eqp_NoteCarrierArrived(port, carrierId);
-            // The carrier ID is verified from ID_NOT_READ, which no E87 notice reaches yet.
-            _fa.GetLoadPort(port).CurrentCarrier.CarrierIDStateMachine.CheckToPostMessage((int)FACore.E87FA.CarrierIDStateMsg.BindOrCarrierNorification);
-            Thread.Sleep(100);
             _fa.Eqp_NoteCarrierIdRead(port, carrierId);
+            WaitFor(() => _fa.GetCarrier(carrierId)?.CarrierIdStatus == MIDEVO.Framework.FA.Core.E87FA.CarrierIDStatus.ID_WAIT_FOR_HOST);
+            Send(3, 17, b =>
+            {
+                b.AddList();
+                b[0].Add("DATAID", 1u, SECsFormat.UInt4);
+                b[0].Add("CARRIERACTION", "ProceedWithCarrier", SECsFormat.ASCII);
+                b[0].Add("CARRIERSPEC", carrierId, SECsFormat.ASCII);
+                b[0].Add("PTN", (byte)port, SECsFormat.UInt1);
+                b[0].AddList();
+            });
             _fa.Eqp_NoteCarrierSlotMapRead(port, slotMap, carrierId);
             WaitFor(() => _fa.GetCarrier(carrierId).SlotMapStatus == FACore.E87FA.SlotMapStatus.SLOT_MAP_VERIFICATION_OK
                 && _fa.GetCarrier(carrierId).CarrierIdStatus == MIDEVO.Framework.FA.Core.E87FA.CarrierIDStatus.ID_VERIFICATION_OK);
