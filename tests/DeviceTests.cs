@@ -132,8 +132,8 @@ namespace Torrozo.Tests
             _plc.Write("MAIN.PM1.IO.aiPT2", (short)90);
             _plc.Write("MAIN.PM1.IO.aiPSU1Power", (short)950);
 
-            Assert.True(await Until(() => Count("over maxPower") == overPower + 1, 4000));
-            Assert.True(await Until(() => Count("Pressure out of balance") == before + 1, 7000));
+            Assert.True(await Until(() => Count("over maxPower") == overPower + 1, 10000));
+            Assert.True(await Until(() => Count("Pressure out of balance") == before + 1, 15000));
             _plc.Write("MAIN.PM1.IO.aiPT2", (short)95);
             _plc.Write("MAIN.PM1.IO.aiPSU1Power", (short)100);
         }

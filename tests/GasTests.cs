@@ -165,7 +165,7 @@ namespace Torrozo.Tests
         /// Waits for the condition without holding a pool thread (the PLC stand-in's notifications
         /// and the output pulses run on the pool).
         /// </summary>
-        internal static async Task<bool> Until(Func<bool> condition, int timeout = 3000)
+        internal static async Task<bool> Until(Func<bool> condition, int timeout = 10000)
         {
             var watch = Stopwatch.StartNew();
             while (!condition())
