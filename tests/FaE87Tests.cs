@@ -204,6 +204,24 @@ namespace Torrozo.Tests
         }
 
         [Fact]
+        public void BoundCarrierArrivesAndIsVerifiedByItsIdRead()
+        {
+            const string id = "E87-B3";
+            int mark = Mark();
+            CarrierAction("Bind", id);
+            Event(mark, "CID_NtoINR", "CarrierID", id);
+            FACarrier bound = Lp.CurrentCarrier;
+            _fa.Eqp_NoteLoadPortTransferReady(Port, false);
+            WaitState(LPTransferState.READY_TO_LOAD);
+            _fa.Eqp_NoteCarrierArrived(Port);
+            Event(mark, "LPR_RtoNR");
+            _fa.Eqp_NoteCarrierIdRead(Port, id);
+            Event(mark, "CID_INRtoIVO_6", "CarrierID", id);
+            Assert.Same(bound, Lp.CurrentCarrier);
+            Assert.Same(bound, _fa.GetCarrier(id));
+        }
+
+        [Fact]
         public void CarrierNotificationIsRefusedForAnIdInUseAndCancelledOnce()
         {
             const string id = "E87-N1";

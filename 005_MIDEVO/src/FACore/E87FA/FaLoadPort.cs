@@ -278,8 +278,10 @@ namespace FACore.E87FA
 
         public bool InformCarrierArrived()
         {
-            // The placed flag is set even if the state machine rejects CarrierArrived.
+            // The placed flag is set even if the state machine rejects CarrierArrived. A
+            // reservation ends with the arrival.
             m_LPTransferStateMachine.CheckToPostMessage(LPTransferStateMsg.CarrierArrived);
+            m_LPReservationStateMachine.CheckToPostMessage(E87_LPReservationStateMachine.LPReservationStateMsg.CarrierArrived);
             IsPlaced = true;
             return true;
         }
@@ -338,7 +340,8 @@ namespace FACore.E87FA
         /// Rejected with invalid state if the controller already reports this ID on a load port, or
         /// if this port already holds a carrier. On success the reserved ID is recorded, the
         /// association and reservation messages are posted, and only then is the carrier object
-        /// created, given the host's properties and its ID marked not read.
+        /// created (by the carrier manager, as the port's carrier to come), given the host's
+        /// properties and its ID marked not read.
         /// </summary>
         public bool BindCarrier(string carrierId, ThreadSafeList<Properties> properties, out CMStatus Status)
         {
@@ -364,7 +367,7 @@ namespace FACore.E87FA
             m_LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.Bind);
             m_LPReservationStateMachine.CheckToPostMessage(E87_LPReservationStateMachine.LPReservationStateMsg.Bind);
 
-            CurrentCarrier = new FACarrier(carrierId, _controller, this);
+            CurrentCarrier = FACarrierManager.Instance.CarrierCreate(carrierId, PortId);
             CurrentCarrier.UpdateCarrierAttrByService(properties);
             CurrentCarrier.CarrierIDStateMachine.CheckToPostMessage(CarrierIDStateMsg.BindOrCarrierNorification);
 
@@ -535,7 +538,7 @@ namespace FACore.E87FA
                 return false;
             }
 
-            CurrentCarrier = new FACarrier(carrierId, _controller, this);
+            CurrentCarrier = FACarrierManager.Instance.CarrierCreate(carrierId, PortId);
             CurrentCarrier.UpdateCarrierAttrByService(properties);
             CurrentCarrier.CarrierIDStateMachine.CheckToPostMessage(CarrierIDStateMsg.BindOrCarrierNorification);
             return true;

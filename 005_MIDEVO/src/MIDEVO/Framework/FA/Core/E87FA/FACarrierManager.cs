@@ -1062,11 +1062,12 @@ namespace MIDEVO.Framework.FA.Core.E87FA
         public void InformCarrierCreate(int portId, string carrierId)
         {
             FACarrier carrier = Instance.GetCarrierByCarrierId(carrierId);
+            FaLoadPort port = FALoadPortManager.Instance.GetLoadPort(portId);
             if(carrier == null)
             {
-                carrier = CarrierCreate(carrierId, portId);
+                // A carrier bound or notified at the port arrives as that carrier.
+                carrier = port?.CurrentCarrier ?? CarrierCreate(carrierId, portId);
             }
-            FaLoadPort port = FALoadPortManager.Instance.GetLoadPort(portId);
             if (port != null)
             {
                 port.CurrentCarrier = carrier;
