@@ -143,7 +143,33 @@ namespace Torrozo.Tests
             Assert.True(_fa.CheckPJCompleteByCJID("FJ-J7"));
             Assert.Equal(new[] { 201, 202, 204, 206, 207 }, Events(mark, "FJ-P7", 207));
             Assert.Equal(new[] { 301, 303, 305, 310 }, Events(mark, "FJ-J7", 310));
-            Assert.Equal(CtrlJobState.Completed, _fa.FAControlJobs["FJ-J7"].State);
+            WaitFor(() => !_fa.FAControlJobs.ContainsKey("FJ-J7") && !_fa.FAProcessJobs.ContainsKey("FJ-P7"));
+        }
+
+        [Fact]
+        public void FinishedJobsFreeTheirSpace()
+        {
+            Carrier(1, "FJ-C21");
+            Pj("FJ-P21", "FJ-C21", true, 1);
+            Cj("FJ-J21", true, "FJ-C21", "FJ-P21");
+            int pjMax = SC.GetValue<int>("FA.MaxPRJobSpace"), cjMax = SC.GetValue<int>("FA.MaxCtrJobSpace");
+            SC.SetItemValue("FA.MaxPRJobSpace", _fa.FAProcessJobs.Count);
+            SC.SetItemValue("FA.MaxCtrJobSpace", _fa.FAControlJobs.Count);
+            try
+            {
+                _fa.Instance_eCtrlJobChoose();
+                WaitFor(() => PjState("FJ-P21") == PRJobState.PROCESSING);
+                _fa.CheckPJCompleteByCJID("FJ-J21");
+
+                WaitFor(() => Send(16, 21, b => { }).DataItem[0].ToInt() == 1 && (int)DATA.Poll("CJQueue_Space") == 1);
+                Assert.True(Ack(Pj("FJ-P22", "FJ-C21", true, 2)));
+                Assert.Equal((int)OBJACK.SUCCESS, Cj("FJ-J22", true, "FJ-C21", "FJ-P22").DataItem[0][2][0].ToInt());
+            }
+            finally
+            {
+                SC.SetItemValue("FA.MaxPRJobSpace", pjMax);
+                SC.SetItemValue("FA.MaxCtrJobSpace", cjMax);
+            }
         }
 
         [Fact]
@@ -313,7 +339,7 @@ namespace Torrozo.Tests
 
             Assert.False(OP.DoOperation("FAProcessJobsOperation", "Start", "FJ-P18"));
             Assert.True(OP.DoOperation("FAProcessJobsOperation", "Cancel", "FJ-P18"));
-            WaitFor(() => PjState("FJ-P18") == PRJobState.NO_STATE);
+            WaitFor(() => !_fa.FAProcessJobs.ContainsKey("FJ-P18"));
             Assert.True(OP.DoOperation("FAProcessJobsOperation", "Pause", "FJ-P17"));
             WaitFor(() => PjState("FJ-P17") == PRJobState.PAUSING);
             Assert.True(OP.DoOperation("FAControlJobsOperation", "Stop", "FJ-J17"));

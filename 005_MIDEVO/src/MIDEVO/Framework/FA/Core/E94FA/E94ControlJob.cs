@@ -470,7 +470,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                         _controller.FAProcessJobs[prJob.objID].AbortComplete();
                         _controller.FAProcessJobs[prJob.objID].Terminate();
                         System.Threading.Thread.Sleep(100);
-                        _controller.FAProcessJobs[prJob.objID].Dispose();
+                        obj.Dispose();
                         _controller.FAProcessJobs.Remove(prJob.objID);
                     }
                 }
@@ -533,11 +533,13 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                         {
                             if (_controller.FAProcessJobs.ContainsKey(obj))
                             {
+                                // Held, as the FA monitor may drop the extinct job meanwhile.
+                                E40ProcessJob prJob = _controller.FAProcessJobs[obj];
                                 _controller.FAProcessJobs[obj].RequestAbort();
                                 _controller.FAProcessJobs[obj].AbortComplete();
                                 _controller.FAProcessJobs[obj].Terminate();
                                 System.Threading.Thread.Sleep(100);
-                                _controller.FAProcessJobs[obj].Dispose();
+                                prJob.Dispose();
                                 _controller.FAProcessJobs.Remove(obj);
                             }
                         }

@@ -3045,6 +3045,13 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             try
             {
+                // Finished jobs leave the job lists, so their queue space is free again: process
+                // jobs once extinct, control jobs once completed or deleted with none of their
+                // process jobs left in the list.
+                foreach (E40ProcessJob pj in FAProcessJobs.Values.Where(j => j.PRJobState == PRJobState.NO_STATE))
+                    FAProcessJobs.Remove(pj.objID);
+                foreach (E94ControlJob cj in FAControlJobs.Values.Where(j => (j.State == CtrlJobState.Completed || j.State == CtrlJobState.Nostate) && j.CurrentPrJob.Count == 0))
+                    FAControlJobs.Remove(cj.objID);
                 FAEventItem item;
                 while (_lstEvent.TryDequeue(out item))
                 {
