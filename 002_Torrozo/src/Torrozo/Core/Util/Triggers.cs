@@ -30,60 +30,23 @@ namespace Torrozo.Core.Util
     }
 
     /// <summary>
-    /// Falling edge: Q is true for the one CLK assignment that turns the input from true to false.
-    /// </summary>
-    public class F_TRIG
-    {
-        public bool Q { get; private set; }
-        public bool M { get; private set; }
-
-        public bool CLK
-        {
-            get { return M; }
-            set
-            {
-                Q = !value && M;
-                M = value;
-            }
-        }
-
-        public bool RST
-        {
-            set
-            {
-                Q = false;
-                M = false;
-            }
-        }
-    }
-
-    /// <summary>
     /// Rising or falling edge: R is the rising edge, T the falling one.
     /// </summary>
     public class RD_TRIG
     {
+        private bool _last;
+
         public bool R { get; private set; }
         public bool T { get; private set; }
-        public bool M { get; private set; }
 
         public bool CLK
         {
-            get { return M; }
+            get { return _last; }
             set
             {
-                R = value && !M;
-                T = !value && M;
-                M = value;
-            }
-        }
-
-        public bool RST
-        {
-            set
-            {
-                R = false;
-                T = false;
-                M = false;
+                R = value && !_last;
+                T = !value && _last;
+                _last = value;
             }
         }
     }
