@@ -165,6 +165,21 @@ namespace Torrozo.Tests
         }
 
         [Fact]
+        public async Task HeaterLoopsRampTheirSetPointAndPassTheSensorChannels()
+        {
+            float Ao(string name) => (float)_plc.Read("MAIN.PM1.IO." + name, typeof(float));
+
+            Assert.True(OP.DoOperation("PM1.TC.L1.Ramp", 500, 2000));
+            Assert.True(await Until(() => Ao("aoTargetSPL1") > 0 && Ao("aoTargetSPL1") < 500));
+            Assert.True(await Until(() => Ao("aoTargetSPL1") == 500));
+            Assert.True(OP.DoOperation("PM1.TC.L2.Ramp", 300));
+            Assert.True(await Until(() => Ao("aoTargetSPL2") == 300));
+
+            Assert.InRange(Ao("aoTempFromSensorToTCL1"), 599, 1051);
+            Assert.InRange(Ao("aoTempFromSensorToTCL2"), 599, 1051);
+        }
+
+        [Fact]
         public void MovingAverageAveragesItsWindowAndKalmanWithoutNoiseFollowsTheReadings()
         {
             var maf = new MoveAverageFilter("PM1", "Test.MAF", "Test") { WindowSize = 60000 };
