@@ -62,7 +62,7 @@ namespace Torrozo.Core.RT.Device.Devices
                         loop.AOTargetSP.FloatValue = (float)(loop.RampInitTemp + (loop.RampTargetTemp - loop.RampInitTemp) * loop.RampTimer.GetElapseTime() / loop.RampDurationMs);
                     }
                 }
-                if (sensor?.Temp != null && i < sensor.Temp.Length)
+                if (sensor != null && i < sensor.Temp.Length)
                     loop.AOTempFromSensorTC.FloatValue = (float)sensor.Temp[i];
             }
         }
