@@ -45,7 +45,7 @@ namespace Torrozo.Tests
 
             Assert.True(await Until(() => (double)DATA.Poll("PM1.Mfc2.SetPoint") == 400));
             Assert.True(watch.ElapsedMilliseconds >= 1000);
-            Assert.Equal(4f, _plc.Read("MAIN.PM1.IO.aoMfc2Flow", typeof(float)));
+            Assert.True(await Until(() => (float)_plc.Read("MAIN.PM1.IO.aoMfc2Flow", typeof(float)) == 4f));
             var data = (AITMfcData)DATA.Poll("PM1.Mfc2.DeviceData");
             Assert.Equal((400.0, 1.0, 1000.0, "H2"), (data.SetPoint, data.Ramping, data.Scale, data.DisplayName));
 
