@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.ServiceModel;
+using System.Threading.Tasks;
 using Torrozo.Core.RT.Log;
 
 namespace Torrozo.Core.WCF
@@ -30,6 +32,19 @@ namespace Torrozo.Core.WCF
             try
             {
                 T channel = factory.CreateChannel();
+                for (int attempt = 1; !Opened(channel); attempt++)
+                {
+                    // Mono's listener now and then loses a new connection before it answers the
+                    // preamble: the open waits until that socket is reset. Such an open is given up
+                    // after 10 s and tried again, up to three times, on a new factory; no call was
+                    // sent yet.
+                    factory.Abort();
+                    if (attempt == 3)
+                        throw new TimeoutException("the service did not answer three opens");
+                    LOG.Write($"{_serviceName} open lost, opening again");
+                    factory = new ChannelFactory<T>(_endpointName);
+                    channel = factory.CreateChannel();
+                }
                 action(channel);
                 ((ICommunicationObject)channel).Close();
                 factory.Close();
@@ -38,6 +53,20 @@ namespace Torrozo.Core.WCF
             {
                 factory.Abort();
                 LOG.Write(ex, $"{_serviceName} call failed: {ex.Message}");
+            }
+        }
+
+        private static bool Opened(T channel)
+        {
+            try
+            {
+                return Task.Run(() => ((ICommunicationObject)channel).Open()).Wait(10000);
+            }
+            catch (AggregateException ex)
+            {
+                if (ex.InnerException is IOException)
+                    return false;
+                throw ex.InnerException;
             }
         }
     }
