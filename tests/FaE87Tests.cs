@@ -108,7 +108,11 @@ namespace Torrozo.Tests
             _fa.Eqp_NoteCarrierSlotMapRead(Port, "3311111111111111111111111", id);
             Assert.Equal("3311111111111111111111111", Value(Event(mark, "CSM_SMNRtoSMVO", "CarrierID", id), "SlotMap"));
 
+            // Verified and mapped: a proceed with another ID is refused and changes nothing.
             FACarrier carrier = _fa.GetCarrier(id);
+            Assert.Equal(5, CarrierAction("ProceedWithCarrier", "E87-A9")[0].ToInt());
+            Assert.Equal(id, carrier.CarrierID);
+            Assert.Null(_fa.GetCarrier("E87-A9"));
             Assert.True(carrier.IsAllVerificationOK);
             Assert.True(carrier.AccessStarted());
             Event(mark, "CA_NAtoIA", "CarrierID", id);

@@ -6,7 +6,6 @@ using System.Threading;
 using FabConnect.SecsGemInterface.Application;
 using FabConnect.SecsGemInterface.Common;
 using MIDEVO.Framework.Common.CommonData;
-using MIDEVO.Framework.Common.SubstrateTrackings;
 using MIDEVO.Framework.FA.Core.CommonTypes;
 using MIDEVO.Framework.FA.Core.E40FA;
 using MIDEVO.Framework.FA.Core.E94FA;
@@ -123,6 +122,7 @@ namespace Torrozo.Tests
         [Fact]
         public void ControlJobRunsItsProcessJobToCompletion()
         {
+            int created = SmifTests.Count("Scheduler: job FJ-P7 created for LP1");
             Carrier(1, "FJ-C7");
             int mark = _host.HostInbox().Length;
             Pj("FJ-P7", "FJ-C7", true, 1, 2);
@@ -137,6 +137,7 @@ namespace Torrozo.Tests
             _fa.Instance_eCtrlJobChoose();
             WaitFor(() => CjState("FJ-J7") == CtrlJobState.Executing && PjState("FJ-P7") == PRJobState.PROCESSING);
             Assert.Equal("Started", ((Dictionary<string, string>)DATA.Poll("Scheduler.Jobs"))["FJ-P7"]);
+            Assert.Equal(created + 1, SmifTests.Count("Scheduler: job FJ-P7 created for LP1"));
             Assert.False(Dequeue("FJ-P7").DataItem[0][1][0].ToBoolean());
 
             // The equipment: the wafers are done.
@@ -410,7 +411,6 @@ namespace Torrozo.Tests
         private void Carrier(int port, string carrierId, string slotMap = "3333333333333333333333333")
         {
             _ports.Add(port);
-            Singleton<CarrierManager>.Instance.UpdateCarrierId("LP" + port, carrierId);
             _fa.Eqp_NoteCarrierArrived(port, carrierId);
             _fa.Eqp_NoteCarrierIdRead(port, carrierId);
             WaitFor(() => _fa.GetCarrier(carrierId)?.CarrierIdStatus == MIDEVO.Framework.FA.Core.E87FA.CarrierIDStatus.ID_WAIT_FOR_HOST);

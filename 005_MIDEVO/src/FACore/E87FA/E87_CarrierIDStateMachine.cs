@@ -173,6 +173,7 @@ namespace FACore.E87FA
 
             _controller.InformPostEvent("E87", string.Format("LP{0} CarrierID {1} State change from {2} to {3}.", _loadportId, _carrier.CarrierID, (CarrierIDStatus)fsm.State, CarrierIDStatus.ID_VERIFICATION_OK));
             _controller.InformCarrierIDStateChange(_loadportId, _carrier.CarrierID, _carrier.Usage, CarrierIDStatus.ID_VERIFICATION_OK);
+            _controller.InformSetCarrierID(_loadportId, _carrier.CarrierID);
             return true;
         }
 

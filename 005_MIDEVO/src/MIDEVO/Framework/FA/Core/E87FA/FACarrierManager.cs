@@ -1136,12 +1136,6 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                 }
                 else
                 {
-                    port.CurrentCarrier.UpdateCarrierAttrByService(PropertiesList);
-                    if (port.CurrentCarrier.CarrierID != carrierID)
-                    {
-                        port.CurrentCarrier.OnCarrierIdRead(carrierID);
-                        Thread.Sleep(100);
-                    }
                     if (port.CurrentCarrier.CarrierIdStatus != CarrierIDStatus.ID_WAIT_FOR_HOST && port.CurrentCarrier.SlotMapStatus != SlotMapStatus.SLOT_MAP_WAIT_FOR_HOST && port.CurrentCarrier.SlotMapStatus != SlotMapStatus.SLOT_MAP_NOT_READ)
                     {
                         Status.ack = CMAcknowledge.Rejected_invalid_state;
@@ -1153,6 +1147,12 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                     }
                     else
                     {
+                        port.CurrentCarrier.UpdateCarrierAttrByService(PropertiesList);
+                        if (port.CurrentCarrier.CarrierID != carrierID)
+                        {
+                            port.CurrentCarrier.OnCarrierIdRead(carrierID);
+                            Thread.Sleep(100);
+                        }
                         if (port.CurrentCarrier.CarrierIdStatus == CarrierIDStatus.ID_WAIT_FOR_HOST)
                         {
                             port.CurrentCarrier.ProceedWithCarrier();
