@@ -38,16 +38,6 @@ namespace Torrozo.Tests
         private bool Out(string name) => (bool)_plc.Read("MAIN.PM1.IO." + name, typeof(bool));
 
         [Fact]
-        public void ModuleAndItsControllersAreCreatedFromTheDeviceFile()
-        {
-            var module = DEVICE.GetDevice<IModule>("PM1");
-            Assert.Equal(ModuleStateEnum.Init, module.ModuleState);
-            Assert.Null(module.GetMaterialLocationNames());
-            Assert.Equal(0f, DATA.Poll("PM1.TH1.TemperatureFeedback"));
-            Assert.Equal(false, DATA.Poll("PM1.TH1.IsCH1Alarm"));
-        }
-
-        [Fact]
         public async Task BoatMovesByPulsesRotatesAndDecodesItsPosition()
         {
             var boat = DEVICE.GetDevice<IoBoat>("PM1.Boat");

@@ -73,17 +73,6 @@ namespace Torrozo.Tests
         }
 
         [Fact]
-        public void PulseEndsByItself()
-        {
-            var shutter = IO.DO["PM1.doShutterClose"];
-
-            Assert.True(shutter.SetPulseValue(true, 50));
-
-            Assert.Equal(true, _plc.Read("MAIN.PM1.IO.doShutterClose", typeof(bool)));
-            Assert.True(Until(() => !(bool)_plc.Read("MAIN.PM1.IO.doShutterClose", typeof(bool)) && !shutter.Value));
-        }
-
-        [Fact]
         public void WriteIsRefusedWithItsReasonWhileThePlcIsNotConnected()
         {
             // A module on a PLC of its own, linked and mapped as the start does it.

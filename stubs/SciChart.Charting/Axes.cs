@@ -1,4 +1,4 @@
-// Stand-in for SciChart's chart axes (WPF), compile-only: the members PocketRawDataChart uses.
+// Stand-in for SciChart's chart axes (WPF): the members PocketRawDataChart uses; nothing is drawn.
 using System;
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
@@ -24,13 +24,14 @@ namespace SciChart.Charting.Visuals.Axes
     }
 
     /// <summary>
-    /// An axis of numbers; Arranged is raised after the axis has been laid out.
+    /// An axis of numbers, showing 0 to 10 until a range is set; Arranged is raised after the axis has
+    /// been laid out.
     /// </summary>
     public class NumericAxis : Control, IAxis
     {
         public string Id { get; set; }
 
-        public IRange VisibleRange { get; set; }
+        public IRange VisibleRange { get; set; } = new DoubleRange(0, 10);
 
         public event EventHandler Arranged;
 

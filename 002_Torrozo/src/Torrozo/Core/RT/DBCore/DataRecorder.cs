@@ -17,6 +17,7 @@ namespace Torrozo.Core.RT.DBCore
     public class DataRecorder : Singleton<DataRecorder>
     {
         private readonly Dictionary<string, HashSet<string>> _columns = new Dictionary<string, HashSet<string>>();
+        private readonly object _locker = new object();
         private PeriodicJob _job;
 
         public void Initialize(int interval)
@@ -31,40 +32,43 @@ namespace Torrozo.Core.RT.DBCore
 
         public void Record(DateTime time)
         {
-            var values = new Dictionary<string, object>();
-            foreach (var item in DataManager.Instance.GetDBRecorderList())
+            lock (_locker)
             {
-                if (!item.Key.Contains("."))
-                    continue;
-                object value;
-                try
+                var values = new Dictionary<string, object>();
+                foreach (var item in DataManager.Instance.GetDBRecorderList())
                 {
-                    value = item.Value();
+                    if (!item.Key.Contains("."))
+                        continue;
+                    object value;
+                    try
+                    {
+                        value = item.Value();
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
+                    if (value is IConvertible)
+                        values[item.Key] = Convert.ToString(value, CultureInfo.InvariantCulture);
                 }
-                catch (Exception)
-                {
-                    continue;
-                }
-                if (value is IConvertible)
-                    values[item.Key] = Convert.ToString(value, CultureInfo.InvariantCulture);
-            }
 
-            foreach (var module in values.GroupBy(x => x.Key.Substring(0, x.Key.IndexOf('.'))))
-            {
-                string table = time.ToString("yyyyMMdd") + "." + module.Key;
-                try
+                foreach (var module in values.GroupBy(x => x.Key.Substring(0, x.Key.IndexOf('.'))))
                 {
-                    EnsureColumns(table, module.Select(x => x.Key));
-                    var columns = module.Select(x => Quote(x.Key)).ToList();
-                    var args = new List<object> { time.Ticks };
-                    args.AddRange(module.Select(x => x.Value));
-                    string sql = $"INSERT INTO {Quote(table)} (\"time\", {string.Join(", ", columns)}) VALUES (" +
-                        string.Join(", ", Enumerable.Range(0, args.Count).Select(i => "@p" + i)) + ")";
-                    DB.ExecuteNonQuery(sql, false, args.ToArray());
-                }
-                catch (Exception ex)
-                {
-                    LOG.Error($"Unable to record {table}: {ex.Message}", ex);
+                    string table = time.ToString("yyyyMMdd") + "." + module.Key;
+                    try
+                    {
+                        EnsureColumns(table, module.Select(x => x.Key));
+                        var columns = module.Select(x => Quote(x.Key)).ToList();
+                        var args = new List<object> { time.Ticks };
+                        args.AddRange(module.Select(x => x.Value));
+                        string sql = $"INSERT INTO {Quote(table)} (\"time\", {string.Join(", ", columns)}) VALUES (" +
+                            string.Join(", ", Enumerable.Range(0, args.Count).Select(i => "@p" + i)) + ")";
+                        DB.ExecuteNonQuery(sql, false, args.ToArray());
+                    }
+                    catch (Exception ex)
+                    {
+                        LOG.Error($"Unable to record {table}: {ex.Message}", ex);
+                    }
                 }
             }
         }

@@ -3,6 +3,7 @@ using System.Reflection;
 using log4net;
 using log4net.Appender;
 using log4net.Config;
+using log4net.Core;
 using log4net.Layout;
 using MIDEVO.Framework.Common.Equipment;
 using Torrozo.Common.Util;
@@ -42,6 +43,7 @@ namespace Torrozo.Core.RT.Log
                 var console = new ConsoleAppender { Layout = layout };
                 console.ActivateOptions();
                 BasicConfigurator.Configure(repository, file, console);
+                repository.Threshold = Level.Info;
             }
             _log = LogManager.GetLogger(Assembly.GetExecutingAssembly(), "RT");
         }
@@ -84,6 +86,8 @@ namespace Torrozo.Core.RT.Log
                 _log.Error(message);
             else if (name.StartsWith("WARN_"))
                 _log.Warn(message);
+            else if (name.StartsWith("DEBUG_"))
+                _log.Debug(message);
             else
                 _log.Info(message);
         }
