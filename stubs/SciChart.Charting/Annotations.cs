@@ -1,4 +1,4 @@
-// Stand-in for SciChart's chart annotations (WPF), compile-only: the members PocketRawDataChart
+// Stand-in for SciChart's chart annotations (WPF): the members PocketRawDataChart
 // sets. They draw nothing.
 using System;
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-// Stand-in for SciChart's range types (SciChart.Data), compile-only: the members
+// Stand-in for SciChart's range types (SciChart.Data): the members
 // PocketRawDataChart uses.
 namespace SciChart.Data.Model
 {

@@ -1,4 +1,4 @@
-// Stand-in for SciChart's SciChartSurface (WPF chart control), compile-only: the members
+// Stand-in for SciChart's SciChartSurface (WPF chart control): the members
 // PocketRawDataChart uses. It draws nothing.
 using System.Windows.Controls;
 using SciChart.Charting.Visuals.Annotations;

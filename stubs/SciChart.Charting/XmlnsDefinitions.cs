@@ -1,4 +1,4 @@
-// Stand-in for SciChart's WPF chart assemblies (not served as a package), compile-only: the XML
+// Stand-in for SciChart's WPF chart assemblies (not served as a package): the XML
 // namespace the chart XAML of 001 uses, mapped onto the namespaces of this stand-in.
 using System.Windows.Markup;
 
