@@ -15,6 +15,13 @@ namespace Torrozo.Core.WCF
         private readonly string _endpointName;
         private readonly string _serviceName;
 
+        /// <summary>
+        /// Mono's service side keeps its sessions and serializers in dictionaries without a lock:
+        /// two calls to one service opened at once can corrupt them, and a call then never returns.
+        /// So a program makes its calls to one service one at a time.
+        /// </summary>
+        private static readonly object _locker = new object();
+
         public ServiceClientWrapper(string endpointName, string serviceName)
         {
             _endpointName = endpointName;
@@ -22,37 +29,41 @@ namespace Torrozo.Core.WCF
         }
 
         /// <summary>
-        /// Runs the action against the service over a channel of its own. A call that fails is
-        /// logged and returns, so whatever the action would have assigned keeps its value.
+        /// Runs the action against the service over a channel of its own, after any call to the
+        /// service in progress. A call that fails is logged and returns, so whatever the action
+        /// would have assigned keeps its value.
         /// </summary>
         public void Invoke(Action<T> action)
         {
-            // A factory per call: under Mono, aborting a failed channel also disposes its factory.
-            var factory = new ChannelFactory<T>(_endpointName);
-            try
+            lock (_locker)
             {
-                T channel = factory.CreateChannel();
-                for (int attempt = 1; !Opened(channel); attempt++)
+                // A factory per call: under Mono, aborting a failed channel also disposes its factory.
+                var factory = new ChannelFactory<T>(_endpointName);
+                try
                 {
-                    // Mono's listener now and then loses a new connection before it answers the
-                    // preamble: the open waits until that socket is reset. Such an open is given up
-                    // after 10 s and tried again, up to three times, on a new factory; no call was
-                    // sent yet.
-                    factory.Abort();
-                    if (attempt == 3)
-                        throw new TimeoutException("the service did not answer three opens");
-                    LOG.Write($"{_serviceName} open lost, opening again");
-                    factory = new ChannelFactory<T>(_endpointName);
-                    channel = factory.CreateChannel();
+                    T channel = factory.CreateChannel();
+                    for (int attempt = 1; !Opened(channel); attempt++)
+                    {
+                        // Mono's listener now and then loses a new connection before it answers the
+                        // preamble: the open waits until that socket is reset. Such an open is given up
+                        // after 10 s and tried again, up to three times, on a new factory; no call was
+                        // sent yet.
+                        factory.Abort();
+                        if (attempt == 3)
+                            throw new TimeoutException("the service did not answer three opens");
+                        LOG.Write($"{_serviceName} open lost, opening again");
+                        factory = new ChannelFactory<T>(_endpointName);
+                        channel = factory.CreateChannel();
+                    }
+                    action(channel);
+                    ((ICommunicationObject)channel).Close();
+                    factory.Close();
                 }
-                action(channel);
-                ((ICommunicationObject)channel).Close();
-                factory.Close();
-            }
-            catch (Exception ex)
-            {
-                factory.Abort();
-                LOG.Write(ex, $"{_serviceName} call failed: {ex.Message}");
+                catch (Exception ex)
+                {
+                    factory.Abort();
+                    LOG.Write(ex, $"{_serviceName} call failed: {ex.Message}");
+                }
             }
         }
 
