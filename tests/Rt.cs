@@ -1,6 +1,10 @@
 using System;
 using Torrozo.RT;
 
+// The test classes run one after another: under Mono, test classes starting together (loading and
+// compiling their code at once) now and then crashed the test host natively.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Torrozo.Tests
 {
     /// <summary>
