@@ -43,9 +43,13 @@ namespace MIDEVO.Framework.UI.Core.Converters
             {
                 return string.Empty;
             }
-            // GetField finds nothing for combined flags or undefined numeric values, so the next
-            // line then throws.
+            // GetField finds nothing for combined flags or undefined numeric values, so the
+            // value's name is returned then.
             FieldInfo fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
+            if (fieldInfo == null)
+            {
+                return enumObj.ToString();
+            }
             object[] objAttrs = fieldInfo.GetCustomAttributes(false);
 
             if (objAttrs == null || objAttrs.Length == 0)
