@@ -172,9 +172,15 @@ namespace Torrozo.Core.UI.Control
                 // annotations would otherwise have no X positions.
                 XAxis_Arranged(null, null);
             }
+            else
+            {
+                _pocketLines = null;
+                _pocketNumbers = null;
+                _waferBoxs = null;
+            }
 
-            // When PocketInfo becomes null or empty the old annotations are removed but the arrays
-            // are kept, and the loop below reads _currentPocketInfo[i] with the old box count.
+            // When PocketInfo becomes null or empty the old annotations are removed and the arrays
+            // are cleared, so the loop below finds no boxes to read.
             _currentPocketInfo = PocketInfo;
 
             if (_waferBoxs != null)
