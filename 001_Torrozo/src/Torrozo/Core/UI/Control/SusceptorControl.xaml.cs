@@ -188,13 +188,12 @@ namespace Torrozo.Core.UI.Control
                 layout.Height = _susceptorInfo.Config.Diameter;
             }
 
-            // Only ever clears the notches' read-only flag here. Setting IsReadonly back to true
-            // does not reach existing notches.
-            if (!IsReadonly)
+            // Keeps each notch's read-only flag in step with IsReadonly on every render.
+            if (layout.Children.Count > 1)
             {
                 for (int index = 1; index < layout.Children.Count; index++)
                 {
-                    (layout.Children[index] as SusceptorNotchControl).IsReadonly = false;
+                    (layout.Children[index] as SusceptorNotchControl).IsReadonly = IsReadonly;
                 }                
             }
         }
