@@ -221,6 +221,8 @@ namespace Torrozo.Core.UI.Control
         {
             if (!IsEnableMouseRight)
                 return;
+            if (this.DeviceData == null || string.IsNullOrEmpty(DeviceData.DeviceName))
+                return;
             dialog = new SwitchDialog();
             // Without service control the dialog starts from IsVirtualSwitchOpen, and the choice
             // made in it is never applied.
