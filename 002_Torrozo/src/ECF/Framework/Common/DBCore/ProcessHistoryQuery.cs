@@ -29,6 +29,8 @@ namespace ECF.Framework.Common.DBCore
             // Returns null when no run with this guid finished with status Succeed, so the
             // following calls receive a null run.
             RecipeProcessHistoryData phData = QueryRecipeProcessHistoryData(guid);
+            if (phData == null)
+                return;
             List<ProcessHistoryData> phhd = QueryProcessHistoryData(phData, querType);
             // The list comes from the module's data-center entry
             // "<module>.ProcessHistoryItemsDefault" and sets which sensor columns are exported and
@@ -229,7 +231,7 @@ namespace ECF.Framework.Common.DBCore
 
         private static DataSet GetProcessHistoryDeviceDataListDaySlices(DateRangeHelper daySlices, string moduleName, List<ProcessDeviceItem> processHistoryItemList)
         {
-            DataSet dataSet = null; TimeSpan dayDiff = daySlices.Diff;
+            DataSet dataSet = null; TimeSpan dayDiff = daySlices.End.Date - daySlices.Start.Date;
             // The comparison uses <=, so the end day is included. A range within a single day
             // still queries one table.
             for (int daySlicesIndex = 0; daySlicesIndex <= dayDiff.Days; daySlicesIndex++)
@@ -258,8 +260,6 @@ namespace ECF.Framework.Common.DBCore
                     }
                     sb.Append(", \"time\"");
                     sb.Append(" from \"" + EscapeIdentifier(tableName) + "\"");
-                    if (daySlicesIndex < dayDiff.Days)
-                        sb.Append(" UNION ");
 
                     // The time column holds DateTime ticks, so the bounds are compared as tick
                     // counts.
@@ -268,10 +268,15 @@ namespace ECF.Framework.Common.DBCore
                     try
                     {
                         DataSet ds = Torrozo.Core.RT.DBCore.DB.ExecuteDataSet(sb.ToString());
-                        // Each day that returns rows replaces the previous result, so only one
-                        // day's rows are returned.
+                        // Rows from each day that returns rows are appended to the result in day
+                        // order.
                         if (ds != null && ds.Tables[0].Rows.Count > 0)
-                            dataSet = ds;
+                        {
+                            if (dataSet == null)
+                                dataSet = ds;
+                            else
+                                dataSet.Tables[0].Merge(ds.Tables[0]);
+                        }
                     }
                     catch (Exception)
                     { }
