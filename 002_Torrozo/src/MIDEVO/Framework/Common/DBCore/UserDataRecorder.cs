@@ -9,12 +9,12 @@ namespace MIDEVO.Framework.Common.DBCore
     {
         public static void InserUser(UserItem userItem)
         {
-            DB.Insert(string.Format("INSERT INTO \"user\" (\"UserName\",\"Role\",\"Password\",\"Notes\") VALUES ('" + EscapeSql(userItem.Name) + "','" + EscapeSql(userItem.Role) + "','" + EscapeSql(userItem.Password) + "','" + EscapeSql(userItem.Notes) + "');"));
+            DB.Insert("INSERT INTO \"user\" (\"UserName\",\"Role\",\"Password\",\"Notes\") VALUES ('" + EscapeSql(userItem.Name) + "','" + EscapeSql(userItem.Role) + "','" + EscapeSql(userItem.Password) + "','" + EscapeSql(userItem.Notes) + "');");
         }
 
         public static void DeleteUser(string userName)
         {
-            DB.Insert(string.Format("DELETE FROM \"user\" where \"UserName\"='" + EscapeSql(userName) + "';"));
+            DB.Insert("DELETE FROM \"user\" where \"UserName\"='" + EscapeSql(userName) + "';");
         }
 
         public static List<UserItem> GetUserItems()
