@@ -291,6 +291,7 @@ namespace MIDEVO.Framework.Common.Gem
             }
             catch (Exception ex)
             {
+                LOG.Error(ex.Message, ex);
             }
         }
 
@@ -816,9 +817,8 @@ namespace MIDEVO.Framework.Common.Gem
                             List<string> ppIDList = new List<string>();
                             var slots = selectSlotID.Split(',');
                             // Each numeric entry becomes one SlotSequence element: "1" maps to the
-                            // PPID and any other number to an empty string. A non-numeric entry is
-                            // dropped, so "1,0,x,..." yields fewer than 25 elements and later
-                            // slots shift down by one.
+                            // PPID and any other number to an empty string. A non-numeric entry
+                            // also maps to an empty string, so every slot keeps its position.
                             slots.ForEachDo(slot =>
                             {
                                 if (int.TryParse(slot, out int have))
@@ -831,6 +831,10 @@ namespace MIDEVO.Framework.Common.Gem
                                     {
                                         ppIDList.Add(string.Empty);
                                     }
+                                }
+                                else
+                                {
+                                    ppIDList.Add(string.Empty);
                                 }
                             });
                             if (carrierID == "CassAL")
