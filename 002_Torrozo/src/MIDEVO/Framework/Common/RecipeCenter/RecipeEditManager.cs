@@ -156,11 +156,12 @@ namespace MIDEVO.Framework.Common.RecipeCenter
                         CurrentStepName = item.Item1;
                         CurrentStepID = item.Item2;                        
                         
-                        // Previous is turned off only on reaching ID 0. Next keeps its earlier
-                        // value in that case.
+                        // Previous is turned off only on reaching ID 0. Next is turned on in that
+                        // case.
                         if (sid == 0)
                         {
                             IsEnablePrevious = false;
+                            IsEnableNext = true;
                         }
                         else
                         {
@@ -199,11 +200,11 @@ namespace MIDEVO.Framework.Common.RecipeCenter
                         CurrentStepName = item.Item1;
                         CurrentStepID = item.Item2;
 
-                        // Reaching ID Count-1 turns off only Next. Previous keeps its earlier
-                        // value.
+                        // Reaching ID Count-1 turns off only Next. Previous is turned on.
                         if (sid == StepNames.Count - 1)
                         {
                             IsEnableNext = false;
+                            IsEnablePrevious = true;
                         }
                         else
                         {
