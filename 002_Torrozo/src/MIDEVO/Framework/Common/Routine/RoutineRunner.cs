@@ -47,7 +47,7 @@ namespace MIDEVO.Framework.Common.Routine
 			}
 			else
 			{
-				if (_subState == State.Running)
+				if (_curStep == id && _subState == State.Running)
 				{
 					// The condition is polled once per call. The timeout is checked only while the
 					// condition is still false.
@@ -76,7 +76,7 @@ namespace MIDEVO.Framework.Common.Routine
 			{
 				// Without a condition, the step is a pure delay. It ends once more than timeout
 				// milliseconds have passed, so a timeout of 500 ends at 501 ms or later.
-				if (_subStepTimer.ElapsedMilliseconds > timeout)
+				if (_curStep == id && _subStepTimer.ElapsedMilliseconds > timeout)
 					_subState = State.End;
 			}
 
