@@ -54,9 +54,9 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
         public Maintainer()
         {
             // Reparsed on every change; an unparsable value makes TryParse write false. When true,
-            // deadline messages go out as warnings, otherwise as info.
+            // deadline messages go out as info, otherwise as warnings.
             SC.RegisterValueChangedCallback("System.IgnoreMaintainTimeOutWarning",
-                newValue => { bool.TryParse(newValue.ToString(), out _isWarning); });
+                newValue => { bool.TryParse(newValue.ToString(), out _isWarning); _isWarning = !_isWarning; });
             _itemCollection = new MaintainerItemCollection();
         }
 
@@ -72,7 +72,7 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
             TimeUnit timedisplayunit)
         {
             SC.RegisterValueChangedCallback("System.IgnoreMaintainTimeOutWarning",
-                newValue => { bool.TryParse(newValue.ToString(), out _isWarning); });
+                newValue => { bool.TryParse(newValue.ToString(), out _isWarning); _isWarning = !_isWarning; });
             _itemCollection = item;
             _threshold = threshold;
             _startDate = startdate;
@@ -83,7 +83,7 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
         public Maintainer(MaintainerItemCollection item, MaintainerInfo info, DateTime startdate, double threshold)
         {
             SC.RegisterValueChangedCallback("System.IgnoreMaintainTimeOutWarning",
-                newValue => { bool.TryParse(newValue.ToString(), out _isWarning); });
+                newValue => { bool.TryParse(newValue.ToString(), out _isWarning); _isWarning = !_isWarning; });
             _itemCollection = item;
             _threshold = threshold;
             _startDate = startdate;
