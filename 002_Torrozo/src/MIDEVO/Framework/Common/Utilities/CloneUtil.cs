@@ -240,7 +240,7 @@ namespace MIDEVO.Framework.Common.Utilities
                     // The runtime type is used, so a property declared as object that holds a
                     // boxed int or a string is copied as is.
                     Type f = tmpValue.GetType();
-                    if (f.IsPrimitive || f.IsEnum || f == typeof(string))
+                    if (f.IsPrimitive || f.IsEnum || f == typeof(string) || f.IsValueType)
                     {
                         property.SetValue(objTarget, tmpValue, null);
                     }
@@ -410,7 +410,7 @@ namespace MIDEVO.Framework.Common.Utilities
                     }
 
                     Type f = tmpValue.GetType();
-                    if (f.IsPrimitive || f.IsEnum || f == typeof(string))
+                    if (f.IsPrimitive || f.IsEnum || f == typeof(string) || f.IsValueType)
                     {
                         property.SetValue(objTarget, tmpValue, null);
                     }
@@ -569,7 +569,7 @@ namespace MIDEVO.Framework.Common.Utilities
                     }
 
                     Type f = tmpValue.GetType();
-                    if (f.IsPrimitive || f.IsEnum || f == typeof(string))
+                    if (f.IsPrimitive || f.IsEnum || f == typeof(string) || f.IsValueType)
                     {
                         property.SetValue(objTarget, tmpValue, null);
                     }
