@@ -23,10 +23,10 @@ namespace MIDEVO.Framework.Common.Utilities
             Minor = minor;
             Patch = patch;
             Build = build;
-            // Prefix and suffix must not be null here. The prefix loses only leading spaces; the
+            // A null prefix or suffix is kept as null. The prefix loses only leading spaces; the
             // suffix loses spaces at both ends.
-            Prefix = prefix.TrimStart(' ');
-            Suffix = suffix.Trim(' ');
+            Prefix = prefix == null ? null : prefix.TrimStart(' ');
+            Suffix = suffix == null ? null : suffix.Trim(' ');
         }
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace MIDEVO.Framework.Common.Utilities
                 return false;
 
             if ((object)v1 == null)
-                return false;   // Here it is, v1 == null && v2 == null
+                return true;   // Here it is, v1 == null && v2 == null
 
             // Prefix and suffix match regardless of case. Hyphen plays no part in equality.
             return
@@ -202,8 +202,10 @@ namespace MIDEVO.Framework.Common.Utilities
 
         public override int GetHashCode()
         {
-            // The hash comes from the text form, so it follows every part shown there.
-            return ToString().GetHashCode();
+            // The hash follows the parts used by equality, with prefix and suffix ignoring case.
+            return unchecked(((Major * 31 + Minor) * 31 + Patch) * 31 + Build) ^
+                StringComparer.OrdinalIgnoreCase.GetHashCode(Prefix ?? "") ^
+                StringComparer.OrdinalIgnoreCase.GetHashCode(Suffix ?? "");
         }
 
         public void Update(IDeviceData data)
