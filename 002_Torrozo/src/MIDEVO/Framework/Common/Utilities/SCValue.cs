@@ -126,7 +126,7 @@ namespace MIDEVO.Framework.Common.Utilities
         /// </summary>
         public void AddKey(string key)
         {
-            PropertyInfo[] properties = typeof(SCValue).GetProperties();
+            PropertyInfo[] properties = this.GetType().GetProperties();
             foreach (PropertyInfo property in properties)
             {
                 // Throws if a public property of this type returns null, since its runtime type is
@@ -232,8 +232,7 @@ namespace MIDEVO.Framework.Common.Utilities
 
         /// <summary>
         /// Entries whose key is not registered are skipped. Each value is passed on as text through
-        /// ToString, so a null value throws here before Update(string, string) can swallow the
-        /// error.
+        /// ToString, and a null value is passed on as null.
         /// </summary>
         public void Update(Dictionary<string, object> result)
         {
@@ -244,7 +243,7 @@ namespace MIDEVO.Framework.Common.Utilities
             {
                 if (_fieldMap.ContainsKey(item.Key))
                 {
-                    Update(item.Key, item.Value.ToString());
+                    Update(item.Key, item.Value?.ToString());
                 }
             }
         }
