@@ -114,7 +114,7 @@ namespace MIDEVO.Framework.Common.Utilities
                 StringWriter strWrtr = new StringWriter();
 
                 //serialize dataTable to string
-                dataTable.WriteXml(strWrtr);
+                new XmlSerializer(typeof(DataTable)).Serialize(strWrtr, dataTable);
                 string dataTableContent = strWrtr.ToString();
 
                 //convert serialized string to byte array
@@ -445,10 +445,9 @@ namespace MIDEVO.Framework.Common.Utilities
 
             try
             {
-                // FileMode.Open without a FileAccess opens the file for read and write. A
-                // read-only file, or one another process holds for writing, fails here, which is
-                // logged and returns null.
-                using (FileStream fileStream = new FileStream(xmlFileFullPath, FileMode.Open))
+                // The file is opened for reading only and shares read and write access with other
+                // processes. An open failure is logged and returns null.
+                using (FileStream fileStream = new FileStream(xmlFileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     XmlSerializer serializer = new XmlSerializer(objType);
 
@@ -472,7 +471,7 @@ namespace MIDEVO.Framework.Common.Utilities
 
             try
             {
-                using (FileStream fileStream = new FileStream(xmlFileFullPath, FileMode.Open))
+                using (FileStream fileStream = new FileStream(xmlFileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(T));
 
