@@ -45,6 +45,7 @@ namespace Torrozo.Core.RT.Tolerance
             if (_toleranceObjects == null)
                 return RState.Running;
 
+            bool anyUnstable = false;
             for (int i = 0; i < _toleranceObjects.Count; i++)
             {
                 //判断时间是否超过延时时间
@@ -76,6 +77,7 @@ namespace Torrozo.Core.RT.Tolerance
                         if (!_toleranceObjects[i].WarningFlag)
                         {
                             IsStable = false;
+                            anyUnstable = true;
                             _toleranceObjects[i].WarningFlag = true;
                             if (!_IsStableType)
                             {
@@ -87,7 +89,7 @@ namespace Torrozo.Core.RT.Tolerance
                     }
 
                     _toleranceObjects[i].AlarmCounter = 0;
-                    IsStable = true;
+                    IsStable = !anyUnstable;
 
                 }
             }
