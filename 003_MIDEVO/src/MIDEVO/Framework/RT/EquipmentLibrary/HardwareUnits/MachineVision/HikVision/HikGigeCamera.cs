@@ -368,7 +368,10 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MachineVision.HikVi
                 }
 
                 // Every frame received, saved or not, replaces the BMP bytes published to the UI.
-                CamBitmap = BitmapToBytes(frameOutInfo.Image.ToBitmap());
+                using (Bitmap frameBitmap = frameOutInfo.Image.ToBitmap())
+                {
+                    CamBitmap = BitmapToBytes(frameBitmap);
+                }
                 device.StreamGrabber.FreeImageBuffer(frameOutInfo);
             }
         }
