@@ -2,6 +2,7 @@ using MIDEVO.Framework.Common.Communications;
 using Newtonsoft.Json;
 using Torrozo.Core.RT.Log;
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MachineVision.HikVision
@@ -67,7 +68,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MachineVision.HikVi
                     msg.paras = new double[strVale.Length];
                     for (int i = 0; i < strVale.Length; ++i)
                     {
-                        msg.paras[i] = Convert.ToDouble(strVale[i]);
+                        msg.paras[i] = Convert.ToDouble(strVale[i], CultureInfo.InvariantCulture);
                     }
                     msg.Result = true;
                 }
