@@ -40,7 +40,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MfcCalculation
                 var daySpan = slice.Diff;
                 // Goes through each calendar day the slice covers, inclusive, because rows are
                 // stored in one table per day.
-                for (int i = 0; i <= daySpan.Days; i++)
+                for (int i = 0; i <= (slice.End.Date - slice.Start.Date).Days; i++)
                 {
                     // 查询的表名
                     var checkTableName = slice.Start.AddDays(i).ToString("yyyyMMdd") + "." + tableName;
