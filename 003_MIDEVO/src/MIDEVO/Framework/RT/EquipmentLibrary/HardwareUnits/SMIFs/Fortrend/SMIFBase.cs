@@ -265,7 +265,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.SMIFs.Fortrend
         {
             // With the device not installed _serialPort was never created, so this return must
             // stay ahead of any use of it.
-            if (!IsInstalled)
+            if (!IsInstalled || _serialPort == null)
                 return;
             // The rising edge fires once when the port goes from open to closed, so pending
             // commands are discarded and one alarm is raised per disconnect.
