@@ -202,6 +202,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.Temps
                 // reads into Temp.
                 InitTempDataFilter();
                 bool handlecInitialize = HandleInitialize();
+                _tReadTemp?.Stop();
                 _tReadTemp = new PeriodicJob(pollInterval, DoTempReadThread, $"{Name}", true);
                 ret = handlecInitialize;
             }
@@ -219,6 +220,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.Temps
 
         public virtual void Terminate()
         {
+            _tReadTemp?.Stop();
         }
 
         public virtual void Reset()
