@@ -135,15 +135,14 @@ namespace Torrozo.Core.RT.Device.PmDevices
         }
 
         /// <summary>
-        /// This always returns true. The TurnValve outcome only shows up in reason, and a mode with
-        /// no entry for this valve also counts as success.
+        /// This returns the TurnValve outcome, with its message in reason, and a mode with
+        /// no entry for this valve counts as success.
         /// </summary>
         public bool SetValve(string module, out string reson)
         {
             if (_valveActionDic.TryGetValue(module, out var value))
             {
-                _valve.TurnValve(value, out reson);
-                return true;
+                return _valve.TurnValve(value, out reson);
             }
             else
             {
