@@ -955,6 +955,7 @@ namespace FACore.E87FA
         /// </summary>
         public bool Load(out string reason)
         {
+            reason = "";
             if (any_LoadPortDevice != null)
                 return any_LoadPortDevice.FALoad(out reason);
             if (m_loadportDevice != null)
@@ -995,6 +996,8 @@ namespace FACore.E87FA
                 slotmap = m_loadportDevice.SlotMap;
             if (m_loadportBaseDevice != null)
                 slotmap = m_loadportBaseDevice.CurrentSlotMapResult;
+            if (any_LoadPortDevice != null)
+                slotmap = any_LoadPortDevice.SlotMap;
             SECsDataItem E87SlotMap = new SECsDataItem(SECsFormat.List);
             foreach (var s in slotmap)
             {
