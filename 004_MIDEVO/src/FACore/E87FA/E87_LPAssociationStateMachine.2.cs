@@ -69,25 +69,18 @@ namespace FACore.E87FA
         }
         private bool FsmEnterA(params object[] args)
         {
-            // Returning false here while a carrier is placed is passed back to the state machine.
-            // This code does not show whether the state change is then refused.
-            if (_loadport.IsCarrierPlacement())
-                return false;
-            else
-            {
-                SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
-                dic["CarrierID"] = _loadport.GetCarrierID();
-                dic["PortID"] = _loadport.PortID;
-                dic["PortAssociationState"] = (int)LPAssociationState.ASSOCIATED;
-                // fsm.State is still the source state here. ReAssociate from ASSOCIATED gives
-                // AtoA, and the other routes give NAtoA.
-                if (fsm.State == (int)LPAssociationState.NOT_ASSOCAITED)
-                    EV.Notify("LPCA_NAtoA", dic);
-                if (fsm.State == (int)LPAssociationState.ASSOCIATED)
-                    EV.Notify("LPCA_AtoA", dic);
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["CarrierID"] = _loadport.GetCarrierID();
+            dic["PortID"] = _loadport.PortID;
+            dic["PortAssociationState"] = (int)LPAssociationState.ASSOCIATED;
+            // fsm.State is still the source state here. ReAssociate from ASSOCIATED gives
+            // AtoA, and the other routes give NAtoA.
+            if (fsm.State == (int)LPAssociationState.NOT_ASSOCAITED)
+                EV.Notify("LPCA_NAtoA", dic);
+            if (fsm.State == (int)LPAssociationState.ASSOCIATED)
+                EV.Notify("LPCA_AtoA", dic);
 
-                return true;
-            }
+            return true;
         }
         private bool FsmEnterNA(params object[] args)
         {
