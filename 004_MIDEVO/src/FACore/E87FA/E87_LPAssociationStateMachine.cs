@@ -84,8 +84,6 @@ namespace FACore.E87FA
 
         private bool FsmEnterA(object[] args)
         {
-            if (_loadport.IsCarrierPlacement())
-                return false;
             SerializableDictionary < string, object > para = new SerializableDictionary<string, object>();
             para["CarrierID"] = _loadport.GetCarrierID();
             para["PortID"] = _loadport.PortID;
