@@ -121,7 +121,7 @@ namespace FACore.E87FA
             data["PortID"] = _loadport.PortID;
             data["LoadPortReservationState"] = (int)LPReservationState.NOT_RESERVED;
 
-            EV.Notify("LPCA_NAtoA", data);
+            EV.Notify("LPR_RtoNR", data);
 
             return true;
         }    
