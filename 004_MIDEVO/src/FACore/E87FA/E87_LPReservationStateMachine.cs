@@ -80,7 +80,7 @@ namespace FACore.E87FA
             SerializableDictionary<string, object> para = new SerializableDictionary<string, object>();
             para["PortID"] = _loadport.PortID;
             para["LoadPortReservationState"] = 1;
-            EV.Notify("LPCA_NAtoA", para);
+            EV.Notify("LPR_RtoNR", para);
 
             return true;
         }
