@@ -122,9 +122,9 @@ namespace FACore.E87FA
         {
             SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
             dic["PortID"] = _loadportID;
-            // This field is filled before _defautState is set to InService below. On the NoState
-            // path it therefore carries the saved default at the time of the call.
-            dic["PortTransferState"] = (int)_defautState;
+            // This field carries the new state, InService, on both the NoState and OutService
+            // paths.
+            dic["PortTransferState"] = (int)LPTransferState.InService;
             // fsm.State still holds the source state while an enter handler runs. The handlers
             // rely on this to pick the event name (NtoI or OtoI) and the "from" value in the log.
             if (fsm.State == (int)LPTransferState.NoState)
@@ -192,9 +192,8 @@ namespace FACore.E87FA
         {
             SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
             dic["PortID"] = _loadportID;
-            // The state field here reports TransferBlock, although the event and the log name
-            // TransferRequesting.
-            dic["PortTransferState"] = (int)LPTransferState.TransferBlock;
+            // The state field here reports TransferRequesting, as the event and the log name it.
+            dic["PortTransferState"] = (int)LPTransferState.TransferRequesting;
             EV.Notify("LPT_ItoTR", dic);
             EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.TransferRequesting));
             return true;
