@@ -144,9 +144,8 @@ namespace FACore.E87FA
         {
             SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
             parameters["PortID"] = _loadportID;
-            // Reports _defautState, which is still the old value at this point, for example Out
-            // when coming from Out.
-            parameters["PortTransferState"] = (int)_defautState;
+            // Reports In, the state being entered.
+            parameters["PortTransferState"] = (int)LPTransferState.In;
 
             if (fsm.State == (int)LPTransferState.No_state)
                 EV.Notify("LPT_NtoI", parameters);
@@ -215,8 +214,8 @@ namespace FACore.E87FA
         {
             SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
             parameters["PortID"] = _loadportID;
-            // Reports TB as the port transfer state even though the machine is entering TR.
-            parameters["PortTransferState"] = (int)LPTransferState.TB;
+            // Reports TR as the port transfer state, the state being entered.
+            parameters["PortTransferState"] = (int)LPTransferState.TR;
             EV.Notify("LPT_ItoTR", parameters);
             return true;
         }
