@@ -51,6 +51,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
             EnterExitTransition((int)ProcessJobState.POOLED, FsmEnterPOOLED, 0x0FFFFFF1, null);
             
             Transition(ProcessJobState.POOLED, FSM_MSG.MONITOR, FsmMonitorPOOLED, ProcessJobState.POOLED);
+            Transition(ProcessJobState.SETTING_UP, FSM_MSG.MONITOR, FsmMonitorSettingUp, ProcessJobState.SETTING_UP);
             Transition(ProcessJobState.POOLED, ProcessJobMsg.ProcessResourceAllocated, FsmEnterSettingUp, ProcessJobState.SETTING_UP);
             
             Transition(ProcessJobState.SETTING_UP, ProcessJobMsg.Setup_WFStart, FsmEnterWFS, ProcessJobState.WAITING_FOR_START); 
@@ -187,7 +188,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
             dic["RecID"] = _processjob.RecID;
             dic["RecVariableList"] = _processjob.RecVariableList;
             // Which event is sent depends on the state being left. From SETTING_UP it is
-            // PJ_PROCESSING_4, from WAITING_FOR_START PJ_PROCESSING_5, and from PAUSED PJ_RESUMED.
+            // PJ_PROCESSING_4, from WAITING_FOR_START PJ_PROCESSING_5, and from PAUSED or PAUSING PJ_RESUMED.
             if (PJState == ProcessJobState.SETTING_UP)
             {
                 EV.Notify(FACore.CEIDName.PJ_PROCESSING_4, dic);
@@ -198,7 +199,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
                 EV.Notify(FACore.CEIDName.PJ_PROCESSING_5, dic);
                 EV.PostInfoLog("System", "ProcessJob: " + _processjob.ObjtID + " Processing,RecipeID: " + _processjob.RecID + " ,ProcessMaterialList: " + PRMtlNameList2String(_processjob.PRMtlNameList));
             }
-            if (PJState == ProcessJobState.PAUSED)
+            if ((PJState == ProcessJobState.PAUSED) || (PJState == ProcessJobState.PAUSING))
             {
                 EV.Notify(FACore.CEIDName.PJ_RESUMED, dic);
                 EV.PostInfoLog("System", "ProcessJob: " + _processjob.ObjtID + " Resumed,RecipeID: " + _processjob.RecID + " ,ProcessMaterialList: " + PRMtlNameList2String(_processjob.PRMtlNameList));
