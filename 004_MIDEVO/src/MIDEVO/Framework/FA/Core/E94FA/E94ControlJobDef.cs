@@ -74,10 +74,9 @@ namespace MIDEVO.Framework.FA.Core.E94FA
         public const string CJPause = "CJPause";
         public const string CJResume = "CJResume";
         /// <summary>
-        /// The trailing space is part of the service name, so a lookup by this name must match it
-        /// exactly.
+        /// A lookup by this service name must match it exactly.
         /// </summary>
-        public const string CJCancel = "CJCancel ";
+        public const string CJCancel = "CJCancel";
         public const string CJDeselect = "CJDeselect";
         public const string CJStop = "CJStop";
         public const string CJAbort = "CJAbort";
