@@ -39,6 +39,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 
 
         private CJO _ctrljob;
+        private bool _createdReported;
         public string Name;
 
         public ControlJobState CJState
@@ -107,15 +108,17 @@ namespace MIDEVO.Framework.FA.Core.E94FA
             param["PrvCJState"] = this.fsm.State;
 
 
-            // Coming back from SELECTED means a deselect. Any other way in is the first entry,
-            // after the job is created.
+            // Coming back from SELECTED means a deselect. Otherwise the created event is sent
+            // only once, on the first entry after the job is created.
             if (CJState == ControlJobState.SELECTED)
             {
+                _createdReported = true;
                 Torrozo.Core.RT.Event.EV.Notify(FACore.CEIDName.CJ_DESELECT, param);
                 Torrozo.Core.RT.Event.EV.PostInfoLog("System", "ControlJob: " + this._ctrljob.ObjtID + " Deselect");
             }
-            else
+            else if (!_createdReported)
             {
+                _createdReported = true;
                 Torrozo.Core.RT.Event.EV.Notify(FACore.CEIDName.CJ_CREATED, param);
                 Torrozo.Core.RT.Event.EV.PostInfoLog("System", "ControlJob: " + this._ctrljob.ObjtID + " Created");
             }
