@@ -432,6 +432,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             {
                 var q = cjs[ids[i]];
 
+                list.AddList();
                 list[i].Add("CJName", q.ObjtID, SECsFormat.ASCII);
                 list[i].AddList();
                 list[i][1].Add(ParseAttributeToSecsDataItem(q, attributes));
@@ -1752,11 +1753,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 for (int i = 0; i < e.Inputs.DataItem[0][3].Count; i++)
                 {
                     Dictionary<string,string> recipeName=new Dictionary<string, string>();
-                    for (int j = 1; j < e.Inputs.DataItem[0][3][i][1].Count; j++)
+                    for (int j = 0; j < e.Inputs.DataItem[0][3][i][1].Count; j++)
                     {
-                        recipeName[e.Inputs.DataItem[0][3][i][1][0].ToString()]=e.Inputs.DataItem[0][3][i][1][1].ToString();
+                        recipeName[e.Inputs.DataItem[0][3][i][1][j][0].ToString()]=e.Inputs.DataItem[0][3][i][1][j][1].ToString();
                     }
-                    param[e.Inputs.DataItem[0][3][i][1].ToString()]=recipeName;
+                    param[i.ToString()]=recipeName;
                 }
                 
                 // The result code is 0 when saved and 5 when the save fails. It is returned to the
@@ -1812,8 +1813,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         if (string.IsNullOrEmpty(body))
                         {
                             tablemode = "Can't find " + ppid + " in sequence list";
-                            // This return happens inside the try and sends no reply at all, so the
-                            // host's transaction is left to time out.
+                            // A missing body is answered with S7F0, as for an unknown PPID.
+                            LOG.Write("Handle_S7F25 exception:" + tablemode);
+                            _messageReply = ((EquipmentController)_gem).Services.CustomMessage.CreateMessage(7, 0);
+                            _gem.SendReply(_messageReply, e.TransactionID);
                             return;
                         }
                         XmlDocument xmlBody = new XmlDocument();
@@ -1847,6 +1850,9 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         if (string.IsNullOrEmpty(body))
                         {
                             tablemode = "Can't find " + ppid + " in recipe list";
+                            LOG.Write("Handle_S7F25 exception:" + tablemode);
+                            _messageReply = ((EquipmentController)_gem).Services.CustomMessage.CreateMessage(7, 0);
+                            _gem.SendReply(_messageReply, e.TransactionID);
                             return;
                         }
 
@@ -2598,7 +2604,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                             _cmd.REMOTE_RECIPE_NAME = trans.Primary.DataItem[0][3][0][1].ToString();
                             _cmd.CAR_ID = trans.Primary.DataItem[0][3][1][1].ToString();
                             _cmd.SRC_PORT_ID = trans.Primary.DataItem[0][3][2][1].ToString();
-                            if (trans.Primary.DataItem[0][3][5][0].ToString() != "ALIGN_ANGLE")
+                            if (trans.Primary.DataItem[0][3].Count > 5 && trans.Primary.DataItem[0][3][5][0].ToString() == "ALIGN_ANGLE")
                             {
                                 _cmd.ALIGN_ANGLE = trans.Primary.DataItem[0][3][5][1].ToString();
                             }
