@@ -154,7 +154,7 @@ namespace FACore.E87FA
         }
         /// <summary>
         /// Reached from any state. The source chooses NtoO or ItoO. Re-entering from OUT_OF_SERVICE
-        /// raises no host event, but the log line is still written. This handler does not call
+        /// raises no host event, but the log line is still written. This handler also calls
         /// InformTransferStateChanged.
         /// </summary>
         private bool FsmEnterOutSerive(params object[] args)
@@ -178,6 +178,7 @@ namespace FACore.E87FA
                 _controller.NotifyEvent(string.Format("LP{0}_", _loadportID) + "LPT_ItoO", reportEvent);
             }
             _controller.InformPostEvent("E87", string.Format("LP{0} transfer state change from {1} to {2}.", _loadportID, (LPTransferState)fsm.State, LPTransferState.OUT_OF_SERVICE));
+            _controller.InformTransferStateChanged(_loadportID, LPTransferState.OUT_OF_SERVICE);
             return true;
         }
 
