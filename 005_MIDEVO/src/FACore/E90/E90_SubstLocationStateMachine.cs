@@ -76,6 +76,7 @@ namespace FACore.E90
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = SubstLocation.CurrentSubstID;
             dicTmp["SubstProcState"] = (int)SubstState.AT_WORK;
+            dicTmp["LocationID"] = SubstLocation.LocationID;
             dicTmp["PrvSubstProcState"] = (int)CurrentLocState;
 
             // UNOCCUPIED gives #1 and NoState gives #3; any other previous state sends nothing.
