@@ -99,14 +99,14 @@ namespace FACore.E90
         {
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = Substrate.SubstrateID;
-            dicTmp["SubstIDState"] = (int)SubstIDStatus.NOT_CONFIRMED;
+            dicTmp["SubstIDState"] = (int)SubstIDStatus.CONFIRMED;
             dicTmp["PrvSubstIDState"] = (int)CurrentSubstIDState;
 
             if (CurrentSubstIDState == SubstIDStatus.NOT_CONFIRMED)
                 _controller.NotifyEvent("STS_ID_CONFIRMED_17", dicTmp);
             if (CurrentSubstIDState == SubstIDStatus.WAITING_FOR_HOST)
                 _controller.NotifyEvent("STS_ID_CONFIRMED_20", dicTmp);
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} ID state change from None to {SubstIDStatus.NOT_CONFIRMED}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} ID state change from {CurrentSubstIDState} to {SubstIDStatus.CONFIRMED}");
             return true;
         }
 
