@@ -3,6 +3,7 @@ namespace MIDEVO.Framework.FA.Core.ConcurrentCollections
     using System;
     using System.Collections;
     using System.Collections.Generic;
+    using System.Runtime.Serialization;
     using System.Threading;
 
     /// <summary>
@@ -191,6 +192,12 @@ namespace MIDEVO.Framework.FA.Core.ConcurrentCollections
         [NonSerialized]
         private ReaderWriterLockSlim _lock = Locks.GetLockInstance(LockRecursionPolicy.SupportsRecursion);
 
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            _lock = Locks.GetLockInstance(LockRecursionPolicy.SupportsRecursion);
+        }
+
         public ThreadSafeList(IEnumerable<T> collection)
         {
             _list = new List<T>(collection);
@@ -302,9 +309,9 @@ namespace MIDEVO.Framework.FA.Core.ConcurrentCollections
         /// </summary>
         public void RemoveAt(int index)
         {
-            if (index < _list.Count)
+            using (new WriteLock(_lock))
             {
-                using (new WriteLock(_lock))
+                if (index < _list.Count)
                 {
                     _list.RemoveAt(index);
                 }
@@ -654,6 +661,12 @@ namespace MIDEVO.Framework.FA.Core.ConcurrentCollections
         private readonly IDictionary<TKey, TValue> _dict = new Dictionary<TKey, TValue>();
         [NonSerialized]
         private ReaderWriterLockSlim _lock = Locks.GetLockInstance(LockRecursionPolicy.SupportsRecursion);
+
+        [OnDeserialized]
+        private void OnDeserialized(StreamingContext context)
+        {
+            _lock = Locks.GetLockInstance(LockRecursionPolicy.SupportsRecursion);
+        }
 
         public Dictionary<TKey, TValue> ToDictionary()
         {
