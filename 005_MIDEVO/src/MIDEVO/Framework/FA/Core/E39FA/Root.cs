@@ -38,10 +38,11 @@ namespace MIDEVO.Framework.FA.Core.E39FA
         /// Constructor. Stores the user of the Root.
         /// </summary>
         public Root(object theUser)
+            : this()
         {
             // m_user is static, so every Root shares it and the most recently constructed Root
-            // decides which host theUser returns. This constructor does not create the type
-            // collections.
+            // decides which host theUser returns. The type collections are created by the
+            // protected constructor.
             m_user = theUser;
         }
 
@@ -269,12 +270,12 @@ namespace MIDEVO.Framework.FA.Core.E39FA
                     objStatus.ack = OBJACK.FAILURE;
                 else
                 {
+                    // SUCCESS is set before ObjectCreate, so any failure ack it reports is kept.
+                    objStatus.ack = OBJACK.SUCCESS;
                     theType.ObjectCreate(objID, ref attrSettingList, ref objStatus);
                     // In the response, objSpec carries the new object's ID.
-                    objSpec = objID;
-                    // This overwrites any ack that ObjectCreate wrote into objStatus, so the
-                    // result reads SUCCESS whatever ObjectCreate reported in ack.
-                    objStatus.ack = OBJACK.SUCCESS;
+                    if (objStatus.ack == OBJACK.SUCCESS)
+                        objSpec = objID;
                 }
             }
         }
@@ -444,9 +445,16 @@ namespace MIDEVO.Framework.FA.Core.E39FA
                                       out ObjStatus objStatus)
         {
             // The object is resolved by ID across all types. An ID that no type owns makes
-            // GetObject return null, so the call below throws NullReferenceException. The found
+            // GetObject return null, and a FAILURE status with a zero token is returned. The found
             // object must be an ObjectOSS, or the cast throws.
             ObjectOSS theObject = (ObjectOSS)GetObject(objSpec);
+            if (theObject == null)
+            {
+                attachToken = 0;
+                objStatus = new ObjStatus();
+                GetObjStatus(objSpec, "Attach", ErrorCode.Unknown_object_type, ref objStatus);
+                return;
+            }
             theObject.Attach(objSpec, out attachToken, ref attrSettingList, out objStatus);
         }
 
@@ -517,9 +525,15 @@ namespace MIDEVO.Framework.FA.Core.E39FA
                                    [Description("Manditory. ObjStatus structure. Information concerning the result of the requested operation. ")]
                                         out ObjStatus objStatus)
         {
-            // Resolves the object the same way as Attach. An unknown ID throws instead of
-            // returning a status.
+            // Resolves the object the same way as Attach. An unknown ID returns a FAILURE
+            // status.
             ObjectOSS theObject = (ObjectOSS)GetObject(objSpec);
+            if (theObject == null)
+            {
+                objStatus = new ObjStatus();
+                GetObjStatus(objSpec, "Detach", ErrorCode.Unknown_object_type, ref objStatus);
+                return;
+            }
             theObject.Detach(objSpec, attachToken, ref attrSettingList, out objStatus);
         }
 
@@ -567,9 +581,16 @@ namespace MIDEVO.Framework.FA.Core.E39FA
                                      [Description("Manditory. ObjStatus structure. Information concerning the result of the requested action.")]
                                           out ObjStatus objStatus)
         {
-            // Resolves the object the same way as Attach. An unknown ID throws instead of
-            // returning a status.
+            // Resolves the object the same way as Attach. An unknown ID returns a FAILURE
+            // status with a zero token.
             ObjectOSS theObject = (ObjectOSS)GetObject(objSpec);
+            if (theObject == null)
+            {
+                attachToken = 0;
+                objStatus = new ObjStatus();
+                GetObjStatus(objSpec, "Reattach", ErrorCode.Unknown_object_type, ref objStatus);
+                return;
+            }
             theObject.Reattach(objSpec, out attachToken, ref attrSettingList, out objStatus);
         }
 
