@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -98,10 +99,12 @@ namespace MIDEVO.Framework.FA.Core.E39FA
 			else
 			{
 				newObj = new ObjectOSS(objID,m_TypeObj);
-				// This replaces the attribute list the constructor built, which held ObjType and
-				// ObjID, with the caller's list. If that list is null, the object has no
-				// attributes.
-				newObj.attrSettingList = attrSettingList;
+				// The caller's settings are added to the attribute list the constructor built, which
+				// holds ObjType and ObjID. If the caller's list is null, only those remain.
+				if (attrSettingList != null)
+					foreach (KeyValuePair<string, object> setting in attrSettingList)
+						if (!newObj.attrSettingList.ContainsKey(setting.Key))
+							newObj.attrSettingList.Add(setting.Key, setting.Value);
 			}
             return newObj;
         }
@@ -113,12 +116,13 @@ namespace MIDEVO.Framework.FA.Core.E39FA
         )
         {
             objStatus.ack = OBJACK.SUCCESS;
-			// Dispose clears the object's attributes and ID but leaves its entry in m_ObjectList,
-			// so the key still answers ContainsKey afterward.
+			// Dispose clears the object's attributes and ID, and its entry is then removed from
+			// m_ObjectList.
 			if(m_ObjectList.ContainsKey(objID))  
 			{
 				IObject obj = (IObject)m_ObjectList[objID];
 				obj.Dispose();
+				m_ObjectList.Remove(objID);
 			}
 			else objStatus.ack = OBJACK.FAILURE;
         }
@@ -202,13 +206,14 @@ namespace MIDEVO.Framework.FA.Core.E39FA
 
 						foreach (KeyValuePair<string, object> attrSet in item.Value)
 						{
-							// An attribute is added once for each filter that matches it, so two
-							// filters matching the same attribute would call Add twice on the same
-							// key.
+							// An attribute is added once when any filter matches it.
 							foreach (AttrFilter filter in attrFilterList)
 							{
 								if (MatchParamterFilter(filter, attrSet))
+								{
 									attrSettingList.Add(attrSet.Key, attrSet.Value);
+									break;
+								}
 							}
 						}
 						tempObjSettingList.Add(item.Key, attrSettingList);
@@ -252,8 +257,11 @@ namespace MIDEVO.Framework.FA.Core.E39FA
 					{
 						if (m_ObjectList.ContainsKey(objID))
 						{
-							// The requested settings are echoed back for each known object. The
-							// object's own attributes are not written here.
+							// The requested settings are written to each known object and echoed
+							// back.
+							var obj = (IObject)m_ObjectList[objID];
+							foreach (KeyValuePair<string, object> setting in attrSettingList)
+								obj.attrSettingList[setting.Key] = setting.Value;
 							objSettingList.Add(objID, attrSettingList);
 						}
 						else Root.Instance.GetObjStatus(objSpec, "GetAttr", ErrorCode.Unknown_object_instance, ref objStatus);
@@ -299,31 +307,29 @@ namespace MIDEVO.Framework.FA.Core.E39FA
 				switch(filter.relation)
 				{
 				case AttrReln.EqualTo:
-					// Both sides are object, so == compares references. Boxed numbers of equal
-					// value are not equal under it.
-					if(filter.AttrData == attrSetting.Value)  retVal = true;
+					// Values are compared with Equals, so boxed numbers of equal value are equal.
+					if(object.Equals(filter.AttrData, attrSetting.Value))  retVal = true;
 					break;
 				case AttrReln.NotEqualTo:
-					if(!(filter.AttrData == attrSetting.Value))  retVal = true;
+					if(!object.Equals(filter.AttrData, attrSetting.Value))  retVal = true;
 					break;
 				case AttrReln.LessThan:
-					// The casts to double unbox, so they only succeed when both boxed values are
-					// actually double. Any other value type, such as an int, throws
-					// InvalidCastException.
+					// Both values are converted to double, so any numeric value type can be
+					// compared.
 					if(filter.AttrData.GetType().IsValueType)
-						if((double)filter.AttrData < (double)attrSetting.Value)  retVal = true;
+						if(Convert.ToDouble(filter.AttrData) < Convert.ToDouble(attrSetting.Value))  retVal = true;
 					break;
 				case AttrReln.LessThanOrEqualTo:
 					if(filter.AttrData.GetType().IsValueType)
-						if((double)filter.AttrData <= (double)attrSetting.Value)  retVal = true;
+						if(Convert.ToDouble(filter.AttrData) <= Convert.ToDouble(attrSetting.Value))  retVal = true;
 					break;
 				case AttrReln.GreaterThan:
 					if(filter.AttrData.GetType().IsValueType)
-						if((double)filter.AttrData > (double)attrSetting.Value)  retVal = true;
+						if(Convert.ToDouble(filter.AttrData) > Convert.ToDouble(attrSetting.Value))  retVal = true;
 					break;
 				case AttrReln.GreaterThanorEqualTo:
 					if(filter.AttrData.GetType().IsValueType)
-						if((double)filter.AttrData >= (double)attrSetting.Value)  retVal = true;
+						if(Convert.ToDouble(filter.AttrData) >= Convert.ToDouble(attrSetting.Value))  retVal = true;
 					break;
 				case AttrReln.Present:
 					// For Present, AttrData only has to be a string; what is tested is that the
@@ -333,15 +339,15 @@ namespace MIDEVO.Framework.FA.Core.E39FA
 					break;
 				case AttrReln.Absent:
 					if(filter.AttrData.GetType() == typeof(string))
-						if(filter.AttrData == attrSetting.Value)  retVal = true;
+						if(attrSetting.Value == null)  retVal = true;
 					break;
 				case AttrReln.Contained:
 					if(filter.AttrData.GetType() == typeof(string))
-						if(filter.AttrData == attrSetting.Value)  retVal = true;
+						if(attrSetting.Value != null && attrSetting.Value.ToString().Contains((string)filter.AttrData))  retVal = true;
 					break;
 				case AttrReln.NotContained:					
 					if(filter.AttrData.GetType() == typeof(string))
-						if(filter.AttrData == attrSetting.Value)  retVal = true;
+						if(!(attrSetting.Value != null && attrSetting.Value.ToString().Contains((string)filter.AttrData)))  retVal = true;
 					break;
 				}
 			}
