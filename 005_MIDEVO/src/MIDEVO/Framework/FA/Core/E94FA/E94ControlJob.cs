@@ -96,14 +96,13 @@ namespace MIDEVO.Framework.FA.Core.E94FA
         }
 
         /// <summary>
-        /// Returns null for a missing key, but a key present with a null value is replaced by a new
-        /// plain object, so the typed getters then fail their cast.
+        /// Returns null for a missing key and for a key present with a null value.
         /// </summary>
         protected object GetMemberAttr(string key)
         {
             if (m_attrSettingList.ContainsKey(key))
             {
-                if (m_attrSettingList[key] == null) m_attrSettingList[key] = new object();
+                if (m_attrSettingList[key] == null) return null;
 
                 return m_attrSettingList[key];
             }
@@ -215,8 +214,8 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 
             m_CtrlJobStateMachine.CheckToPostMessage(MessageName.OBJECT_SELECTED);
 
-            // Assumes at least one current process job; an empty list throws here.
-            if (this.CurrentPrJob[0].PRMtlNameList.Length != 0)
+            // Goes on only when there is at least one current process job with material.
+            if (this.CurrentPrJob.Count != 0 && this.CurrentPrJob[0].PRMtlNameList.Length != 0)
             {
                 // With automatic start the ready process jobs are set up first; otherwise the job
                 // only moves on to wait for a start command.
@@ -730,9 +729,9 @@ namespace MIDEVO.Framework.FA.Core.E94FA
         public const string CJPause = "CJPause";
         public const string CJResume = "CJResume";
         /// <summary>
-        /// This value has a trailing space, so a match against the plain text "CJCancel" fails.
+        /// This value matches the plain text "CJCancel".
         /// </summary>
-        public const string CJCancel = "CJCancel ";
+        public const string CJCancel = "CJCancel";
         public const string CJDeselect = "CJDeselect";
         public const string CJStop = "CJStop";
         public const string CJAbort = "CJAbort";
