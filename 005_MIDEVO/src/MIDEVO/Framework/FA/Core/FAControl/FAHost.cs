@@ -443,12 +443,13 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
                 s4f30.DataItem.AddList();
                 string readid;
-                // The carrier ID read from the tag is not returned to the host. Only CAACK and the
-                // reason are.
+                // On a successful read the carrier ID read from the tag follows CAACK and the
+                // reason.
                 if (FALoadPortManager.Instance.GetLoadPort(PortId).ReadCarrierID(SensorNo, ReadCount, out readid, out reason))
                 {
                     s4f30.DataItem[0].Add("CAACK", 0, SECsFormat.UInt4);
                     s4f30.DataItem[0].Add("REASON", "ACK", SECsFormat.ASCII);
+                    s4f30.DataItem[0].Add("DATA", readid ?? "", SECsFormat.ASCII);
                 }
                 else
                 {
@@ -2060,10 +2061,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         result.Add(value1);
                         Ln++;
                     }
-                    // Ln is stepped back one before the Config rows. The first Config row then
-                    // adds (step count - 1)*2 to the index left by the last step. With three
-                    // steps, (3 - 1)*2 = 4 is added to 8006, so it starts at 8010.
-                    Ln--;
+                    // With two or more steps, Ln is stepped back one before the Config rows. The
+                    // first Config row then adds (step count - 1)*2 to the index left by the last
+                    // step. With three steps, (3 - 1)*2 = 4 is added to 8006, so it starts at 8010.
+                    if (Ln > 1)
+                        Ln--;
                     foreach (XmlNode node in doc.SelectNodes("Torrozo/TableRecipeData/Module/Config"))
                     {
                         SECsDataItem param = new SECsDataItem(SECsFormat.List);
