@@ -9,6 +9,7 @@ using System.Collections.Specialized;
 using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
+using System.Globalization;
 using System.Linq;
 
 namespace MIDEVO.Framework.RT.Core.Managers.PDS
@@ -39,7 +40,7 @@ namespace MIDEVO.Framework.RT.Core.Managers.PDS
             // The handler is attached before the history load so that every loaded row gets a
             // display index.
             GasFlowCountCollection.CollectionChanged += GasFlowCountCollectionOnCollectionChanged;
-            // History is loaded newest first, and the Add handler renumbers by start time, so the
+            // History is enqueued oldest first, and the Add handler renumbers by start time, so the
             // order of loading does not decide the indexes.
             ReadLastFlowCounts(DISPLAYED_ROWS_MAX);
 
@@ -129,12 +130,12 @@ namespace MIDEVO.Framework.RT.Core.Managers.PDS
                 Debug.Print("save process data,module name:" + Module + " run uid: " + runData.StatisticsUid);
 
                 // Quotes in text values are doubled to keep them inside SQL string literals; the
-                // numbers and times are written with the current culture's formats.
+                // numbers and times are written with the invariant culture's formats.
                 string sqlCommand =
                     "INSERT INTO process_data_stat_per_run (process_guid, module_name, recipe_name, wafer_guid, process_begin_time, process_end_time, h2, ar, pn2, hcl, sih4, c2h4, tcs, tma, heater_power_consumption) VALUES " +
                     string.Format("('{0:D}', '{1}', '{2}', '{3:D}', ", runData.StatisticsUid, Module?.Replace("'", "''"), runData.RecipeName?.Replace("'", "''"), runData.WaferId?.Replace("'", "''")) +
-                    string.Format("'{0:yyyy/MM/dd HH:mm:ss.fff}', '{1:yyyy/MM/dd HH:mm:ss.fff}', ", runData.StatisticsStart, runData.StatisticsEnd) +
-                    string.Format("{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", runData.H2.Total, runData.Ar.Total, runData.PN2.Total, runData.HCL.Total, 
+                    string.Format(CultureInfo.InvariantCulture, "'{0:yyyy/MM/dd HH:mm:ss.fff}', '{1:yyyy/MM/dd HH:mm:ss.fff}', ", runData.StatisticsStart, runData.StatisticsEnd) +
+                    string.Format(CultureInfo.InvariantCulture, "{0}, {1}, {2}, {3}, {4}, {5}, {6}, {7}, {8})", runData.H2.Total, runData.Ar.Total, runData.PN2.Total, runData.HCL.Total, 
                     runData.SiH4.Total, runData.C2H4.Total, runData.TCS.Total, runData.TMA.Total, runData.HeaterPowerConsumption.Total);
 
                 DB.ExecuteNonQuery(sqlCommand, true);
@@ -160,7 +161,7 @@ namespace MIDEVO.Framework.RT.Core.Managers.PDS
                 DataTable dt = DB.ExecuteDataTable(sqlCommand);
                 if (dt != null && dt.Rows != null && dt.Rows.Count > 0)
                 {
-                    for (int i = 0; i < dt.Rows.Count; i++)
+                    for (int i = dt.Rows.Count - 1; i >= 0; i--)
                     {
                         // A bad row is logged and skipped so the remaining rows still load.
                         try
