@@ -240,13 +240,13 @@ namespace MIDEVO.Framework.FA.Core.E40FA
             dictargs["RecVariableList"] = ConvertToSecsDataItem(_processjob.RecVariableList);
 
             // During an entry handler fsm.State still holds the state being left, so the event is
-            // chosen by origin: SETTING_UP, WAITING_FOR_START and PAUSED each get their own event.
-            // Entering from PAUSING matches none of the three, so no event goes to the host.
+            // chosen by origin: SETTING_UP, WAITING_FOR_START and PAUSED or PAUSING each get their
+            // own event.
             if (CurrentPjState == PRJobState.SETTING_UP)
                 _controller.NotifyEvent(CEIDName.PJ_PROCESSING_4, dictargs);
             if (CurrentPjState == PRJobState.WAITING_FOR_START)
                 _controller.NotifyEvent(CEIDName.PJ_PROCESSING_5, dictargs);
-            if (CurrentPjState == PRJobState.PAUSED)
+            if (CurrentPjState == PRJobState.PAUSED || CurrentPjState == PRJobState.PAUSING)
                 _controller.NotifyEvent(CEIDName.PJ_RESUMED, dictargs);
 
 
