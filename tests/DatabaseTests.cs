@@ -147,12 +147,13 @@ namespace Torrozo.Tests
             string[] lines = File.ReadAllLines(csv);
             Assert.Equal("Date,Time,Wafer,Step,StepName,Temperature[C],", lines[0]);
             Assert.EndsWith("LP1_3,1,Grow,21.000,", lines[2]);
+            ProcessHistoryQuery.ExportRecipeProcessHistory(module, "All", Guid.NewGuid().ToString());
         }
 
         [Fact]
         public void UsersAreInsertedListedAndDeleted()
         {
-            string name = NewModule();
+            string name = NewModule() + "{A}";
             UserDataRecorder.InserUser(new UserItem { Name = name, Role = "Operator", Password = "o'k", Notes = "" });
 
             Assert.Contains(UserDataRecorder.GetUserItems(), u => u.Name == name && u.Password == "o'k");

@@ -277,7 +277,9 @@ namespace Torrozo.Tests
 
             Assert.Equal(0, Tag(31, "E87-T1")[0].ToInt());
             Assert.Equal("E87-T1", DATA.Poll("LP2.CarrierID"));
-            Assert.Equal(0, Tag(29, null)[0].ToInt());
+            var read = Tag(29, null);
+            Assert.Equal(0, read[0].ToInt());
+            Assert.Equal("E87-T1", read[2].ToString());
             Tag(31, "");
         }
 

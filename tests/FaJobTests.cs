@@ -297,11 +297,15 @@ namespace Torrozo.Tests
             WaitFor(() => PjState("FJ-P15") == PRJobState.PAUSED);
             Assert.True(PjCommand("FJ-P15", "RESUME"));
             WaitFor(() => PjState("FJ-P15") == PRJobState.PROCESSING);
+            Assert.True(PjCommand("FJ-P15", "PAUSE"));
+            WaitFor(() => PjState("FJ-P15") == PRJobState.PAUSING);
+            Assert.True(PjCommand("FJ-P15", "RESUME"));
+            WaitFor(() => PjState("FJ-P15") == PRJobState.PROCESSING);
             Assert.True(PjCommand("FJ-P15", "STOP"));
             WaitFor(() => PjState("FJ-P15") == PRJobState.STOPPING);
             Assert.True(_fa.PJStopped("FJ-P15"));
 
-            Assert.Equal(new[] { 201, 202, 203, 205, 208, 209, 210, 211, 207 }, Events(mark, "FJ-P15", 207));
+            Assert.Equal(new[] { 201, 202, 203, 205, 208, 209, 210, 208, 210, 211, 207 }, Events(mark, "FJ-P15", 207));
             Assert.Equal(new[] { 301, 303, 306, 307, 310 }, Events(mark, "FJ-J15", 310));
         }
 

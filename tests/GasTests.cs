@@ -102,6 +102,10 @@ namespace Torrozo.Tests
             Assert.Equal((true, false), ((bool)_plc.Read("MAIN.PM1.IO.doV1", typeof(bool)), (bool)_plc.Read("MAIN.PM1.IO.doV2", typeof(bool))));
             Assert.True(OP.DoOperation("PM1.FlowMode.SetValve", "Vent"));
             Assert.Equal((false, true), ((bool)_plc.Read("MAIN.PM1.IO.doV1", typeof(bool)), (bool)_plc.Read("MAIN.PM1.IO.doV2", typeof(bool))));
+            _plc.Running = false;
+            bool switched = OP.DoOperation("PM1.FlowMode.SetValve", "Run");
+            _plc.Running = true;
+            Assert.False(switched);
 
             _plc.Write("MAIN.PM1.IO.diV1Open", true);
             Assert.True(await Until(() => (bool)DATA.Poll("PM1.V1.Status")));

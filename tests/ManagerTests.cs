@@ -79,6 +79,12 @@ namespace Torrozo.Tests
             Assert.Equal(RState.Running, checker.Monitor(130));
             Assert.True(tolerance.WarningFlag);
             Assert.Equal(RState.Failed, checker.Monitor(130));
+
+            var flows = new List<ToleranceObject> { new ToleranceObject("Flow", 100, 10, 20, 0, ToleranceMode.Percentage), new ToleranceObject("Gas", 100, 10, 20, 0, ToleranceMode.Percentage) };
+            checker.Start(flows, true);
+            Thread.Sleep(5);
+            checker.Monitor(115, 100);
+            Assert.False(checker.IsStable);
         }
 
         [Fact]
@@ -99,6 +105,12 @@ namespace Torrozo.Tests
             routine.Step(() => done, second);
             routine.Step(() => done, second);
             Assert.True(secondStarted);
+
+            var chained = new TestRoutine();
+            bool thirdStarted = false;
+            for (int i = 0; i < 4; i++)
+                chained.Chain(() => false, () => thirdStarted = true);
+            Assert.False(thirdStarted);
         }
 
         private class TestRoutine : ModuleRoutineBase
@@ -110,6 +122,11 @@ namespace Torrozo.Tests
             public void Step(Func<bool> firstDone, Func<bool> second)
             {
                 Runner.Start(1, () => true, firstDone, 20).End(2, second, () => true, 100);
+            }
+
+            public void Chain(Func<bool> secondDone, Func<bool> third)
+            {
+                Runner.Start(1, () => true, () => true, 1000).Continue(2, () => true, secondDone, 1000).End(3, third, () => true, 1000);
             }
         }
 
@@ -126,6 +143,13 @@ namespace Torrozo.Tests
             Assert.Equal(false, DATA.Poll("RecipeEdit.IsEnableNext"));
             Assert.True(OP.DoOperation("SetPreviousStep"));
             Assert.Equal(1, DATA.Poll("RecipeEdit.CurrentStepID"));
+
+            Assert.True(OP.DoOperation("SetRecipeSteps", new List<Tuple<string, int>> { Tuple.Create("Heat", 0), Tuple.Create("Cool", 1) }));
+            Assert.True(OP.DoOperation("SetCurrentStepName", Tuple.Create("Cool", 1)));
+            Assert.True(OP.DoOperation("SetPreviousStep"));
+            Assert.Equal(true, DATA.Poll("RecipeEdit.IsEnableNext"));
+            Assert.True(OP.DoOperation("SetNextStep"));
+            Assert.Equal(true, DATA.Poll("RecipeEdit.IsEnablePrevious"));
         }
 
         internal static string ReadLog()

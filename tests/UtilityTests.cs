@@ -18,6 +18,9 @@ namespace Torrozo.Tests
             Assert.True(copy == version);
             Assert.True(clone == version);
             Assert.True(new ReleaseVersion(1, 2, 4, 0) > version);
+            ReleaseVersion none = null;
+            Assert.True(none == null);
+            Assert.Equal(new ReleaseVersion(), new ReleaseVersion().Clone());
         }
     }
 }
