@@ -1,121 +1,100 @@
-using Torrozo.Core.Common;
-using Torrozo.Core.RT.Device;
-using Torrozo.Core.RT.Device.Unit;
-using Torrozo.Core.RT.OperationCenter;
-using Torrozo.Core.RT.SCCore;
-using Torrozo.Core.Util;
-using Torrozo.Sorter.Common;
-using FabConnect.SecsGemInterface.Common;
-using MIDEVO.Framework.Common.Equipment;
-using MIDEVO.Framework.Common.SubstrateTrackings;
-using MIDEVO.Framework.FA.Core.E87FA;
+using System;
+using System.Collections.Generic;
+using System.Collections.Concurrent;
+using System.Threading;
 using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.LoadPorts;
 using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.LoadPorts.LoadPortBase;
-using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.LoadPorts.Semi.SEMI_E39;
+using Torrozo.Core.Common;
+using Torrozo.Core.RT.OperationCenter;
+using Torrozo.Core.RT.Device.Unit;
+using Torrozo.Core.RT.DataCenter;
+using MIDEVO.Framework.Common.Equipment;
+using MIDEVO.Framework.Common.Jobs;
+using MIDEVO.Framework.Common.CommonData;
+using MIDEVO.Framework.Common.SubstrateTrackings;
+using MIDEVO.Framework.FA.Core.E87FA;
+using Torrozo.Core.RT.Device;
+using Torrozo.Core.Util;
+using Torrozo.Sorter.Common;
 
 namespace FACore.E87FA
 {
     /// <summary>
-    /// Wraps one load port for the E87 host interface. It can drive three kinds of device: a
-    /// generic T, a LoadPort, or a LoadPortBaseDevice. Most members check them in that order, and
-    /// the first non-null one wins.
+    /// Tracks one load port through the E87 state machines and acts as the device callback. It
+    /// drives either a LoadPort or a LoadPortBaseDevice, whichever is registered under the port's
+    /// module name. When both are present, most operations act on both, and reads prefer the
+    /// LoadPort.
     /// </summary>
-    public class CarrierOnLPObject<T> : IE84Provider, IE87CallBack where T: class, ILoadPort
+    public class CarrierOnLPObject : IE87CallBack, IE84Provider
     {
-        E87_LoadPortTransferStateMachine<T> m_LPStateMachine;
-        E87_AccessModeStateMachine<T> m_LPAccessModeMachine;
-        E87_LPAssociationStateMachine<T> m_LPAssociationStateMachine;
-        E87_LPReservationStateMachine<T> m_LPReservationStateMachine;
-        E87_AccessStateMachine<T> m_accessStatemachine;
-        E87_SlotMapStateMachine<T> m_slotMapStatemachine;
-        E87_CarrierIDStateMachine<T> m_carrierIDStatemachine;
-        T any_LoadPortDevice = null;
-        LoadPort m_loadportDevice;
-        LoadPortBaseDevice m_loadportBaseDevice;
-        public readonly int PortID;
+        E87_LoadPortTransferStateMachine m_LPStateMachine;
+        E87_AccessModeStataMachine m_LPAccessModeMachine;
+        E87_LPAssociationStateMachine m_LPAssociationStateMachine;
+        E87_LPReservationStateMachine m_LPReservationStateMachine;
+        E87_AccessStateMachine m_accessStatemachine;
+        E87_SlotMapStateMachine m_slotMapStatemachine;
+        E87_CarrierIDStateMachine m_carrierIDStatemachine;
+
+        public VerifyMode CarrierIDVerifyMode { get; set; } = VerifyMode.EqpBased;
+
+        private LoadPort m_loadportDevice = null;
+        private LoadPortBaseDevice m_loadportBaseDevice = null;
+
         /// <summary>
-        /// Decides whether the carrier ID is read automatically on arrival or handoff. A LoadPort
-        /// device always reports false here. With no device at all, the result is true.
+        /// Auto read is off whenever a LoadPort device exists. With only a base device it follows
+        /// that device's setting. With no device at all it reports true, although ReadCarrierID
+        /// then just returns false.
         /// </summary>
-        private bool m_AutoReadID
+        bool m_AutoReadID
         {
             get
             {
-                if (any_LoadPortDevice != null)
-                    return any_LoadPortDevice.IsAutoReadCarrierID;
-                if (m_loadportDevice != null)
-                    return false;
-                if (m_loadportBaseDevice != null)
-                    return m_loadportBaseDevice.IsAutoReadCarrierID;
-                // The no-device case returns true, so a port with no bound device still triggers
-                // ReadCarrierID. That call then returns false.
-                return true; // for FOUPRobot's Kawasaki robot with internal cid
+                if (m_loadportDevice != null) return false;
+                if (m_loadportBaseDevice != null) return m_loadportBaseDevice.IsAutoReadCarrierID;
+                return true;
             }
         }
-        /// <summary>
-        /// Falls back to false when no device is bound. Precedence is the same as for the other
-        /// device-backed properties.
-        /// </summary>
         public bool BypassCID
         {
             get
             {
-                if (any_LoadPortDevice != null)
-                    return any_LoadPortDevice.IsBypassCarrierIDReader;
-                if (m_loadportDevice != null)
-                    return m_loadportDevice.IsBypassCarrierIDReader;
-                if (m_loadportBaseDevice != null)
-                    return m_loadportBaseDevice.IsBypassCarrierIDReader;
+                if (m_loadportDevice != null) return m_loadportDevice.IsBypassCarrierIDReader;
+                if (m_loadportBaseDevice != null) return m_loadportBaseDevice.IsBypassCarrierIDReader;
                 return false;
             }
         }
-        /// <summary>
-        /// Binding a generic device detaches the two built-in device references, so every later
-        /// call goes to this device alone. Passing null throws on the callback assignment, and the
-        /// built-in references are left untouched.
-        /// </summary>
-        public void SetAnyInheritILoadPortDevice(T anyloadportDevice)
-        {
-            any_LoadPortDevice = anyloadportDevice;
-            any_LoadPortDevice.LPCallBack = this;
-            m_loadportDevice = null;
-            m_loadportBaseDevice = null;
-        }
 
+        public readonly int PortID;
         /// <summary>
-        /// PortID is cast to ModuleName, and the name of that enum value is the key for the device
-        /// lookup. Each lookup that succeeds registers this object as that device's callback.
+        /// The device lookup uses the module name cast from the port number. Each device found gets
+        /// this object as its callback, so device events must not fire before Init has built the
+        /// state machines.
         /// </summary>
         public CarrierOnLPObject(int lpid)
         {
             PortID = lpid;
-            m_loadportDevice = DEVICE.GetDevice<LoadPort>(((ModuleName)PortID).ToString());
-            if (m_loadportDevice != null)
-                m_loadportDevice.LPCallBack = this;
-            m_loadportBaseDevice = DEVICE.GetDevice<LoadPortBaseDevice>(((ModuleName)PortID).ToString());
-            if (m_loadportBaseDevice != null)
-                m_loadportBaseDevice.LPCallBack = this;
-            // Init runs after the device lookups, so any state-machine behaviour that queries the
-            // device at Initialize time already sees the bound device.
+            m_loadportDevice = DEVICE.GetDevice<LoadPort>($"{(ModuleName)PortID}");
+            if (m_loadportDevice != null) m_loadportDevice.LPCallBack = this;
+            m_loadportBaseDevice = DEVICE.GetDevice<LoadPortBaseDevice>($"{(ModuleName)PortID}");
+            if (m_loadportBaseDevice != null) m_loadportBaseDevice.LPCallBack = this;
             Init();
+
         }
 
         /// <summary>
-        /// Every state machine is named "LP" plus the port number, so port 2 gives "LP2". All seven
-        /// are constructed before any of them is initialized, which lets a machine reach a sibling
-        /// during Initialize.
+        /// All state machines are created before any of them is initialized, so a machine that
+        /// calls back during Initialize finds its siblings already present. Calling Init again
+        /// replaces the machines and subscribes the operation names a second time.
         /// </summary>
         public void Init()
         {
-            m_LPStateMachine = new E87_LoadPortTransferStateMachine<T>(string.Format("LP{0}", PortID), this);
-            m_LPAssociationStateMachine = new E87_LPAssociationStateMachine<T>(string.Format("LP{0}", PortID), this);
-            m_LPAccessModeMachine = new E87_AccessModeStateMachine<T>(string.Format("LP{0}", PortID), this);
-            m_LPReservationStateMachine = new E87_LPReservationStateMachine<T>(string.Format("LP{0}", PortID), this);
-
-            m_accessStatemachine = new E87_AccessStateMachine<T>(string.Format("LP{0}", PortID), this);
-            m_slotMapStatemachine = new E87_SlotMapStateMachine<T>(string.Format("LP{0}", PortID), this);
-            m_carrierIDStatemachine = new E87_CarrierIDStateMachine<T>(string.Format("LP{0}", PortID), this);
-
+            m_LPStateMachine = new E87_LoadPortTransferStateMachine($"LP{PortID}", this);
+            m_LPAssociationStateMachine = new E87_LPAssociationStateMachine($"LP{PortID}", this);
+            m_LPAccessModeMachine = new E87_AccessModeStataMachine($"LP{PortID}", this);
+            m_LPReservationStateMachine = new E87_LPReservationStateMachine($"LP{PortID}", this);
+            m_accessStatemachine = new E87_AccessStateMachine($"LP{PortID}", this);
+            m_slotMapStatemachine = new E87_SlotMapStateMachine($"LP{PortID}", this);
+            m_carrierIDStatemachine = new E87_CarrierIDStateMachine($"LP{PortID}", this);
             m_LPStateMachine.Initialize();
             m_LPAssociationStateMachine.Initialize();
             m_LPAccessModeMachine.Initialize();
@@ -124,62 +103,92 @@ namespace FACore.E87FA
             m_slotMapStatemachine.Initialize();
             m_carrierIDStatemachine.Initialize();
 
-            // Operator commands are registered as "<ModuleName>.SetManual" and similar names. Each
-            // handler returns true whether or not the state machine accepts the event. Calling
-            // Init a second time subscribes the same names again.
-            OP.Subscribe(string.Format("{0}.SetManual", (ModuleName)PortID)
-                , (cmd, param) =>
-                {
-                    SetAccessMode(false);
-                    return true;
-                });
-            OP.Subscribe(string.Format("{0}.SetAMHS", (ModuleName)PortID)
-               , (cmd, param) =>
-               {
-                   SetAccessMode(true);
-                   return true;
-               });
-            OP.Subscribe(string.Format("{0}.SetInService", (ModuleName)PortID)
-              , (cmd, param) =>
-              {
-                  SetLPtransferInService(true);
-                  return true;
-              });
-            OP.Subscribe(string.Format("{0}.SetOutService", (ModuleName)PortID)
-              , (cmd, param) =>
-              {
-                  SetLPtransferInService(false);
-                  return true;
-              });
-
+            // These operations map operator commands onto the same paths the host uses. Their
+            // result is always true, even when the state machine rejects the event.
+            OP.Subscribe($"{(ModuleName)PortID}.SetManual", (string cmd, object[] param) =>
+            {
+                SetAccessMode(false);
+                return true;
+            });
+            OP.Subscribe($"{(ModuleName)PortID}.SetAMHS", (string cmd, object[] param) =>
+            {
+                SetAccessMode(true);
+                return true;
+            });
+            OP.Subscribe($"{(ModuleName)PortID}.SetInService", (string cmd, object[] param) =>
+            {
+                SetLPtransferInService(true);
+                return true;
+            });
+            OP.Subscribe($"{(ModuleName)PortID}.SetOutService", (string cmd, object[] param) =>
+            {
+                SetLPtransferInService(false);
+                return true;
+            });
         }
+
         /// <summary>
-        /// These flags are only ever written from outside this class. Reset clears all of them
-        /// together.
+        /// Builds the E87 slot map list with one byte item per character of the device slot map.
+        /// Example: the map "01" becomes the values 1 and 3, and any character other than 0 to 3
+        /// becomes 0. When both devices exist, the base device's result overwrites the LoadPort
+        /// map. An empty map gives an empty list.
         /// </summary>
+        internal FabConnect.SecsGemInterface.Common.SECsDataItem GetE87SlotMap()
+        {
+            string retSlotMap = "";
+            if (m_loadportDevice != null) retSlotMap = m_loadportDevice.SlotMap;
+            if (m_loadportBaseDevice != null) retSlotMap = m_loadportBaseDevice.CurrentSlotMapResult;
+
+            FabConnect.SecsGemInterface.Common.SECsDataItem Item = new FabConnect.SecsGemInterface.Common.SECsDataItem(FabConnect.SecsGemInterface.Common.SECsFormat.List);
+            foreach (char c in retSlotMap)
+            {
+                if (c == '0')
+                {
+                    Item.Add("Slot", 1, FabConnect.SecsGemInterface.Common.SECsFormat.Byte);
+                }
+                else if (c == '1')
+                {
+                    Item.Add("Slot", 3, FabConnect.SecsGemInterface.Common.SECsFormat.Byte);
+                }
+                else if (c == '2')
+                {
+                    Item.Add("Slot", 4, FabConnect.SecsGemInterface.Common.SECsFormat.Byte);
+                }
+                else if (c == '3')
+                {
+                    Item.Add("Slot", 5, FabConnect.SecsGemInterface.Common.SECsFormat.Byte);
+                }
+                else
+                {
+                    Item.Add("Slot", 0, FabConnect.SecsGemInterface.Common.SECsFormat.Byte);
+                }
+            }
+            return Item;
+        }
+
+
+
+
+
+
         public bool IsFull { get; set; }
         public bool IsWaitUnload { get; set; }
         public bool IsUnloading { get; set; }
         public bool IsWaitMapping { get; set; }
         public bool IsWaitLoad { get; set; }
         public bool IsLoading { get; set; }
-        /// <summary>
-        /// A LoadPortBaseDevice reports SpecCarrierType rather than InfoPadCarrierType. With no
-        /// device bound, the result is an empty string.
-        /// </summary>
         public string CarrierInfoType
         {
             get
             {
-                if (any_LoadPortDevice != null)
-                    return any_LoadPortDevice.InfoPadCarrierType;
-                if (m_loadportDevice != null)
-                    return m_loadportDevice.InfoPadCarrierType;
-                if (m_loadportBaseDevice != null)
-                    return m_loadportBaseDevice.SpecCarrierType;
+                if (m_loadportDevice != null) return m_loadportDevice.InfoPadCarrierType;
+                if (m_loadportBaseDevice != null) return m_loadportBaseDevice.SpecCarrierType;
                 return "";
             }
         }
+        /// <summary>
+        /// Clears only the local flags. The state machines and devices are left untouched.
+        /// </summary>
         public void Reset()
         {
             IsFull = false;
@@ -189,128 +198,108 @@ namespace FACore.E87FA
             IsWaitLoad = false;
             IsLoading = false;
         }
-        /// <summary>
-        /// Always returns true, whichever device is bound.
-        /// </summary>
         public bool IsCarrierIDInstalled()
         {
             return true;
         }
-
         /// <summary>
-        /// The two device-state types count as homed unless they are NotHomed or Maintenance. The
-        /// base device counts as homed unless it is NOTINITIALIZED. With no device, the result is
-        /// false.
+        /// With a LoadPort device, both NoInit and Init count as not homed, so a port still
+        /// initializing is treated as unhomed.
         /// </summary>
         public bool IsHomed()
-        { 
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.State != DeviceState.NotHomed && any_LoadPortDevice.State != DeviceState.Maintenance;
-            if (m_loadportDevice != null)
-                return m_loadportDevice.State != DeviceState.NotHomed && m_loadportDevice.State != DeviceState.Maintenance;
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.CurrentState != LoadPortStateEnum.NOTINITIALIZED;
+        {
+            if (m_loadportDevice != null) return m_loadportDevice.State != DeviceState.NoInit && m_loadportDevice.State != DeviceState.Init;
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.CurrentState != LoadPortStateEnum.NO_INIT;
             return false;
         }
-
         /// <summary>
-        /// A base device is empty when there is no placement. The other devices also need no
-        /// presence. With no device bound, the result is false, so the port is never reported
-        /// empty.
+        /// With no device the port is reported as not empty and not placed. Callers therefore see
+        /// no carrier and no free port at the same time.
         /// </summary>
         public bool IsEmpty()
         {
-            if (any_LoadPortDevice != null)
-                return !any_LoadPortDevice.IsPlacement && !any_LoadPortDevice.IsPresent;
-            if (m_loadportDevice != null)
-                return !m_loadportDevice.IsPlacement && !m_loadportDevice.IsPresent;
-            if (m_loadportBaseDevice != null)
-                return !m_loadportBaseDevice.IsPlacement;
+            if (m_loadportDevice != null) return !m_loadportDevice.IsPlacement && !m_loadportDevice.IsPresent;
+            if (m_loadportBaseDevice != null) return !m_loadportBaseDevice.IsPlacement;
             return false;
         }
-
         public bool IsCarrierPlacement()
         {
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.IsPlacement;
-            if (m_loadportDevice != null)
-                return m_loadportDevice.IsPlacement;
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.IsPlacement;
+            if (m_loadportDevice != null) return m_loadportDevice.IsPlacement;
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.IsPlacement;
             return false;
         }
         public string GetCarrierID()
         {
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.CarrierId;
-            if (m_loadportDevice != null)
-                return m_loadportDevice.CarrierId;
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.CarrierId;
+            if (m_loadportDevice != null) return m_loadportDevice.CarrierId;
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.CarrierId;
             return "";
         }
         /// <summary>
-        /// In Manual mode there is no E84 handshake to start the load, so LoadStart is posted here,
-        /// followed by an optional ID read. In Auto mode the E84 handlers do both of those things
-        /// instead. The access machine is told about the arrival in either mode.
+        /// Only Manual mode starts the load transfer here. In Auto mode, START_LOAD comes from the
+        /// E84 handoff callbacks instead. The access machine is reset in both modes.
         /// </summary>
         public void CarrierArrive()
         {
-            //send to AccessStatus
             if (m_LPAccessModeMachine.LPaccessmode == AccessMode.Manual)
             {
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.LoadStart);
-                if(m_AutoReadID)
-                    ReadCarrierID();
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.START_LOAD);
+                if (m_AutoReadID) ReadCarrierID();
             }
-                
-            m_accessStatemachine.CheckToPostMessage(E87_AccessStateMachine<T>.AccessEvnet.CarrierArrived, null);
+            m_accessStatemachine.CheckToPostMessage((int)EV_E87CarrierAccessing.RESET, null);
         }
-
         public void CarrierIDReadSuccess(string carrierID)
         {
-            //send to cid statemachine
-            m_carrierIDStatemachine.CheckToPostMessage(E87_CarrierIDStateMachine<T>.CarrierIDEvnet.ReadingSuccess);
+            m_carrierIDStatemachine.CheckToPostMessage((int)EV_E87CarrierIDStatus.ID_READ);
         }
         public void CarrierIDReadFail()
         {
-            //send to cid statemachine
-            m_carrierIDStatemachine.CheckToPostMessage(E87_CarrierIDStateMachine<T>.CarrierIDEvnet.ReadingFail);
+            m_carrierIDStatemachine.CheckToPostMessage((int)EV_E87CarrierIDStatus.ID_READ_FAILED);
         }
-
         public void LoadportError(string errorcode)
         {
         }
-
         /// <summary>
-        /// In Manual mode only, removal also drives the transfer machine. In every mode the slot
-        /// map and carrier ID are cleared, access is told the carrier is gone, and the association
-        /// is ended.
+        /// In Manual mode, removal must pass through READY_TO_UNLOAD and then TRANSFER_BLOCKED
+        /// before CARRIER_REMOVED is posted. The poll waits at most 100 × 10 ms, about 1 s. After
+        /// that, CARRIER_REMOVED is posted even if the state never reached TRANSFER_BLOCKED. This
+        /// call blocks the calling thread for that time.
         /// </summary>
         public void CarrerRemove(string carrierID)
         {
             if (m_LPAccessModeMachine.LPaccessmode == AccessMode.Manual)
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.CarrierRemoved);
-            m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.ClearMap, null);
-            m_carrierIDStatemachine.CheckToPostMessage(E87_CarrierIDStateMachine<T>.CarrierIDEvnet.ClearID);
-            m_accessStatemachine.CheckToPostMessage(E87_AccessStateMachine<T>.AccessEvnet.CarrierRemoved);
-            m_LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine<T>.AssociationEvent.CarrierOut);
+            {
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.READY_TO_UNLOAD);
+
+                int nUnloadWait = 0;
+                while (GetTransferState() != LPTransferState.TRANSFER_BLOCKED && nUnloadWait < 100)
+                {
+                    Thread.Sleep(10);
+                    nUnloadWait++;
+                }
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.CARRIER_REMOVED);
+
+            }
+            // The carrier-related machines are cleared in both access modes. This lets the next
+            // carrier start from ID not read and an idle slot map.
+            m_slotMapStatemachine.CheckToPostMessage((int)EV_E87SlotMapStatus.IDLE, null);
+            m_carrierIDStatemachine.CheckToPostMessage((int)EV_E87CarrierIDStatus.ID_NOT_READ);
+            m_accessStatemachine.CheckToPostMessage((int)EV_E87CarrierAccessing.IN_NON_ACCESS);
+            m_LPAssociationStateMachine.CheckToPostMessage((int)EV_E87LP_ASSOCIATION.RESET);
         }
         /// <summary>
-        /// Host ProceedWithCarrier. It is refused when there is no placement, when the transfer
-        /// state is not WaitingForHost, when either verification has failed, or when both
-        /// verifications have already passed. In each refusal, reason is set and the result is
-        /// false.
+        /// Host ProceedWithCarrier. It needs a placed carrier in TRANSFER_BLOCKED, and no failed ID
+        /// or slot-map verification. A carrier whose ID and slot map are both already verified is
+        /// refused, with a reason string, rather than proceeded twice.
         /// </summary>
         public bool ProceedWithCarrier(string carrierID, FACarrier cobj, out string reason)
         {
             reason = "";
-            if(!IsCarrierPlacement())
+            if (!IsCarrierPlacement())
             {
-                 reason = "No foup arrived";
+                reason = "No foup arrived";
                 return false;
             }
-            if (GetTransferState() != LPTransferState.WaitingForHost)
+            if (!(GetTransferState() == LPTransferState.TRANSFER_BLOCKED))
             {
                 reason = "Transfer State is " + GetTransferState().ToString();
                 return false;
@@ -330,52 +319,40 @@ namespace FACore.E87FA
                 reason = "all State is verify OK";
                 return false;
             }
-            // The host's carrier ID is pushed to the device only when it differs from the one the
-            // device holds.
-            if (any_LoadPortDevice != null)
+            // The ID comparison applies only in EqpBased mode. In any other mode the host ID is
+            // accepted and written to the device below.
+            if (carrierID != GetCarrierID() && CarrierIDVerifyMode == VerifyMode.EqpBased)
             {
-                if (any_LoadPortDevice.CarrierId != carrierID)
-                    any_LoadPortDevice.ProceedSetCarrierID(carrierID);
-                // Host substrate and lot IDs are copied only after the ID is already verified and
-                // the device has mapped the carrier. The copy goes up to the shorter of the host
-                // map and the wafer list, and empty slots are skipped. For example, with a
-                // 25-entry host map and 13 wafers, only slots 0 to 12 are touched.
-                if (GetCarrierIDStatus() == CarrierIDStatus.ID_VERIFICATION_OK && any_LoadPortDevice.IsMapped)
-                {
-                    //Get FA slotmap
-                    if (cobj.Content_Map != null && cobj.Content_Map.Count > 0)
-                    {
-                        WaferInfo[] wafers = Singleton<WaferManager>.Instance.GetWafers((ModuleName)PortID);
-                        for (int i = 0; wafers != null && i < cobj.Content_Map.Count && i < wafers.Length; i++)
-                        {
-                            if (wafers[i].IsEmpty)
-                                continue;
-                            Singleton<WaferManager>.Instance.UpdateWaferId((ModuleName)PortID, i, cobj.Content_Map[i].SubstrateID);
-                            Singleton<WaferManager>.Instance.UpdateWaferLotId((ModuleName)PortID, i, cobj.Content_Map[i].LotID);
-                        }
-                    }
-                    m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.MapVerificationOK);
-                }
+                reason = "Carrier ID not match";
+                return false;
             }
             if (m_loadportDevice != null)
             {
                 if (m_loadportDevice.CarrierId != carrierID)
                     m_loadportDevice.ProceedSetCarrierID(carrierID);
+                // Substrate IDs are copied only once the ID is verified and the port has mapped.
+                // Before mapping, the wafer list could not say which slots are occupied.
                 if (GetCarrierIDStatus() == CarrierIDStatus.ID_VERIFICATION_OK && m_loadportDevice.IsMapped)
                 {
-                    //Get FA slotmap
                     if (cobj.Content_Map != null && cobj.Content_Map.Count > 0)
                     {
-                        WaferInfo[] wafers = Singleton<WaferManager>.Instance.GetWafers((ModuleName)PortID);
-                        for (int i = 0; wafers != null && i < cobj.Content_Map.Count && i < wafers.Length; i++)
+                        var lswafer = WaferManager.Instance.GetWafers((ModuleName)PortID);
+                        int slotCount = lswafer == null ? 0 : lswafer.Length;
+                        // The index is shared between the content map and the slots, so entries
+                        // stay aligned by slot. Empty slots are skipped rather than compacted.
+                        // Example: with 25 slots and a 13-entry map, only slots 0–12 are
+                        // considered. A null wafer list gives 0 slots, so nothing is written.
+                        for (var unLocation = 0; unLocation < cobj.Content_Map.Count && unLocation < slotCount; unLocation++)
                         {
-                            if (wafers[i].IsEmpty)
+                            if (lswafer[unLocation].IsEmpty)
                                 continue;
-                            Singleton<WaferManager>.Instance.UpdateWaferId((ModuleName)PortID, i, cobj.Content_Map[i].SubstrateID);
-                            Singleton<WaferManager>.Instance.UpdateWaferLotId((ModuleName)PortID, i, cobj.Content_Map[i].LotID);
+
+                            WaferManager.Instance.UpdateWaferId((ModuleName)PortID, unLocation, cobj.Content_Map[unLocation].SubstrateID);
+                            WaferManager.Instance.UpdateWaferLotId((ModuleName)PortID, unLocation, cobj.Content_Map[unLocation].LotID);
                         }
                     }
-                    m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.MapVerificationOK);
+
+                    m_slotMapStatemachine.CheckToPostMessage((int)EV_E87SlotMapStatus.WAITING_STABILIZE);
                 }
             }
             if (m_loadportBaseDevice != null)
@@ -384,30 +361,33 @@ namespace FACore.E87FA
                     m_loadportBaseDevice.ProceedSetCarrierID(carrierID);
                 if (GetCarrierIDStatus() == CarrierIDStatus.ID_VERIFICATION_OK && m_loadportBaseDevice.IsMapped)
                 {
-                    //Get FA slotmap
                     if (cobj.Content_Map != null && cobj.Content_Map.Count > 0)
                     {
-                        WaferInfo[] wafers = Singleton<WaferManager>.Instance.GetWafers((ModuleName)PortID);
-                        for (int i = 0; wafers != null && i < cobj.Content_Map.Count && i < wafers.Length; i++)
+                        var lswafer = WaferManager.Instance.GetWafers((ModuleName)PortID);
+                        int slotCount = lswafer == null ? 0 : lswafer.Length;
+                        for (var unLocation = 0; unLocation < cobj.Content_Map.Count && unLocation < slotCount; unLocation++)
                         {
-                            if (wafers[i].IsEmpty)
+                            if (lswafer[unLocation].IsEmpty)
                                 continue;
-                            Singleton<WaferManager>.Instance.UpdateWaferId((ModuleName)PortID, i, cobj.Content_Map[i].SubstrateID);
-                            Singleton<WaferManager>.Instance.UpdateWaferLotId((ModuleName)PortID, i, cobj.Content_Map[i].LotID);
+
+                            WaferManager.Instance.UpdateWaferId((ModuleName)PortID, unLocation, cobj.Content_Map[unLocation].SubstrateID);
+                            WaferManager.Instance.UpdateWaferLotId((ModuleName)PortID, unLocation, cobj.Content_Map[unLocation].LotID);
                         }
                     }
-                    m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.MapVerificationOK);
+
+                    m_slotMapStatemachine.CheckToPostMessage((int)EV_E87SlotMapStatus.WAITING_STABILIZE);
                 }
             }
-            // ID verification OK is posted last, after any slot map update in the blocks above.
-            // The result is true even when no device is bound.
-            m_carrierIDStatemachine.CheckToPostMessage(E87_CarrierIDStateMachine<T>.CarrierIDEvnet.ID_Verification_OK);
+            // ID_VERIFICATION_OK is posted after any device update, so the verified state always
+            // refers to the host-supplied ID.
+            m_carrierIDStatemachine.CheckToPostMessage((int)EV_E87CarrierIDStatus.ID_VERIFICATION_OK);
             return true;
         }
+
         /// <summary>
-        /// Host re-create is allowed only while a carrier is placed and the transfer state is
-        /// ReadyToUnload. The new ID is written to the device if it differs. Then ID, slot map and
-        /// transfer are moved back to re-verification, and the ID is reread if auto-read is on.
+        /// Recreate is accepted only while the port is READY_TO_LOAD with a carrier placed. The ID
+        /// and slot-map machines are reset and the transfer resumes before the ID is read again.
+        /// This way the new read result lands on freshly reset machines.
         /// </summary>
         public bool CarrierRecreate(string carrierID, out string reason)
         {
@@ -417,40 +397,31 @@ namespace FACore.E87FA
                 reason = "No foup arrived";
                 return false;
             }
-            if (GetTransferState() != LPTransferState.ReadyToUnload)
+            if (!(GetTransferState() == LPTransferState.READY_TO_LOAD))
             {
                 reason = "Transfer State is " + GetTransferState().ToString();
                 return false;
-            }
-            if (any_LoadPortDevice != null)
-            {
-                if (any_LoadPortDevice.CarrierId != carrierID)
-                    any_LoadPortDevice.ProceedSetCarrierID(carrierID);
             }
             if (m_loadportDevice != null)
             {
                 if (m_loadportDevice.CarrierId != carrierID)
                     m_loadportDevice.ProceedSetCarrierID(carrierID);
-
             }
             if (m_loadportBaseDevice != null)
             {
                 if (m_loadportBaseDevice.CarrierId != carrierID)
                     m_loadportBaseDevice.ProceedSetCarrierID(carrierID);
-
             }
-            m_carrierIDStatemachine.CheckToPostMessage(E87_CarrierIDStateMachine<T>.CarrierIDEvnet.Host_ReCreate);
-            m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.Remapping);
-            m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.Recreate);
-            if (m_AutoReadID)
-                ReadCarrierID();
+            m_carrierIDStatemachine.CheckToPostMessage((int)EV_E87CarrierIDStatus.ID_RECREATE);
+            m_slotMapStatemachine.CheckToPostMessage((int)EV_E87SlotMapStatus.RECREATE);
+            m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.RESUME);
+            if(m_AutoReadID) ReadCarrierID();
             return true;
         }
 
         /// <summary>
-        /// Host cancel is refused unless a carrier is present, the port is WaitingForHost, and the
-        /// carrier is not being accessed. The ID and slot map are cancelled before any motion is
-        /// commanded.
+        /// Cancel is refused while the carrier is being accessed. ID and slot-map verification are
+        /// terminated before any motion starts.
         /// </summary>
         public bool CancelCarrier(out string reason)
         {
@@ -460,7 +431,7 @@ namespace FACore.E87FA
                 reason = "No foup arrived";
                 return false;
             }
-            if (GetTransferState() != LPTransferState.WaitingForHost)
+            if (!(GetTransferState() == LPTransferState.TRANSFER_BLOCKED ))
             {
                 reason = "Transfer State is " + GetTransferState().ToString();
                 return false;
@@ -470,64 +441,91 @@ namespace FACore.E87FA
                 reason = "Access State is " + GetAccessStatus().ToString();
                 return false;
             }
-            m_carrierIDStatemachine.CheckToPostMessage(E87_CarrierIDStateMachine<T>.CarrierIDEvnet.Host_Cancel);
-            m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.Recancel);
-            if (any_LoadPortDevice != null)
-            {
-                // A docked carrier is unloaded, and the transfer machine is left to follow the
-                // unload events. An undocked carrier is unclamped if it is clamped, and Recancel
-                // is then posted directly. Failures from these device calls only reach reason, and
-                // the result stays true.
-                if (any_LoadPortDevice.DockState == FoupDockState.Docked)
-                    any_LoadPortDevice.FAUnload(out reason);
-                else
-                {
-                    if (any_LoadPortDevice.ClampState == FoupClampState.Clamped)
-                        any_LoadPortDevice.Unclamp(out reason);
-                    m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.Recancel);
-                }
-            }
+            m_carrierIDStatemachine.CheckToPostMessage((int)EV_E87CarrierIDStatus.TERMINATE_CID);
+            m_slotMapStatemachine.CheckToPostMessage((int)EV_E87SlotMapStatus.TERMINATE_SM);
             if (m_loadportDevice != null)
             {
-                if (m_loadportDevice.DockState == FoupDockState.Docked)
-                    m_loadportDevice.FAUnload(out reason);
+                // A docked carrier goes through a full unload. An undocked one is only unclamped,
+                // and the transfer machine is moved to UNLOADING by hand.
+                if (m_loadportDevice.DockState == FoupDockState.Docked) m_loadportDevice.Unload(out reason);
                 else
                 {
                     if (m_loadportDevice.ClampState == FoupClampState.Clamped)
                         m_loadportDevice.Unclamp(out reason);
-                    m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.Recancel);
+                    m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.UNLOADING);
                 }
             }
             if (m_loadportBaseDevice != null)
             {
+                // Waits for the base device to become ready, polling every 100 ms. It gives up
+                // after more than 200 polls, about 20 s, and fails at once on ERROR or
+                // TRANSFERBLOCKED. This call blocks the calling thread.
+                int tcount = 0;
+                while (!m_loadportBaseDevice.IsReady())
+                {
+                    if (m_loadportBaseDevice.CurrentState == LoadPortStateEnum.ERROR)
+                    {
+                        reason = "LPIsError";
+                        return false;
+                    }
+                    if (m_loadportBaseDevice.CurrentState == LoadPortStateEnum.TRANSFERBLOCKED)
+                    {
+                        reason = "TransferBlock";
+                        return false;
+                    }
+                    Thread.Sleep(100);
+                    tcount++;
+                    if (tcount > 200)
+                    {
+                        reason = "LPNotReady";
+                        return false;
+                    }
+                }
                 if (m_loadportBaseDevice.DockState == FoupDockState.Docked)
-                    m_loadportBaseDevice.FAUnload(out reason);
+                {
+                    // For the base device, the result of Unload is returned directly. The undocked
+                    // path instead falls through to true, whatever the unclamp result was.
+                    return m_loadportBaseDevice.Unload(out reason);
+                }
                 else
                 {
                     if (m_loadportBaseDevice.ClampState == FoupClampState.Clamped)
+                    {
                         m_loadportBaseDevice.Unclamp(out reason);
-                    m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.Recancel);
+                    }
+                    m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.UNLOADING);
                 }
             }
             return true;
         }
+
+
+
+
+
+
+
+        /// <summary>
+        /// These only post access events. Cancel and release rely on IN_ACCESS to refuse while
+        /// wafers are being handled.
+        /// </summary>
         public void StartAccessingLP()
         {
-            m_accessStatemachine.CheckToPostMessage(E87_AccessStateMachine<T>.AccessEvnet.BeginToAccessing);
+            m_accessStatemachine.CheckToPostMessage((int)EV_E87CarrierAccessing.IN_ACCESS);
         }
-
         public void StopAccessingLP()
         {
-            m_accessStatemachine.CheckToPostMessage(E87_AccessStateMachine<T>.AccessEvnet.StopAccessing);
+            m_accessStatemachine.CheckToPostMessage((int)EV_E87CarrierAccessing.ACCESS_COMPLETE_NOT_TRANSFERRED);
         }
         public void CompleteAccessingLP()
         {
-            m_accessStatemachine.CheckToPostMessage(E87_AccessStateMachine<T>.AccessEvnet.AccessComplete);
+            m_accessStatemachine.CheckToPostMessage((int)EV_E87CarrierAccessing.ACCESS_COMPLETE);
         }
+
         /// <summary>
-        /// Releases the carrier through the first bound device that is docked or clamped. The
-        /// result is that device's own result. It is refused while the carrier is being accessed,
-        /// and it fails with "LoadPort state unmatch" when no device is docked or clamped.
+        /// Release moves the carrier only if it is docked or clamped. Otherwise the port is
+        /// reported as unmatched and nothing happens. With a LoadPort device, the first applicable
+        /// action returns at once, so the base device is not touched.
         /// </summary>
         public bool CarrierRelease(out string reason)
         {
@@ -537,55 +535,39 @@ namespace FACore.E87FA
                 reason = "Access State is " + GetAccessStatus().ToString();
                 return false;
             }
-            if (any_LoadPortDevice != null)
-            {
-                if (any_LoadPortDevice.DockState == FoupDockState.Docked)
-                    return any_LoadPortDevice.FAUnload(out reason);
-                if (any_LoadPortDevice.ClampState == FoupClampState.Clamped)
-                    return any_LoadPortDevice.Unclamp(out reason);
-            }
             if (m_loadportDevice != null)
             {
-                if (m_loadportDevice.DockState == FoupDockState.Docked)
-                    return m_loadportDevice.FAUnload(out reason);
-                if (m_loadportDevice.ClampState == FoupClampState.Clamped)
-                    return m_loadportDevice.Unclamp(out reason);
+                if (m_loadportDevice.DockState == FoupDockState.Docked) return m_loadportDevice.Unload(out reason);
+                if (m_loadportDevice.ClampState == FoupClampState.Clamped) return m_loadportDevice.Unclamp(out reason);
             }
             if (m_loadportBaseDevice != null)
             {
                 if (m_loadportBaseDevice.DockState == FoupDockState.Docked)
-                    return m_loadportBaseDevice.FAUnload(out reason);
-                if (m_loadportBaseDevice.ClampState == FoupClampState.Clamped)
-                    return m_loadportBaseDevice.Unclamp(out reason);
+                {
+                    return m_loadportBaseDevice.Unload(out reason);
+                }
+                else
+                {
+                    if (m_loadportBaseDevice.ClampState == FoupClampState.Clamped)
+                        return m_loadportBaseDevice.Unclamp(out reason);
+                }
             }
             reason = "LoadPort state unmatch";
             return false;
         }
-
-        /// <summary>
-        /// The carrierID and slotmap arguments are not used. Only the completion event is posted.
-        /// </summary>
-        public void MappingComplete(string carrierID, string slotmap)
+        public void MappingComplete(string carrierID,  string slotmap)
         {
-            m_slotMapStatemachine.CheckToPostMessage(E87_SlotMapStateMachine<T>.SlotStateEvent.Read_DataMappingComplete_OK);
+            // Mapping results are ignored when the base device reports no carrier, so a late
+            // mapping event cannot verify a removed carrier.
+            if (m_loadportBaseDevice != null&&!m_loadportBaseDevice.IsPlacement ) return;
+
+            m_slotMapStatemachine.CheckToPostMessage((int)EV_E87SlotMapStatus.VERIFICATION_OK);
         }
 
-        public void LoadComplete()
-        {
-        }
-
-        public void UnloadComplete()
-        {
-            m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.Unloaded);
-        }
         public string GetSlotMap()
         {
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.SlotMap;
-            if (m_loadportDevice != null)
-                return m_loadportDevice.SlotMap;
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.SlotMap;
+            if (m_loadportDevice != null) return m_loadportDevice.SlotMap;
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.CurrentSlotMapResult;
             return "";
         }
         public LPTransferState GetTransferState()
@@ -602,427 +584,342 @@ namespace FACore.E87FA
         }
         public SlotMapStatus GetSlotMapStatus()
         {
-            // These getters cast the state-machine values straight into the status enums. That is
-            // only valid while the underlying numeric values line up.
-            return (SlotMapStatus)(m_slotMapStatemachine.CarrierSlotMapState);
+            return (SlotMapStatus)m_slotMapStatemachine.CarrierSlotMapState;
         }
         public CarrierIDStatus GetCarrierIDStatus()
         {
-            return (CarrierIDStatus)(m_carrierIDStatemachine.CarrierIDState);
+            return (CarrierIDStatus)m_carrierIDStatemachine.CarrierIDState;
         }
         public CarrierAccessingStatus GetAccessStatus()
         {
-            return (CarrierAccessingStatus)(m_accessStatemachine.CarrierAccessState);
+            return (CarrierAccessingStatus)m_accessStatemachine.CarrierAccessState;
         }
         public LP_CAR_AssociationState GetAssociationStatus()
         {
-            return (LP_CAR_AssociationState)(m_LPAssociationStateMachine.LPCarrierAssocationState);
+            return (LP_CAR_AssociationState)m_LPAssociationStateMachine.LPCarrierAssocationState;
         }
         /// <summary>
-        /// True selects Auto, false selects Manual. The result is always true, even if the machine
-        /// rejects the move.
+        /// The access mode change is refused while an E84 handoff is running, meaning any E84 state
+        /// other than Idle or NA. The return value is false both for that refusal and for a
+        /// rejected state-machine event.
         /// </summary>
         public bool SetAccessMode(bool value)
         {
-            if (value)
-                m_LPAccessModeMachine.CheckToPostMessage(E87_AccessModeStateMachine<T>.AccessEvent.MoveINToAuto);
-            else
-                m_LPAccessModeMachine.CheckToPostMessage(E87_AccessModeStateMachine<T>.AccessEvent.MoveINToManual);
-            return true;
+            if (m_loadportBaseDevice != null)
+            {
+                if (m_loadportBaseDevice.LPE84Callback != null)
+                {
+                    if (m_loadportBaseDevice.LPE84Callback.GetCurrentE84State() != IOE84Passive.E84State.Idle  && m_loadportBaseDevice.LPE84Callback.GetCurrentE84State() != IOE84Passive.E84State.NA) return false;//check e84 work
+                }
+            }
+            if (value) return m_LPAccessModeMachine.CheckToPostMessage((int)EV_E87AccessMode.MANUAL_TO_AUTO);
+            else return m_LPAccessModeMachine.CheckToPostMessage((int)EV_E87AccessMode.AUTO_TO_MANUAL);
         }
         public void SetLPtransferInService(bool value)
         {
-            if(value)
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.UTLInService);
-            else
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.UTLOutOfService);
+            if (value) m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.SET_2_READY_TO_LOAD);
+            else m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.SET_2_OUT_OF_SERVICE);
         }
 
-        
         /// <summary>
-        /// E84 handoffs affect state only in Auto mode. In Manual mode, CarrierArrive and
-        /// CarrierRemove drive the transfer machine instead.
+        /// E84 callbacks act only in Auto mode. In Manual mode, transfer events come from placement
+        /// and removal instead.
         /// </summary>
         public void OnE84HandoffStart(bool isload)
         {
-            //set to "working" from "ready to load"
-            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto)
-                return;
+            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto) return;
+
             if (isload)
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.LoadStart);
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.START_LOAD);
             else
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.UnloadStart);
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.START_UNLOAD);
         }
         public void OnE84HandoffComplete(bool isload)
         {
-            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto)
-                return;
-            // A completed load triggers only the optional ID read, with no transfer event. A
-            // completed unload posts UnloadComplete.
+            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto) return;
+
             if (isload)
             {
+                // Load completion does not post a transfer event here. The state advances through
+                // the carrier ID read result when auto read is on.
                 if(m_AutoReadID)
                     ReadCarrierID();
             }
             else
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.UnloadComplete);
+            {
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.UNLOAD_COMPLETE);
+            }
         }
-
         public void E84LoadComplete()
         {
-            if (m_LPAccessModeMachine.LPaccessmode == AccessMode.Auto)
-            {
-                if (m_AutoReadID)
-                    ReadCarrierID();
-            }
-               
+            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto) return;
+            if (m_AutoReadID)
+                ReadCarrierID();
         }
-
         public void E84LoadStart()
         {
-            if (m_LPAccessModeMachine.LPaccessmode == AccessMode.Auto)
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.LoadStart);
-        }
+            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto) return;
 
+            m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.START_LOAD);
+        }
         public void E84UnloadStart()
         {
-            if (m_LPAccessModeMachine.LPaccessmode == AccessMode.Auto)
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.UnloadStart);
-        }
+            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto) return;
 
+            m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.START_UNLOAD);
+        }
         public void E84UnloadComplte()
         {
-            if (m_LPAccessModeMachine.LPaccessmode == AccessMode.Auto)
-                m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.UnloadComplete);
-        }
-        public void E84LoadError(string errorcode)
-        {
-        }
+            if (m_LPAccessModeMachine.LPaccessmode != AccessMode.Auto) return;
 
-        public void E84UnloadError(string errorcode)
-        {
-        }
-
-        public void E84Retry()
-        {
-        }
-
-        public void OnLPHomed()
-        {
-            m_LPStateMachine.CheckToPostMessage(E87_LoadPortTransferStateMachine<T>.TransferEvent.H2Op);
+            m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.UNLOAD_COMPLETE);
         }
 
         /// <summary>
-        /// True means Auto. The Auto and Manual lamps are always set as a pair, so only one of them
-        /// is lit. Every bound device receives the same lamp settings.
+        /// START_UNLOAD is posted here only while the state is READY_TO_LOAD. In any other state
+        /// this call does nothing.
         /// </summary>
-        public void SetLightAccessMode(bool accessmode)
+        public void LoadComplete()
         {
-            if (any_LoadPortDevice != null)
-            {
-                if (accessmode)
-                {
-                    any_LoadPortDevice.SetIndicator(IndicatorType.Auto, IndicatorState.On);
-                    any_LoadPortDevice.SetIndicator(IndicatorType.Manual, IndicatorState.OFF);
-                }
-                else
-                {
-                    any_LoadPortDevice.SetIndicator(IndicatorType.Auto, IndicatorState.OFF);
-                    any_LoadPortDevice.SetIndicator(IndicatorType.Manual, IndicatorState.On);
-                }
-            }
+            if(m_LPStateMachine.TransferState == LPTransferState.READY_TO_LOAD)
+                m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.START_UNLOAD);
+        }
+        public void UnloadComplete()
+        {
+            m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.UNDOCK_COMPLETE);
+        }
+
+        public void E84LoadError(string errorcode)
+        {
+        }
+        public void E84UnloadError(string errorcode)
+        {
+        }
+        public void E84Retry()
+        {
+        }
+        public void OnLPHomed()
+        {
+            m_LPStateMachine.CheckToPostMessage((int)EV_E87LoadPortState.INIT_COMPLETE);
+        }
+
+        /// <summary>
+        /// The LoadPort device shows the mode on its Auto and Manual indicators. The base device
+        /// receives the mode itself, and its reason output is discarded.
+        /// </summary>
+        public void SetLPAccessMode(bool accessmode)
+        {
             if (m_loadportDevice != null)
             {
                 if (accessmode)
                 {
-                    m_loadportDevice.SetIndicator(IndicatorType.Auto, IndicatorState.On);
-                    m_loadportDevice.SetIndicator(IndicatorType.Manual, IndicatorState.OFF);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_Auto, IndicatorState.On);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_Manual, IndicatorState.Off);
                 }
                 else
                 {
-                    m_loadportDevice.SetIndicator(IndicatorType.Auto, IndicatorState.OFF);
-                    m_loadportDevice.SetIndicator(IndicatorType.Manual, IndicatorState.On);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_Auto, IndicatorState.Off);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_Manual, IndicatorState.On);
                 }
             }
             if (m_loadportBaseDevice != null)
             {
-                if (accessmode)
-                {
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.Auto, IndicatorState.On);
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.Manual, IndicatorState.OFF);
-                }
-                else
-                {
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.Auto, IndicatorState.OFF);
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.Manual, IndicatorState.On);
-                }
+                string reason;
+                m_loadportBaseDevice.ChangeAccessMode(accessmode, out reason);
             }
         }
-
         /// <summary>
-        /// Outside Auto mode, E84 is always made unavailable. In Auto mode, either ready state
-        /// makes it available. Any other state leaves the E84 signal unchanged.
+        /// Outside Auto mode, E84 is always made unavailable. In Auto mode, it is made available
+        /// for both ready states. Any other state leaves the current E84 setting unchanged.
         /// </summary>
         public void SetE84RTUL(LPTransferState state)
         {
             string reason;
-            if (any_LoadPortDevice != null)
-            {
-                if (GetAccessMode() != LPAccessMode.Auto)
-                    any_LoadPortDevice.SetE84Unavailable(out reason);
-                else
-                {
-                    if (state == LPTransferState.ReadyToLoad)
-                        any_LoadPortDevice.SetE84Available(out reason);
-                    else if (state == LPTransferState.ReadyToUnload)
-                        any_LoadPortDevice.SetE84Available(out reason);
-                }
-            }
             if (m_loadportDevice != null)
             {
+                // This returns before the base device section, so when both devices exist, the
+                // base device is not updated.
                 if (GetAccessMode() != LPAccessMode.Auto)
-                    m_loadportDevice.SetE84Unavailable(out reason);
-                else
                 {
-                    if (state == LPTransferState.ReadyToLoad)
-                        m_loadportDevice.SetE84Available(out reason);
-                    else if (state == LPTransferState.ReadyToUnload)
-                        m_loadportDevice.SetE84Available(out reason);
+                    m_loadportDevice.SetE84Unavailable(out reason);
+                    return;
+                }
+                if (state == LPTransferState.READY_TO_UNLOAD)
+                {
+                    m_loadportDevice.SetE84Available(out reason);
+                }
+                else if (state == LPTransferState.READY_TO_LOAD)
+                {
+                    m_loadportDevice.SetE84Available(out reason);
                 }
             }
             if (m_loadportBaseDevice != null)
             {
                 if (GetAccessMode() != LPAccessMode.Auto)
-                    m_loadportBaseDevice.SetE84Unavailable(out reason);
-                else
                 {
-                    if (state == LPTransferState.ReadyToLoad)
-                        m_loadportBaseDevice.SetE84Available(out reason);
-                    else if (state == LPTransferState.ReadyToUnload)
-                        m_loadportBaseDevice.SetE84Available(out reason);
+                    m_loadportBaseDevice.SetE84Unavailable(out reason);
+                    return;
+                }
+                if (state == LPTransferState.READY_TO_UNLOAD)
+                {
+                    m_loadportBaseDevice.SetE84Available(out reason);
+                }
+                else if (state == LPTransferState.READY_TO_LOAD)
+                {
+                    m_loadportBaseDevice.SetE84Available(out reason);
                 }
             }
         }
-        
         /// <summary>
-        /// Unlike SetE84RTUL, this ignores access mode. Handoff is available only when it is
-        /// requested and the port is ReadyToLoad or ReadyToUnload. In every other case it is made
-        /// unavailable.
+        /// E84 is offered only when both conditions hold: availability is requested, and the port
+        /// is ready to load or unload. Every other case forces it unavailable.
         /// </summary>
         public void SetE84HandOff(bool avaible)
         {
             string reason;
-            if (any_LoadPortDevice != null)
-            {
-                if (avaible && (GetTransferState() == LPTransferState.ReadyToLoad || GetTransferState() == LPTransferState.ReadyToUnload))
-                    any_LoadPortDevice.SetE84Available(out reason);
-                else
-                    any_LoadPortDevice.SetE84Unavailable(out reason);
-            }
             if (m_loadportDevice != null)
             {
-                if (avaible && (GetTransferState() == LPTransferState.ReadyToLoad || GetTransferState() == LPTransferState.ReadyToUnload))
-                    m_loadportDevice.SetE84Available(out reason);
-                else
-                    m_loadportDevice.SetE84Unavailable(out reason);
+                if (avaible && (GetTransferState() == LPTransferState.READY_TO_UNLOAD || GetTransferState() == LPTransferState.READY_TO_LOAD)) m_loadportDevice.SetE84Available(out reason);
+                else m_loadportDevice.SetE84Unavailable(out reason);
             }
             if (m_loadportBaseDevice != null)
             {
-                if (avaible && (GetTransferState() == LPTransferState.ReadyToLoad || GetTransferState() == LPTransferState.ReadyToUnload))
-                    m_loadportBaseDevice.SetE84Available(out reason);
-                else
-                    m_loadportBaseDevice.SetE84Unavailable(out reason);
+                if (avaible && (GetTransferState() == LPTransferState.READY_TO_UNLOAD || GetTransferState() == LPTransferState.READY_TO_LOAD)) m_loadportBaseDevice.SetE84Available(out reason);
+                else m_loadportBaseDevice.SetE84Unavailable(out reason);
             }
         }
-
         /// <summary>
-        /// Ready to load and ready to unload are never lit together. Any state other than those two
-        /// turns both lamps off.
+        /// The right indicator marks ready to unload and the left marks ready to load. Any other
+        /// state turns both off.
         /// </summary>
         public void SetLightRTLUL(LPTransferState state)
         {
-            if (any_LoadPortDevice != null)
-            {
-                if (state == LPTransferState.ReadyToLoad)
-                {
-                    any_LoadPortDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.On);
-                    any_LoadPortDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.OFF);
-                }
-                else if (state == LPTransferState.ReadyToUnload)
-                {
-                    any_LoadPortDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.OFF);
-                    any_LoadPortDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.On);
-                }
-                else
-                {
-                    any_LoadPortDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.OFF);
-                    any_LoadPortDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.OFF);
-                }
-            }
             if (m_loadportDevice != null)
             {
-                if (state == LPTransferState.ReadyToLoad)
+                if (state == LPTransferState.READY_TO_UNLOAD)
                 {
-                    m_loadportDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.On);
-                    m_loadportDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.OFF);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_PIO_Right, IndicatorState.On);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_PIO_Left, IndicatorState.Off);
                 }
-                else if (state == LPTransferState.ReadyToUnload)
+                else if (state == LPTransferState.READY_TO_LOAD)
                 {
-                    m_loadportDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.OFF);
-                    m_loadportDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.On);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_PIO_Right, IndicatorState.Off);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_PIO_Left, IndicatorState.On);
                 }
                 else
                 {
-                    m_loadportDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.OFF);
-                    m_loadportDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.OFF);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_PIO_Right, IndicatorState.Off);
+                    m_loadportDevice.SetIndicator(IndicatorType.Indicator_PIO_Left, IndicatorState.Off);
                 }
             }
             if (m_loadportBaseDevice != null)
             {
-
-                if (state == LPTransferState.ReadyToLoad)
+                if (state == LPTransferState.READY_TO_UNLOAD)
                 {
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.On);
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.OFF);
+                    m_loadportBaseDevice.SetIndicator(IndicatorType.Indicator_PIO_Right, IndicatorState.On);
+                    m_loadportBaseDevice.SetIndicator(IndicatorType.Indicator_PIO_Left, IndicatorState.Off);
                 }
-                else if (state == LPTransferState.ReadyToUnload)
+                else if (state == LPTransferState.READY_TO_LOAD)
                 {
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.OFF);
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.On);
+                    m_loadportBaseDevice.SetIndicator(IndicatorType.Indicator_PIO_Right, IndicatorState.Off);
+                    m_loadportBaseDevice.SetIndicator(IndicatorType.Indicator_PIO_Left, IndicatorState.On);
                 }
                 else
                 {
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.ReadyForLoad, IndicatorState.OFF);
-                    m_loadportBaseDevice.SetIndicator(IndicatorType.ReadyForUnload, IndicatorState.OFF);
+                    m_loadportBaseDevice.SetIndicator(IndicatorType.Indicator_PIO_Right, IndicatorState.Off);
+                    m_loadportBaseDevice.SetIndicator(IndicatorType.Indicator_PIO_Left, IndicatorState.Off);
                 }
             }
         }
         public bool ReadCarrierID()
         {
-            string reason;
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.ReadRfId(out reason);
             if (m_loadportDevice != null)
+            {
+                string reason;
                 return m_loadportDevice.ReadRfId(out reason);
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.ReadCarrierID();
+            }
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.ReadCarrierID();
             return false;
         }
         /// <summary>
-        /// Page arguments are passed only to a LoadPortBaseDevice. The other devices ignore them
-        /// and do a plain read.
+        /// The LoadPort device ignores the page range and reads the whole tag. Only the base device
+        /// uses startpage and length.
         /// </summary>
-        public bool ReadCarrierID(int startpage,int length, out string reason)
+        public bool ReadCarrierID(int startpage, int length, out string reason)
         {
             reason = "";
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.ReadRfId(out reason);
-            if (m_loadportDevice != null)
-                return m_loadportDevice.ReadRfId(out reason);
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.ReadCarrierID(startpage, length);
+            if (m_loadportDevice != null) return m_loadportDevice.ReadRfId(out reason);
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.ReadCarrierID(startpage, length);
             reason = "";
             return false;
         }
-        public bool WriteRFID(string carrierid, int startpage, int length, out string reason)
+        /// <summary>
+        /// Only the base device supports reading an ID by tag. With a LoadPort device alone this
+        /// returns false with an empty ID.
+        /// </summary>
+        public bool GetCarrierID(int startpage, int length, string tagid, out string carrierId, out string reason)
         {
             reason = "";
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.WriteRfid(carrierid, startpage, length,ref reason);
-            if (m_loadportDevice != null)
-                return m_loadportDevice.WriteRfid(carrierid, startpage, length, ref reason);
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.WriteCarrierID(carrierid, startpage, length);
+            carrierId = "";
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.GetCarrierID(startpage, length, tagid, out carrierId);
             return false;
         }
-
+        public bool WriteCarrierID(string carrierid, int startpage, int length, string tagid, out string reason)
+        {
+            if (m_loadportDevice != null) return m_loadportDevice.WriteRfid(carrierid, startpage, length, out reason);
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.WriteCarrierID(carrierid, startpage, length, tagid, out reason);
+            reason = "";
+            return false;
+        }
         public bool UnClamp(out string reason)
         {
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.Unclamp(out reason);
-            if (m_loadportDevice != null)
-                return m_loadportDevice.Unclamp(out reason);
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.Unclamp(out reason);
+            if (m_loadportDevice != null) return m_loadportDevice.Unclamp(out reason);
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.Unclamp(out reason);
             reason = "";
             return false;
         }
-
         /// <summary>
-        /// For a LoadPortBaseDevice, the door-closing load is used only if the setting
-        /// "LoadPort.&lt;ModuleName&gt;.CloseDoorWhenIdle" exists and is true. Otherwise a plain
-        /// FALoad runs.
+        /// For the base device, Load first waits for readiness with the same limit of about 20 s
+        /// and the same error checks as cancel.
         /// </summary>
         public bool Load(out string reason)
         {
-            reason = "";
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.FALoad(out reason);
-            if (m_loadportDevice != null)
-                return m_loadportDevice.FALoad(out reason);
+            if (m_loadportDevice != null) return m_loadportDevice.FALoad(out reason);
             if (m_loadportBaseDevice != null)
-                if(SC.ContainsItem(string.Format("LoadPort.{0}.CloseDoorWhenIdle", (ModuleName)PortID)) &&
-                    SC.GetValue<bool>(string.Format("LoadPort.{0}.CloseDoorWhenIdle", (ModuleName)PortID)))
-                    return m_loadportBaseDevice.LoadWithCloseDoor(ref reason);
-                else
-                    return m_loadportBaseDevice.FALoad(ref reason);
+            {
+                int tcount = 0;
+                while (!m_loadportBaseDevice.IsReady())
+                {
+                    if (m_loadportBaseDevice.CurrentState == LoadPortStateEnum.ERROR)
+                    {
+                        reason = "LPIsError";
+                        return false;
+                    }
+                    if (m_loadportBaseDevice.CurrentState == LoadPortStateEnum.TRANSFERBLOCKED)
+                    {
+                        reason = "TransferBlock";
+                        return false;
+                    }
+                    Thread.Sleep(100);
+                    tcount++;
+                    if (tcount > 200)
+                    {
+                        reason = "LPNotReady";
+                        return false;
+                    }
+                }
+                return m_loadportBaseDevice.Load(out reason);
+            }
             reason = "";
             return false;
         }
-
         public bool Unload(out string reason)
         {
-            if (any_LoadPortDevice != null)
-                return any_LoadPortDevice.FAUnload(out reason);
-            if (m_loadportDevice != null)
-                return m_loadportDevice.FAUnload(out reason);
-            if (m_loadportBaseDevice != null)
-                return m_loadportBaseDevice.FAUnload(out reason);
+            if (m_loadportDevice != null) return m_loadportDevice.Unload(out reason);
+            if (m_loadportBaseDevice != null) return m_loadportBaseDevice.Unload(out reason);
             reason = "";
             return false;
         }
 
-        /// <summary>
-        /// Builds the E87 slot map as a list with one U1 item per character. The characters '0',
-        /// '1', '2' and '3' map to 1, 3, 4 and 5, and any other character maps to 0. For example,
-        /// "0120" gives 1, 3, 4, 1.
-        /// </summary>
-        internal SECsDataItem GetE87SlotMap()
-        {
-            string slotmap = "";
-            // A base device overrides the LoadPort value, and it uses CurrentSlotMapResult rather
-            // than SlotMap. When no device is bound, the list is empty.
-            if (m_loadportDevice != null)
-                slotmap = m_loadportDevice.SlotMap;
-            if (m_loadportBaseDevice != null)
-                slotmap = m_loadportBaseDevice.CurrentSlotMapResult;
-            if (any_LoadPortDevice != null)
-                slotmap = any_LoadPortDevice.SlotMap;
-            SECsDataItem E87SlotMap = new SECsDataItem(SECsFormat.List);
-            foreach (var s in slotmap)
-            {
-                if (s == '0')
-                {
-                    E87SlotMap.Add("Slot", 1, SECsFormat.U1);
-                }
-                else if (s == '1')
-                {
-                    E87SlotMap.Add("Slot", 3, SECsFormat.U1);
-                }
-                else if (s == '2')
-                {
-                    E87SlotMap.Add("Slot", 4, SECsFormat.U1);
-                }
-                else if (s == '3')
-                {
-                    E87SlotMap.Add("Slot", 5, SECsFormat.U1);
-                }
-                else
-                {
-                    E87SlotMap.Add("Slot", 0, SECsFormat.U1);
-                }
-            }
-            return E87SlotMap;
-        }
     }
 }

@@ -1,190 +1,211 @@
+using System;
+using System.Linq;
+using Torrozo.Common.Util;
+using Torrozo.Core.Common;
 using Torrozo.Core.RT.DataCenter;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Fsm;
+using Torrozo.Core.RT.SCCore;
 using Torrozo.Core.Util;
-using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.LoadPorts.LoadPortBase;
+
+using Torrozo.Core.RT.Log;
+
 namespace FACore.E87FA
 {
     /// <summary>
-    /// Carrier-accessing state machine for one load port. NOT_ACCESSED goes to IN_ACCESS, which
-    /// then ends in CARRIER_COMPLETE or CARRIER_STOPPED. Carrier arrival or removal resets the
-    /// machine from any state.
+    /// Carrier access state machine for one load port: not accessed, in access, then complete or
+    /// stopped, with a host event for each normal step.
     /// </summary>
-    public class E87_AccessStateMachine<T> : Entity, IEntity
-        where T : class, ILoadPort
+    public class E87_AccessStateMachine : Entity, IEntity
     {
+        #region Constructor
 
-        #region Nested class/Enum/Delegate
+        public string Name;
+        private CarrierOnLPObject _loadport;
+        /// <summary>
+        /// Returns 0 when no load port was given, so the data keys then become "LP0.*".
+        /// </summary>
+        private int _loadportID { get { return _loadport == null ? 0 : _loadport.PortID; } }
+        #endregion
+        
+        #region Public API
 
-        public enum CarrierAccessingMsg
+        public CarrierAccessingStatus CarrierAccessState
         {
-            StartAccessing = 0,
-            CarrierComplete = 1,
-            CarrierStopped = 2,
-            CarrierRemoved = 3,
-            CarrierArrived = 4,
-
+            get { return (CarrierAccessingStatus)fsm.State; }
         }
+        /// <summary>
+        /// NO_STATE is 10, so NOT_ACCESSED through CARRIER_STOPPED keep the values 0 to 3 that are
+        /// published and sent to the host.
+        /// </summary>
         public enum CarrierAccessingStatus
         {
-            /// <summary>
-            /// NO_STATE is 10 rather than the next value in sequence. The published intAccessStatus
-            /// therefore reads 10 once the carrier has been removed.
-            /// </summary>
             NO_STATE = 10,
             NOT_ACCESSED = 0,
-            IN_ACCESS = 1,
-            CARRIER_COMPLETE = 2,
-            CARRIER_STOPPED = 3,
+            IN_ACCESS,
+            CARRIER_COMPLETE,
+            CARRIER_STOPPED
         }
 
-
-        #endregion
-
-        #region Member variables
-        public string Name;
-
-        private CarrierOnLPObject<T> _loadport;
-        /// <summary>
-        /// Falls back to 0 when no load port was given, so the subscribed data names become
-        /// "LP0...". The FsmEnter* handlers still call _loadport directly and would throw in that
-        /// case.
-        /// </summary>
-        private int _loadportID
-        {
-            get
-            {
-                if (_loadport != null)
-                    return _loadport.PortID;
-                else
-                    return 0;
-            }
-        }
-        public CarrierAccessingStatus CarrierAccessState { get => (CarrierAccessingStatus)fsm.State; }
-        public string reason { get; set; } = "";
-        private R_TRIG _transitionTrig = new R_TRIG();
-
-        #endregion Member variables
-
-        public E87_AccessStateMachine(string name, CarrierOnLPObject<T> lp)
+        public E87_AccessStateMachine(string name, CarrierOnLPObject lp)
         {
             Name = name;
             _loadport = lp;
-            fsm = new StateMachine<E87_AccessStateMachine<T>>(name + "AccessState", (int)CarrierAccessingStatus.NOT_ACCESSED, 500);
+            // Starts in NOT_ACCESSED, not NO_STATE; only CarrierRemoved enters NO_STATE.
+            fsm = new StateMachine<E87_AccessStateMachine>(name +"AccessState", (int)CarrierAccessingStatus.NOT_ACCESSED, 500);
         }
+        #endregion
+
+        #region State and Msg
+
+        public enum CarrierAccessingMsg
+        {
+            StartAccessing,
+            CarrierComplete,
+            CarrierStopped,
+            CarrierRemoved,
+            CarrierArrived
+        }
+
         protected override bool Init()
         {
+            #region define major work functions
+            EnterExitTransition((int)CarrierAccessingStatus.NOT_ACCESSED, new FsmFunc(FsmInit), (int)FSM_MSG.ANY_MESSAGE, null);
 
-            EnterExitTransition((int)CarrierAccessingStatus.NOT_ACCESSED, FsmInit, (int)FSM_MSG.NONE, null);
+            //NOT_ACCESSED
+            Transition<CarrierAccessingStatus, CarrierAccessingMsg>(CarrierAccessingStatus.NOT_ACCESSED, CarrierAccessingMsg.StartAccessing, FsmEnterIA, CarrierAccessingStatus.IN_ACCESS);
 
-            // StartAccessing is accepted only from NOT_ACCESSED. CarrierComplete and
-            // CarrierStopped are accepted only from IN_ACCESS. Anything else is rejected by
-            // CheckToPostMessage.
-            Transition<CarrierAccessingStatus,CarrierAccessingMsg>(CarrierAccessingStatus.NOT_ACCESSED, CarrierAccessingMsg.StartAccessing, FsmEnterIA, CarrierAccessingStatus.IN_ACCESS);
+            //IN_ACCESS
             Transition<CarrierAccessingStatus, CarrierAccessingMsg>(CarrierAccessingStatus.IN_ACCESS, CarrierAccessingMsg.CarrierComplete, FsmEnterCC, CarrierAccessingStatus.CARRIER_COMPLETE);
+            // CARRIER_COMPLETE and CARRIER_STOPPED have no outgoing transition of their own; only
+            // CarrierRemoved or CarrierArrived leave them.
             Transition<CarrierAccessingStatus, CarrierAccessingMsg>(CarrierAccessingStatus.IN_ACCESS, CarrierAccessingMsg.CarrierStopped, FsmEnterCS, CarrierAccessingStatus.CARRIER_STOPPED);
 
-            // Removal and arrival use the same handler, FsmEnterNS, even though they lead to
-            // different target states.
-            AnyStateTransition<CarrierAccessingStatus,CarrierAccessingMsg>(CarrierAccessingMsg.CarrierRemoved, FsmEnterNS, CarrierAccessingStatus.NO_STATE);
-
+            //Any state
+            AnyStateTransition<CarrierAccessingStatus, CarrierAccessingMsg>(CarrierAccessingMsg.CarrierRemoved, FsmEnterNS, CarrierAccessingStatus.NO_STATE);
+            // CarrierArrived resets any state to NOT_ACCESSED so the next carrier can start
+            // accessing.
             AnyStateTransition<CarrierAccessingStatus, CarrierAccessingMsg>(CarrierAccessingMsg.CarrierArrived, FsmEnterNS, CarrierAccessingStatus.NOT_ACCESSED);
 
-            // The data names are built from the port ID rather than from Name. The port ID is read
-            // once, here, when Init runs.
-            DATA.Subscribe(string.Format("LP{0}.intAccessStatus", _loadportID), () => (int)fsm.State, SubscriptionAttribute.FLAG.SaveDB);
-            DATA.Subscribe(string.Format("LP{0}.AccessStatus", _loadportID), () =>((CarrierAccessingStatus)fsm.State).ToString(), SubscriptionAttribute.FLAG.SaveDB);
-            Running = true;
+            // The key uses the port ID read when Init runs.
+            DATA.Subscribe(string.Format("LP{0}.intAccessStatus", _loadportID), () => (int)fsm.State);
+            DATA.Subscribe(string.Format("LP{0}.AccessStatus", _loadportID), () => ((CarrierAccessingStatus)fsm.State).ToString());
+ 
+            this.Running = true;
+            #endregion
+
+            #region define state transfer
+            
+            #endregion
+
+
             return true;
         }
 
-        private bool FsmInit(params object[] args)
+        private bool FsmInit(object[] args)
         {
-            return true;
+            return true;          
         }
-
-        private bool FsmEnterIA(params object[] args)
+        private bool FsmEnterIA(object[] args)
         {
-            SerializableDictionary<string, object> dictionary = new SerializableDictionary<string, object>();
-            dictionary["CarrierID"] = _loadport.GetCarrierID();
-            dictionary["PortID"] = _loadportID;
-            dictionary["CarrierAccessingStatus"] = CarrierAccessingStatus.IN_ACCESS;
+            SerializableDictionary<string, object> d = new SerializableDictionary<string, object>();
+            d["CarrierID"] = _loadport.GetCarrierID();
+            d["PortID"] = _loadportID;
+            d["CarrierAccessingStatus"] = (int)CarrierAccessingStatus.IN_ACCESS;
+            // fsm.State is still the source state while this entry function runs.
+            if (fsm.State == (int)(CarrierAccessingStatus.NOT_ACCESSED))
+            {
+                EV.Notify("CA_NAtoIA", d);
+                EV.PostInfoLog("FA", string.Format("{0} access state change from {1} to {2}.", Name, CarrierAccessingStatus.NOT_ACCESSED, CarrierAccessingStatus.IN_ACCESS));
 
-            // The state is still NOT_ACCESSED while this handler runs. The check always holds
-            // because this is the only transition into IN_ACCESS.
-            if (fsm.State == (int)CarrierAccessingStatus.NOT_ACCESSED)
-                EV.Notify("CA_NAtoIA", dictionary);
+            }
+
             return true;
         }
-        private bool FsmEnterCC(params object[] args)
+
+        private bool FsmEnterCC(object[] args)
         {
-            SerializableDictionary<string, object> dictionary = new SerializableDictionary<string, object>();
-            dictionary["CarrierID"] = _loadport.GetCarrierID();
-            dictionary["PortID"] = _loadportID;
-            dictionary["CarrierAccessingStatus"] = CarrierAccessingStatus.CARRIER_COMPLETE;
-
-            // The IN_ACCESS check always holds because the only CarrierComplete transition starts
-            // from IN_ACCESS.
-            if (fsm.State == (int)CarrierAccessingStatus.IN_ACCESS)
-                EV.Notify("CA_IAtoCC", dictionary);
+            SerializableDictionary<string, object> d = new SerializableDictionary<string, object>();
+            d["CarrierID"] = _loadport.GetCarrierID();
+            d["PortID"] = _loadportID;
+            d["CarrierAccessingStatus"] = (int)CarrierAccessingStatus.CARRIER_COMPLETE;
+          
+            if (fsm.State == (int)(CarrierAccessingStatus.IN_ACCESS))
+            {
+                EV.Notify("CA_IAtoCC", d);
+                EV.PostInfoLog("FA", string.Format("{0} access state change from {1} to {2}.",Name, CarrierAccessingStatus.IN_ACCESS, CarrierAccessingStatus.CARRIER_COMPLETE));
+            }; 
 
             return true;
         }
-        private bool FsmEnterCS(params object[] args)
+
+        private bool FsmEnterCS(object[] args)
         {
-            SerializableDictionary<string, object> dictionary = new SerializableDictionary<string, object>();
-            dictionary["CarrierID"] = _loadport.GetCarrierID();
-            dictionary["PortID"] = _loadportID;
-            dictionary["CarrierAccessingStatus"] = CarrierAccessingStatus.CARRIER_STOPPED;
+            SerializableDictionary<string, object> d = new SerializableDictionary<string, object>();
 
-            if (fsm.State == (int)CarrierAccessingStatus.IN_ACCESS)
-                EV.Notify("CA_IAtoCS", dictionary);
+            d["CarrierID"] = _loadport.GetCarrierID();
+            d["PortID"] = _loadportID;
+            d["CarrierAccessingStatus"] = (int)CarrierAccessingStatus.CARRIER_STOPPED;
+         
+            if (fsm.State == (int)(CarrierAccessingStatus.IN_ACCESS))
+            {
+                EV.Notify("CA_IAtoCS", d);
+                EV.PostInfoLog("FA", string.Format("{0} access state change from {1} to {2}.", Name, CarrierAccessingStatus.IN_ACCESS, CarrierAccessingStatus.CARRIER_STOPPED));
+          
+            };
 
             return true;
         }
+
         /// <summary>
-        /// Builds the event payload but sends no event, so neither removal nor arrival is reported
-        /// to the host.
+        /// Runs for both CarrierRemoved and CarrierArrived, raises no host event, and always logs
+        /// IN_ACCESS as the source state and NO_STATE as the target.
         /// </summary>
-        private bool FsmEnterNS(params object[] args)
+        private bool FsmEnterNS(object[] args)
         {
-            SerializableDictionary<string, object> dictionary = new SerializableDictionary<string, object>();
-            dictionary["CarrierID"] = _loadport.GetCarrierID();
-            dictionary["PortID"] = _loadportID;
-            dictionary["CarrierAccessingStatus"] = CarrierAccessingStatus.NO_STATE;
+
+            SerializableDictionary<string, object> d = new SerializableDictionary<string, object>();
+
+            d["CarrierID"] = _loadport.GetCarrierID();
+            d["PortID"] = _loadportID;
+            d["CarrierAccessingStatus"] = (int)CarrierAccessingStatus.NO_STATE;
+
+            EV.PostInfoLog("FA", string.Format("{0} access state change from {1} to {2}.", Name, CarrierAccessingStatus.IN_ACCESS, CarrierAccessingStatus.NO_STATE));
 
             return true;
         }
-        /// <summary>
-        /// Reports whether the state machine has already executed the given message. This lets a
-        /// caller wait for a posted message to take effect.
-        /// </summary>
+        #region fsm output
         public bool CheckAcked(int msg)
         {
             return fsm.CheckExecuted(msg);
         }
 
-        #region IEntity methods
-
         public bool Check(int msg, out string reason, params object[] args)
         {
             reason = "";
-            return false;
+
+            return false;                 
         }
+
         /// <summary>
-        /// Returns false and posts nothing when the current state has no transition for the
-        /// message. This keeps out-of-order carrier events from being queued.
+        /// Posts only if the current state has a transition for msg; otherwise returns false.
         /// </summary>
         public bool CheckToPostMessage(int msg, params object[] args)
         {
             if (!fsm.FindTransition(fsm.State, msg))
                 return false;
+
             _transitionTrig.RST = true;
+
             fsm.PostMsg(msg, args);
             return true;
         }
-
         #endregion
-    }
+          #endregion
+         #region Fields
 
+         R_TRIG _transitionTrig = new R_TRIG();
+         public string reason { get; set; } = "";
+         #endregion
+    }
 }

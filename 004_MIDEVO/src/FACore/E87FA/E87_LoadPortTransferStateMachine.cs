@@ -1,268 +1,244 @@
-using Torrozo.Core.RT.DataCenter;
-using Torrozo.Core.RT.Log;
-using Torrozo.Core.RT.SCCore;
-using Torrozo.Core.Util;
 using System;
-using Torrozo.Core.RT.Device;
-using Torrozo.Core.RT.Device.Unit;
+using System.Linq;
+
+using Torrozo.Core.RT.DataCenter;
+using System.Collections.Concurrent;
 using Torrozo.Core.RT.Event;
 using Torrozo.Core.RT.Fsm;
-using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.LoadPorts;
-using MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.LoadPorts.LoadPortBase;
-
+using Torrozo.Core.Util;
+using Torrozo.Core.RT.IOCore;
+using Torrozo.Core.RT.SCCore;
+using Torrozo.Core.RT.Device.Unit;
 namespace FACore.E87FA
 {
-    /// <summary>
-    /// Load port transfer state machine. It tracks in or out of service and the transfer-ready
-    /// cycle TR, RTL, RTU and TB, and drives the port lights and E84 signals.
-    /// </summary>
-    public class E87_LoadPortTransferStateMachine<T> : Entity where T : class, ILoadPort
+    public class E87_LoadPortTransferStateMachine : Entity, IEntity
     {
-        public enum LPTransferStateMsg : int
-        {
-            ChangeServiceToIn = 0,
-
-            ChangeServiceToOut = 1,
-
-            InserviceGoTransferBlock = 2,
-
-            In_TR = 3,
-
-            TR_RTL = 4,
-
-            TR_RTU = 5,
-
-            RTL_TB = 6,
-
-            RTU_TB = 7,
-
-            TB_RTL = 8,
-
-            TB_RTU = 9,
-
-            UnloadFoupComplete = 10,
-
-            CarrierRemoved = 11,
-
-            LPHomed = 12,
-            CancelCarrier = 13,
-            CarrierRecreate = 14,
-        }
-
         public string Name;
-        private CarrierOnLPObject<T> _loadport;
-        /// <summary>
-        /// Holds the last service choice (In or Out). It is written back to configuration whenever
-        /// service changes.
-        /// </summary>
-        private LPTransferState _defautState = LPTransferState.Out;
-        private int _loadportID { get { return _loadport.PortID; } }
+        private CarrierOnLPObject _loadport;
+        private int _loadportID
+        {
+            get { return _loadport.PortID; }
+        }
+     
+        private LPTransferState _defautState;
         public LPTransferState TransferState { get { return (LPTransferState)fsm.State; } }
         private R_TRIG _transitionTrig = new R_TRIG();
+        public enum LPTransferStateMsg
+        {
+            ChangeServiceToIn,
+            ChangeServiceToOut,
+            InserviceGoTransferBlock,
+            In_TR,
+            TR_RTL,
+            TR_RTU,
+            RTL_TB,
+            RTU_TB,
+            TB_RTL,
+            TB_RTU,
+            UnloadFoupComplete,
+            CarrierManualRemoveStart,
+            CarrierManualRemoveComplete,
+            LPHomed,
+            CancelCarrier,
+            CarrierRecreate
+        }
 
-        public E87_LoadPortTransferStateMachine(string name, CarrierOnLPObject<T> lpobj)
+
+
+        public E87_LoadPortTransferStateMachine(string name,CarrierOnLPObject lpobj)
         {
             Name = name;
             _loadport = lpobj;
-
-            // This value is unused. The next line reads the setting again only when the item
-            // exists, and otherwise defaults to Out.
-            int value = Torrozo.Core.RT.SCCore.SC.GetValue<int>(string.Concat("FA.", Name, "DefaultTransferState"));
-            _defautState = SC.ContainsItem(string.Concat("FA.", Name, "DefaultTransferState")) ? (LPTransferState)SC.GetValue<int>(string.Concat("FA.", Name, "DefaultTransferState")) : LPTransferState.Out;
-
-            // The machine starts in the configured default state, not No_state. It reaches
-            // No_state only after a home or carrier removal.
-            fsm = new StateMachine<E87_LoadPortTransferStateMachine<T>>(name + "TransferState", (int)_defautState, 500);
+            // The persisted value is read as an int and cast straight to LPTransferState, and 0 is
+            // used when the key is absent. Only InService and OutService lead anywhere in FsmInit;
+            // any other value leaves the port in NoState.
+            _defautState = (LPTransferState)(SC.ContainsItem("FA." + Name + "DefaultTransferState") ?
+                                             SC.GetValue<int>("FA." + Name + "DefaultTransferState") : 0);
+            // The machine starts in NoState with a 500 interval, and the TIMER message drives
+            // FsmInit there and the monitor handlers in InService and TransferRequesting.
+            fsm = new StateMachine<E87_LoadPortTransferStateMachine>(name + "TransferState", (int)LPTransferState.NoState, 500);
         }
 
         protected override bool Init()
         {
-            // No_state is polled on TIMEOUT so that FsmInit can restore the saved service state
-            // after homing.
-            EnterExitTransition((int)LPTransferState.No_state);
-
-            Transition(LPTransferState.No_state, FSM_MSG.TIMEOUT, FsmInit, LPTransferState.No_state);
-
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.No_state, LPTransferStateMsg.ChangeServiceToIn, FsmEnterInSerive, LPTransferState.In);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.Out, LPTransferStateMsg.ChangeServiceToIn, FsmEnterInSerive, LPTransferState.In);
-
-            // ChangeServiceToOut applies from any state, including Out itself. FsmEnterOutSerive
-            // suppresses the event in that case.
-            AnyStateTransition<LPTransferState, LPTransferStateMsg>(LPTransferStateMsg.ChangeServiceToOut, FsmEnterOutSerive, LPTransferState.Out);
-
-            // Removal and homing both go to No_state, after which FsmInit re-posts In or Out
-            // according to _defautState.
-            AnyStateTransition<LPTransferState, LPTransferStateMsg>(LPTransferStateMsg.CarrierRemoved, FsmHomed, LPTransferState.No_state);
-
-            AnyStateTransition<LPTransferState, LPTransferStateMsg>(LPTransferStateMsg.LPHomed, FsmHomed, LPTransferState.No_state);
-
-            // While In, each timeout decides between TB and TR, so In is always left on the first
-            // poll.
-            Transition(LPTransferState.In, FSM_MSG.TIMEOUT, FsmMonitorInSerive, LPTransferState.In);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.In, LPTransferStateMsg.InserviceGoTransferBlock, FsmEnterTB, LPTransferState.TB);
-
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.In, LPTransferStateMsg.In_TR, FsmEnterTR, LPTransferState.TR);
-
-            Transition(LPTransferState.TR, FSM_MSG.TIMEOUT, FsmMonitorTR, LPTransferState.TR);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.TR, LPTransferStateMsg.TR_RTL, FsmEnterRTL, LPTransferState.RTL);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.TR, LPTransferStateMsg.TR_RTU, FsmEnterRTU, LPTransferState.RTU);
-
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.RTL, LPTransferStateMsg.RTL_TB, FsmEnterTB, LPTransferState.TB);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.RTU, LPTransferStateMsg.RTU_TB, FsmEnterTB, LPTransferState.TB);
-
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.TB, LPTransferStateMsg.TB_RTL, FsmEnterRTL, LPTransferState.RTL);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.TB, LPTransferStateMsg.TB_RTU, FsmEnterRTU, LPTransferState.RTU);
-            // Unload complete and cancel both move from TB to RTU, the same as TB_RTU, so the
-            // carrier can be taken away.
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.TB, LPTransferStateMsg.UnloadFoupComplete, FsmEnterRTU, LPTransferState.RTU);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.TB, LPTransferStateMsg.CancelCarrier, FsmEnterRTU, LPTransferState.RTU);
-            Transition<LPTransferState, LPTransferStateMsg>(LPTransferState.RTU, LPTransferStateMsg.CarrierRecreate, FsmEnterTB, LPTransferState.TB);
-
-            DATA.Subscribe(Name + ".intTransferState", () => fsm.State);
-            DATA.Subscribe(Name + ".TransferState", () => ((LPTransferState)fsm.State).ToString()); //for Recipe into DB
-
+            //out of service machine
+            EnterExitTransition((int)LPTransferState.NoState, null, (int)FSM_MSG.NONE,null);
+            // FsmInit runs on every timer tick while the port sits in NoState, so a homed port
+            // returns to the persisted service state on the next tick.
+            Transition((LPTransferState.NoState),(FSM_MSG.TIMER),new FsmFunc(FsmInit),(LPTransferState.NoState));
+            Transition((LPTransferState.NoState), (LPTransferStateMsg.ChangeServiceToIn), new FsmFunc(FsmEnterInSerive), (LPTransferState.InService));
+            Transition((LPTransferState.OutService), (LPTransferStateMsg.ChangeServiceToIn), new FsmFunc(FsmEnterInSerive), (LPTransferState.InService));
+            // This applies from any state, including OutService itself. FsmEnterOutSerive guards
+            // against a repeated ItoO event, but it still re-saves the setting and refreshes the
+            // lights on every call.
+            AnyStateTransition((LPTransferStateMsg.ChangeServiceToOut), new FsmFunc(FsmEnterOutSerive), (LPTransferState.OutService));
+            // Homing sends the port back to NoState from any state. The timer then re-applies the
+            // saved default through FsmInit.
+            AnyStateTransition((LPTransferStateMsg.LPHomed), new FsmFunc(FsmHomed), (LPTransferState.NoState));
+            //in seriviec machine
+            Transition((LPTransferState.InService), (FSM_MSG.TIMER), new FsmFunc(FsmMonitorInSerive), (LPTransferState.InService));
+            Transition((LPTransferState.InService), (LPTransferStateMsg.InserviceGoTransferBlock), new FsmFunc(FsmEnterTB), (LPTransferState.TransferBlock));//in service to TransferBlock
+            Transition((LPTransferState.InService), (LPTransferStateMsg.In_TR), new FsmFunc(FsmEnterTR), (LPTransferState.TransferRequesting));//in service to TransferReqesting
+            Transition((LPTransferState.TransferRequesting), (FSM_MSG.TIMER), new FsmFunc(FsmMonitorTR), (LPTransferState.TransferRequesting));
+            Transition((LPTransferState.TransferRequesting), (LPTransferStateMsg.TR_RTL), new FsmFunc(FsmEnterRTL), (LPTransferState.ReadyToLoad));//TransferRequesting to ReadyToLoad
+            Transition((LPTransferState.TransferRequesting), (LPTransferStateMsg.TR_RTU), new FsmFunc(FsmEnterRTU), (LPTransferState.ReadyToUnload));//TransferRequesting to ReadyToUnload
+            //ReadyToLoad machine
+            Transition((LPTransferState.ReadyToLoad), (LPTransferStateMsg.RTL_TB), new FsmFunc(FsmEnterTB), (LPTransferState.TransferBlock));//ReadyToLoad to TransferBlock
+            //ReadyToUnload machine
+            Transition((LPTransferState.ReadyToUnload), (LPTransferStateMsg.RTU_TB), new FsmFunc(FsmEnterTB), (LPTransferState.TransferBlock));//ReadyToUnload to TransferBlock
+            // A manual removal that starts in ReadyToUnload blocks transfers. Its matching
+            // complete message, from TransferBlock, leads to ReadyToLoad.
+            Transition((LPTransferState.ReadyToUnload), (LPTransferStateMsg.CarrierManualRemoveStart), new FsmFunc(FsmEnterTB), (LPTransferState.TransferBlock));//ReadyToUnload to TransferBlock
+            //TransferBlock machine
+            Transition((LPTransferState.TransferBlock), (LPTransferStateMsg.TB_RTL), new FsmFunc(FsmEnterRTL), (LPTransferState.ReadyToLoad));//TransferBlock to ReadyToLoad
+            Transition((LPTransferState.TransferBlock), (LPTransferStateMsg.TB_RTU), new FsmFunc(FsmEnterRTU), (LPTransferState.ReadyToUnload));//TransferBlock to ReadyToUnlooad,UnloadFoupComplete 
+            Transition((LPTransferState.TransferBlock), (LPTransferStateMsg.UnloadFoupComplete), new FsmFunc(FsmEnterRTU), (LPTransferState.ReadyToUnload));//TransferBlock to ReadyToUnlooad,UnloadFoupComplete 
+            // Cancel, unload complete and TB_RTU all land in ReadyToUnload and go through the same
+            // handler, so the host sees LPT_TBtoRTU for each of them.
+            Transition((LPTransferState.TransferBlock), (LPTransferStateMsg.CancelCarrier), new FsmFunc(FsmEnterRTU), (LPTransferState.ReadyToUnload));//TransferBlock to ReadyToUnlooad,UnloadFoupComplete 
+            Transition((LPTransferState.TransferBlock), (LPTransferStateMsg.CarrierManualRemoveComplete), new FsmFunc(FsmEnterRTL), (LPTransferState.ReadyToLoad));//TransferBlock to ReadyToLoad 
+            Transition((LPTransferState.ReadyToUnload), (LPTransferStateMsg.CarrierRecreate), new FsmFunc(FsmEnterTB), (LPTransferState.TransferBlock));//ReadyToUnload to TransferBlock
+            //E87.1 service state dataitem subscribe
+            DATA.Subscribe(Name + ".intTransferState", () => (int)fsm.State);
+            DATA.Subscribe(Name + ".TransferState", () => ((LPTransferState)fsm.State).ToString());
             Running = true;
             return true;
         }
-
         private bool FsmHomed(params object[] args)
         {
             return true;
         }
-
         private bool FsmInit(params object[] args)
         {
-            //If machine power on and lp service is configed as in
-            if (_defautState == LPTransferState.In)
+            // Values other than InService and OutService post nothing, so the port waits in
+            // NoState.
+            if (_defautState == LPTransferState.InService)
                 CheckToPostMessage((int)LPTransferStateMsg.ChangeServiceToIn);
-            if (_defautState == LPTransferState.Out)
+            if(_defautState == LPTransferState.OutService)
                 CheckToPostMessage((int)LPTransferStateMsg.ChangeServiceToOut);
             return true;
         }
-
         private bool FsmEnterInSerive(params object[] args)
         {
-            SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
-            parameters["PortID"] = _loadportID;
-            // Reports In, the state being entered.
-            parameters["PortTransferState"] = (int)LPTransferState.In;
-
-            if (fsm.State == (int)LPTransferState.No_state)
-                EV.Notify("LPT_NtoI", parameters);
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["PortID"] = _loadportID;
+            // This field carries the new state, InService, on both the NoState and OutService
+            // paths.
+            dic["PortTransferState"] = (int)LPTransferState.InService;
+            // fsm.State still holds the source state while an enter handler runs. The handlers
+            // rely on this to pick the event name (NtoI or OtoI) and the "from" value in the log.
+            if (fsm.State == (int)LPTransferState.NoState)
+                EV.Notify("LPT_NtoI", dic);
             else
-                EV.Notify("LPT_OtoI", parameters);
-
-            // The new service state is persisted only when the setting exists. The in-memory
-            // default is updated regardless.
-            if (Torrozo.Core.RT.SCCore.SC.ContainsItem(string.Concat("FA.", Name, "DefaultTransferState")))
-                SC.SetItemValue(string.Concat("FA.", Name, "DefaultTransferState"), (int)LPTransferState.In);
-            _defautState = LPTransferState.In;
+                EV.Notify("LPT_OtoI", dic);
+            // 1 is written for InService and 0 for OutService, only when the config key exists, so
+            // the choice survives a restart.
+            if(SC.ContainsItem("FA." + Name + "DefaultTransferState"))
+                SC.SetItemValue("FA." + Name + "DefaultTransferState", 1);
+            _defautState = LPTransferState.InService;
+            EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.InService));
             return true;
         }
 
         private bool FsmEnterOutSerive(params object[] args)
         {
-            SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
-            parameters["PortID"] = _loadportID;
-            parameters["PortTransferState"] = (int)LPTransferState.Out;
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["PortID"] = _loadportID;
+            dic["PortTransferState"] = (int)LPTransferState.OutService;
+            // Reposting out-of-service while already OutService sends no event.
+            if (fsm.State == (int)LPTransferState.NoState)
+                EV.Notify("LPT_NtoO", dic);
+            else if(fsm.State != (int)LPTransferState.OutService)
+                EV.Notify("LPT_ItoO", dic);
 
-            if (fsm.State == (int)LPTransferState.No_state)
-                EV.Notify("LPT_NtoO", parameters);
-            else if (fsm.State != (int)LPTransferState.Out)
-                EV.Notify("LPT_ItoO", parameters);
-
-            if (Torrozo.Core.RT.SCCore.SC.ContainsItem(string.Concat("FA.", Name, "DefaultTransferState")))
-                SC.SetItemValue(string.Concat("FA.", Name, "DefaultTransferState"), (int)LPTransferState.Out);
-            _defautState = LPTransferState.Out;
-
-            _loadport.SetLightRTLUL(LPTransferState.Out);
-            _loadport.SetE84RTUL(LPTransferState.Out);
-
+            if (SC.ContainsItem("FA." + Name + "DefaultTransferState"))
+                SC.SetItemValue("FA." + Name + "DefaultTransferState", 0);
+            _defautState = LPTransferState.OutService;
+            _loadport.SetLightRTLUL(LPTransferState.OutService);
+            _loadport.SetE84RTUL(LPTransferState.OutService);
+            EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.OutService));
             return true;
         }
-
         private bool FsmMonitorInSerive(params object[] args)
         {
-            // A port that is not homed, or that already holds a carrier, is blocked. Otherwise it
-            // becomes ready to transfer.
+            // A port that is not homed, or that already holds a carrier, cannot request a
+            // transfer, so it goes straight to TransferBlock.
             if (!_loadport.IsHomed() || _loadport.IsCarrierPlacement())
                 CheckToPostMessage((int)LPTransferStateMsg.InserviceGoTransferBlock);
             else
                 CheckToPostMessage((int)LPTransferStateMsg.In_TR);
             return true;
         }
-
         private bool FsmEnterTB(params object[] args)
         {
-            SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
-            parameters["PortID"] = _loadportID;
-            parameters["PortTransferState"] = (int)LPTransferState.TB;
-
-            if (fsm.State == (int)LPTransferState.In)
-                EV.Notify("LPT_ItoTB", parameters);
-            if (fsm.State == (int)LPTransferState.RTL)
-                EV.Notify("LPT_RTLtoTB", parameters);
-            if (fsm.State == (int)LPTransferState.RTU)
-                EV.Notify("LPT_RTUtoTB", parameters);
-
-            _loadport.SetLightRTLUL(LPTransferState.TB);
-            _loadport.SetE84RTUL(LPTransferState.TB);
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["PortID"] = _loadportID;
+            dic["PortTransferState"] = (int)LPTransferState.TransferBlock;
+            // Each check matches one of the source states that can route here. Any other source
+            // would send no event, only the log.
+            if (fsm.State == (int)LPTransferState.InService)
+                EV.Notify("LPT_ItoTB", dic);
+            if (fsm.State == (int)LPTransferState.ReadyToLoad)
+                EV.Notify("LPT_RTLtoTB", dic);
+            if (fsm.State == (int)LPTransferState.ReadyToUnload)
+                EV.Notify("LPT_RTUtoTB", dic);
+            _loadport.SetLightRTLUL(LPTransferState.TransferBlock);
+            _loadport.SetE84RTUL(LPTransferState.TransferBlock);
+            EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.TransferBlock));
             return true;
         }
-
+        
         private bool FsmEnterTR(params object[] args)
         {
-            SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
-            parameters["PortID"] = _loadportID;
-            // Reports TR as the port transfer state, the state being entered.
-            parameters["PortTransferState"] = (int)LPTransferState.TR;
-            EV.Notify("LPT_ItoTR", parameters);
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["PortID"] = _loadportID;
+            // The state field here reports TransferRequesting, as the event and the log name it.
+            dic["PortTransferState"] = (int)LPTransferState.TransferRequesting;
+            EV.Notify("LPT_ItoTR", dic);
+            EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.TransferRequesting));
             return true;
         }
-
         private bool FsmMonitorTR(params object[] args)
         {
-            // A placed carrier means the port is ready to unload, and an empty port is ready to
-            // load.
+            // A carrier already on the port means the next transfer is an unload; an empty port
+            // means a load.
             if (_loadport.IsCarrierPlacement())
                 CheckToPostMessage((int)LPTransferStateMsg.TR_RTU);
             else
                 CheckToPostMessage((int)LPTransferStateMsg.TR_RTL);
             return true;
+
+
         }
-
-
         private bool FsmEnterRTL(params object[] args)
         {
-            SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
-            parameters["PortID"] = _loadportID;
-            parameters["PortTransferState"] = (int)LPTransferState.RTL;
-
-            if (fsm.State == (int)LPTransferState.TR)
-                EV.Notify("LPT_TRtoRTL", parameters);
-            if (fsm.State == (int)LPTransferState.TB)
-                EV.Notify("LPT_TBtoRTL", parameters);
-
-            _loadport.SetLightRTLUL(LPTransferState.RTL);
-            _loadport.SetE84RTUL(LPTransferState.RTL);
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["PortID"] = _loadportID;
+            dic["PortTransferState"] = (int)LPTransferState.ReadyToLoad;
+            if(fsm.State == (int)LPTransferState.TransferRequesting)
+                EV.Notify("LPT_TRtoRTL", dic);
+            if (fsm.State == (int)LPTransferState.TransferBlock)
+                EV.Notify("LPT_TBtoRTL", dic);
+            _loadport.SetLightRTLUL(LPTransferState.ReadyToLoad);
+            _loadport.SetE84RTUL(LPTransferState.ReadyToLoad);
+            EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.ReadyToLoad));
             return true;
         }
-
-
         private bool FsmEnterRTU(params object[] args)
         {
-            SerializableDictionary<string, object> parameters = new SerializableDictionary<string, object>();
-            parameters["PortID"] = _loadportID;
-            parameters["PortTransferState"] = (int)LPTransferState.RTU;
-            parameters["CarrierID"] = _loadport.GetCarrierID();
-
-            if (fsm.State == (int)LPTransferState.TR)
-                EV.Notify("LPT_TRtoRTU", parameters);
-            if (fsm.State == (int)LPTransferState.TB)
-                EV.Notify("LPT_TBtoRTU", parameters);
-
-            _loadport.SetLightRTLUL(LPTransferState.RTU);
-            _loadport.SetE84RTUL(LPTransferState.RTU);
+            SerializableDictionary<string, object> dic = new SerializableDictionary<string, object>();
+            dic["PortID"] = _loadportID;
+            dic["PortTransferState"] = (int)LPTransferState.ReadyToUnload;
+            // The carrier ID is read at entry, so it belongs to the carrier still on the port when
+            // it becomes ready to unload.
+            dic["CarrierID"] = _loadport.GetCarrierID();
+            if (fsm.State == (int)LPTransferState.TransferRequesting)
+                EV.Notify("LPT_TRtoRTU", dic);
+            if (fsm.State == (int)LPTransferState.TransferBlock)
+                EV.Notify("LPT_TBtoRTU", dic);
+            _loadport.SetLightRTLUL(LPTransferState.ReadyToUnload);
+            _loadport.SetE84RTUL(LPTransferState.ReadyToUnload);
+            EV.PostInfoLog("FA", string.Format("{0} transfer state change from {1} to {2}.", Name, (LPTransferState)fsm.State, LPTransferState.ReadyToUnload));
             return true;
         }
 
@@ -271,18 +247,27 @@ namespace FACore.E87FA
             return fsm.CheckExecuted(msg);
         }
 
+        public bool Check(int msg, out string reason, params object[] args)
+        {
+            reason = "";
+            return false;
+        }
+
+        /// <summary>
+        /// A message is posted only if the current state has a transition for it. Callers get false
+        /// otherwise, so the same message can be offered on each timer tick without stacking up
+        /// invalid requests.
+        /// </summary>
         public bool CheckToPostMessage(int msg, params object[] args)
         {
-            // Messages with no transition from the current state are dropped, and the method
-            // returns false.
-            if (!fsm.FindTransition(fsm.State, msg))
+            if (!(fsm.FindTransition(fsm.State, msg)))
+            {
                 return false;
-
+            }
             _transitionTrig.RST = true;
             fsm.PostMsg(msg, args);
             return true;
+
         }
     }
-
-
 }
