@@ -15,7 +15,7 @@ namespace Torrozo.Core.UI.Control
         /// </summary>
         public static readonly DependencyProperty IsManualModeProperty =
             DependencyProperty.Register("IsManualModeValve1", typeof(bool), typeof(MODilute),
-            new FrameworkPropertyMetadata((bool)true, FrameworkPropertyMetadataOptions.AffectsRender));
+            new FrameworkPropertyMetadata(true, FrameworkPropertyMetadataOptions.AffectsRender));
 
         /// <summary>
         /// Null when the data context is not an MOSourceDataItem, so the handlers below then skip

@@ -107,7 +107,7 @@ namespace Torrozo.Core.UI.Control
         /// Hover highlight applies only to empty pockets on an active control. Occupied pockets
         /// keep their state colour.
         /// </summary>
-        private void Label_MouseEnter(object sender, MouseEventArgs e)
+        private void textBoxWafer_MouseEnter(object sender, MouseEventArgs e)
         {
             if (!IsActive)
                 return;
@@ -116,7 +116,7 @@ namespace Torrozo.Core.UI.Control
                 textBoxWafer.Background = SusceptorBrush.OnEnteringBrush;
         }
 
-        private void Label_MouseLeave(object sender, MouseEventArgs e)
+        private void textBoxWafer_MouseLeave(object sender, MouseEventArgs e)
         {
             if (!IsActive)
                 return;
@@ -126,7 +126,7 @@ namespace Torrozo.Core.UI.Control
                 textBoxWafer.Background = SusceptorBrush.EmptyBrush;
         }
 
-        private void Label_MouseDown(object sender, MouseButtonEventArgs e)
+        private void textBoxWafer_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
             if (IsActive && MouseDownCallback != null)
             {

@@ -75,8 +75,7 @@ namespace Torrozo.Core.UI.Control
         {
             get
             {
-                var d = (AITValveData)GetValue(DeviceDataProperty);
-                return d;
+                return (AITValveData)GetValue(DeviceDataProperty);
             }
             set
             {
@@ -139,7 +138,7 @@ namespace Torrozo.Core.UI.Control
             this.UpdateLayout();
         }
 
-        private void nopass_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void ShowDisabledValveMenu()
         {
             if (DeviceData == null || string.IsNullOrEmpty(DeviceData.DeviceName))
             {
@@ -158,7 +157,7 @@ namespace Torrozo.Core.UI.Control
             mouseClickMenu.IsOpen = true;
         }
 
-        private void passtrigle_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        private void ShowValveMenu()
         {
             if (this.DeviceData == null || string.IsNullOrEmpty(DeviceData.DeviceName))
             {
@@ -201,23 +200,21 @@ namespace Torrozo.Core.UI.Control
             mouseClickMenu.Items.Add(item);
         }
 
-        private void imgValve_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
+        private void canvas_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (!IsEnableMouseRight)
                 return;
             if (this.EnableServiceControl)
             {
-                // Neither menu builder reads its sender or event arguments, so passing null is
-                // allowed here.
-                passtrigle_MouseLeftButtonDown(null, null);
+                ShowValveMenu();
             }
             else
             {
-                nopass_MouseLeftButtonDown(null, null);
+                ShowDisabledValveMenu();
             }
         }
 
-        private void imgValve_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+        private void canvas_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
         {
             if (!IsEnableMouseRight)
                 return;

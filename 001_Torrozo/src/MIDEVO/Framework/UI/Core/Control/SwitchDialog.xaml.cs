@@ -47,7 +47,7 @@ namespace MIDEVO.Framework.UI.Core.Control
         /// <summary>
         /// Open radio button; IsOpen follows the last option clicked.
         /// </summary>
-        private void RadioButton_Click(object sender, RoutedEventArgs e)
+        private void OpenCheck_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -62,7 +62,7 @@ namespace MIDEVO.Framework.UI.Core.Control
         /// <summary>
         /// Close radio button.
         /// </summary>
-        private void RadioButton_Click_1(object sender, RoutedEventArgs e)
+        private void CloseCheck_Click(object sender, RoutedEventArgs e)
         {
             try
             {
@@ -78,7 +78,7 @@ namespace MIDEVO.Framework.UI.Core.Control
         /// Cancel button. Closing from the title bar runs neither button handler and leaves IsSave
         /// unchanged.
         /// </summary>
-        private void Button_Click(object sender, RoutedEventArgs e)
+        private void CancelButton_Click(object sender, RoutedEventArgs e)
         {
             IsSave = false;
             this.Close();
@@ -87,7 +87,7 @@ namespace MIDEVO.Framework.UI.Core.Control
         /// <summary>
         /// OK button.
         /// </summary>
-        private void Button_Click_1(object sender, RoutedEventArgs e)
+        private void OkButton_Click(object sender, RoutedEventArgs e)
         {
             IsSave = true;
             this.Close();
