@@ -314,18 +314,18 @@ namespace Torrozo.Core.RT.Device.Unit
             string[] ss = param[0].ToString().Split(';');
             float value = 0;
             // Continue keeps the current flow, ramp time and alarm table unchanged.
-            if (ss[0].ToString() == "Continue")
+            if (ss[0] == "Continue")
             {
                 EV.PostInfoLog(Module, "Set " + DisplayName + " flow to Continue");
                 return true;
             }
-            else if (ss[0].ToString() == "ForceOpen")
+            else if (ss[0] == "ForceOpen")
             {
                 // ForceOpen and ForceClose set one output only and then fall through with value 0,
                 // so they also ramp the setpoint to 0.
                 _doOpen.SetValue(true, out reason, true);
             }
-            else if (ss[0].ToString() == "ForceClose")
+            else if (ss[0] == "ForceClose")
             {
                 _doClose.SetValue(true, out reason, true);
             }
@@ -333,23 +333,23 @@ namespace Torrozo.Core.RT.Device.Unit
             {
                 // Any letter marks a recipe parameter name; if no matching config item exists the
                 // flow stays 0.
-                if (System.Text.RegularExpressions.Regex.Match(ss[0].ToString(), "[a-zA-Z]").Success)
+                if (System.Text.RegularExpressions.Regex.Match(ss[0], "[a-zA-Z]").Success)
                 {
-                    string RecipeParameter = ss[0].ToString().Split(':')[0];
+                    string RecipeParameter = ss[0].Split(':')[0];
                     if (SC.ContainsItem(Module + ".RecipeEditParameter.FlowSetting." + Name + "." + RecipeParameter))
                         value = (float)SC.GetValue<double>(Module + ".RecipeEditParameter.FlowSetting." + Name + "." + RecipeParameter);
                 }
                 else
                 {
-                    float.TryParse(ss[0].ToString(), out value);
+                    float.TryParse(ss[0], out value);
                 }
             }
             // _ramping persists between calls, so a call without a ramp field reuses the previous
             // ramp seconds.
-            if (ss.Length > 1) float.TryParse(ss[1].ToString(), out _ramping);
+            if (ss.Length > 1) float.TryParse(ss[1], out _ramping);
             if (ss.Length > 2)
             {
-                string tableid = ss[2].ToString();
+                string tableid = ss[2];
                 AlarmWatchTable = tableid;
                 // A known table loads the delay, bands and times and restarts the delay timer; an
                 // unknown table zeroes them and stops the timer, which turns tolerance checking
@@ -387,7 +387,7 @@ namespace Torrozo.Core.RT.Device.Unit
             }
             // Seconds to milliseconds, e.g. "50;12.5" ramps to 50 over 12500 ms.
             _rampTime = (int)(_ramping * 1000);
-            return Ramp((double)value, _rampTime, out reason);
+            return Ramp(value, _rampTime, out reason);
         }
 
         /// <summary>
@@ -400,24 +400,24 @@ namespace Torrozo.Core.RT.Device.Unit
 
             string[] ss = param[0].ToString().Split(';');
 
-            if (System.Text.RegularExpressions.Regex.Match(ss[0].ToString(), "[a-zA-Z]").Success)
+            if (System.Text.RegularExpressions.Regex.Match(ss[0], "[a-zA-Z]").Success)
             {
-                string RecipeParameter = ss[0].ToString().Split(':')[0];
+                string RecipeParameter = ss[0].Split(':')[0];
                 if (SC.ContainsItem(Module + ".RecipeEditParameter.FlowSetting." + Name + "." + RecipeParameter))
                     nFlow = (float)SC.GetValue<double>(Module + ".RecipeEditParameter.FlowSetting." + Name + "." + RecipeParameter);
 
             }
             else
             {
-                float.TryParse(ss[0].ToString(), out nFlow);
+                float.TryParse(ss[0], out nFlow);
             }
             if (ss.Length == 1)
             {
-                Ramp((double)nFlow, 0, out reason);
+                Ramp(nFlow, 0, out reason);
             }
             else
             {
-                Ramp((double)nFlow, (int)Convert.ToSingle(ss[1]), out reason);
+                Ramp(nFlow, (int)Convert.ToSingle(ss[1]), out reason);
             }            
 
             return true;
@@ -430,39 +430,39 @@ namespace Torrozo.Core.RT.Device.Unit
             string[] ss = param[0].ToString().Split(';');
             // Unlike SetParameters, both force commands drive the opposite output off, and a flow
             // value releases both.
-            if (ss[0].ToString() == "ForceOpen")
+            if (ss[0] == "ForceOpen")
             {
                 _doOpen.SetValue(true, out reason, true);
                 _doClose.SetValue(false, out reason, true);
             }
-            else if (ss[0].ToString() == "ForceClose")
+            else if (ss[0] == "ForceClose")
             {
                 _doClose.SetValue(true, out reason, true);
                 _doOpen.SetValue(false, out reason, true);
             }
             else
             {
-                if (System.Text.RegularExpressions.Regex.Match(ss[0].ToString(), "[a-zA-Z]").Success)
+                if (System.Text.RegularExpressions.Regex.Match(ss[0], "[a-zA-Z]").Success)
                 {
-                    string RecipeParameter = ss[0].ToString().Split(':')[0];
+                    string RecipeParameter = ss[0].Split(':')[0];
                     if (SC.ContainsItem(Module + ".RecipeEditParameter.FlowSetting." + Name + "." + RecipeParameter))
                         value = (float)SC.GetValue<double>(Module + ".RecipeEditParameter.FlowSetting." + Name + "." + RecipeParameter);
 
                 }
                 else
                 {
-                    float.TryParse(ss[0].ToString(), out value);
+                    float.TryParse(ss[0], out value);
                 }
 
                 _doOpen.SetValue(false, out reason, true);
                 _doClose.SetValue(false, out reason, true);
             }
-            if (ss.Length > 1) float.TryParse(ss[1].ToString(), out _ramping);
+            if (ss.Length > 1) float.TryParse(ss[1], out _ramping);
             // This path loads the alarm table but neither starts the delay timer nor resets the
             // checkers, so checking keeps the timer state left by SetParameters.
             if (ss.Length > 2)
             {
-                AlarmWatchTable = ss[2].ToString();
+                AlarmWatchTable = ss[2];
                 if (SC.ContainsItem(Module + ".RecipeEditParameter.AlarmWatchTable." + "FlowAlarmWatch.Table" + AlarmWatchTable + ".DelayTime"))
                 {
                     string scModule = Module + ".RecipeEditParameter.AlarmWatchTable." + "FlowAlarmWatch.Table" + AlarmWatchTable;
@@ -487,7 +487,7 @@ namespace Torrozo.Core.RT.Device.Unit
                 }
             }
             _rampTime = (int)(_ramping * 1000);
-            Ramp((double)value, _rampTime, out reason);
+            Ramp(value, _rampTime, out reason);
             return true;
         }
 

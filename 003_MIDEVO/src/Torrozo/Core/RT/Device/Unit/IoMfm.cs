@@ -281,7 +281,7 @@ namespace Torrozo.Core.RT.Device.Unit
         {
             reason = string.Empty;
             string[] param1 = param[0].ToString().Split(';');
-            string SetData = param1[0].ToString();
+            string SetData = param1[0];
             // Any letter marks the value as a recipe parameter name (text before ':') whose
             // setpoint is read from SC; that value is stored without scaling.
             if (System.Text.RegularExpressions.Regex.Match(SetData, @"[a-zA-Z]").Success) {
@@ -300,7 +300,7 @@ namespace Torrozo.Core.RT.Device.Unit
 
 
             if (param1.Length >= 2) {
-                string watchTableKey = param1[1].ToString();
+                string watchTableKey = param1[1];
                 if (SC.ContainsItem($"{Module}.RecipeEditParameter.AlarmWatchTable.FlowAlarmWatch.Table{watchTableKey}.DelayTime"))
                 {
                     string key = $"{Module}.RecipeEditParameter.AlarmWatchTable.FlowAlarmWatch.Table{watchTableKey}";
@@ -339,7 +339,7 @@ namespace Torrozo.Core.RT.Device.Unit
             reason = string.Empty;
 
             string[] paras = param[0].ToString().Split(';');
-            float.TryParse(paras[0].ToString(), out _setpoint);
+            float.TryParse(paras[0], out _setpoint);
             // Same logical-to-physical mapping as SetParameters; an unparsable value yields 0,
             // which MonitorTolerance treats as below 0.01 and skips.
             _setpoint = (float)Converter.Logic2Phy(_setpoint, 0, Scale, 0, _phyScale); 

@@ -158,8 +158,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.Temps
         {
             // The default implementation returns all zeros at the right length, so it passes the
             // length check.
-            double[] tempData = new double[MaxChannels];
-            return tempData;
+            return new double[MaxChannels];
         }
 
         /// <summary>

@@ -102,8 +102,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.MachineVision.HikVi
                 return;
             }
             // The configured Address is matched against the serial number, not an IP.
-            var sn = SC.GetStringValue(Name + ".Address");
-            this.Address = sn;
+            this.Address = SC.GetStringValue(Name + ".Address");
 
             IDeviceInfo deviceInfoTarget = deviceInfoList.Find(i => i.SerialNumber == Address);
 
