@@ -129,16 +129,16 @@ namespace VenusCommon
         {
             try
             {
-                XmlElement eleRoot = null;
+                XmlElement eleLeakCheck = null;
                 foreach (XmlElement node in _dicXmlFile[Module].SelectNodes("/LeakCheckResult/LeakCheck"))
                 {
                     if (node.GetAttribute("Id") == id)
                     {
-                        eleRoot = node;
+                        eleLeakCheck = node;
                         break;
                     }
                 }
-                eleRoot.ParentNode.RemoveChild(eleRoot);
+                eleLeakCheck.ParentNode.RemoveChild(eleLeakCheck);
                 _dicXmlFile[Module].Save(_filePath + Module + _fileName);
             }
             catch (Exception ex)

@@ -389,15 +389,15 @@ namespace ECF.Framework.Common.DBCore
         {
             using (ExcelPackage excelPackage = new ExcelPackage())
             {
-                StringBuilder aa = new StringBuilder();
-                aa.Append("Date,Time,Wafer,Step,StepName,");
+                StringBuilder csv = new StringBuilder();
+                csv.Append("Date,Time,Wafer,Step,StepName,");
                 // Header columns come from the first step's series list, one column per item in
                 // that list.
                 for (int i = 0; i < phdd[0].Count; i++)
                 {
-                    aa.Append(phdd[0][i].DeviceName + "[" + phdd[0][i].Unit + "],");
+                    csv.Append(phdd[0][i].DeviceName + "[" + phdd[0][i].Unit + "],");
                 }
-                aa.AppendLine();
+                csv.AppendLine();
                 /// 导出数据
                 foreach (List<ProcessHistoryDeviceData> item in phdd)
                 {
@@ -411,21 +411,21 @@ namespace ECF.Framework.Common.DBCore
                         // Timestamps are stored as tick strings and converted back to DateTime
                         // here.
                         DateTime time = new DateTime(long.Parse(r.TimeStamp[j]));
-                        aa.Append(time.ToString("yyyy-MM-dd") + ",");
-                        aa.Append(time.ToString("HH:mm:ss") + ",");
-                        aa.Append(recipeProcessHistoryData.WaferInf + ",");
-                        aa.Append(item[0].StepNumber + ",");
-                        aa.Append(item[0].StepName + ",");
+                        csv.Append(time.ToString("yyyy-MM-dd") + ",");
+                        csv.Append(time.ToString("HH:mm:ss") + ",");
+                        csv.Append(recipeProcessHistoryData.WaferInf + ",");
+                        csv.Append(item[0].StepNumber + ",");
+                        csv.Append(item[0].StepName + ",");
                         for (int i = 0; i < item.Count; i++)
                         {
                             // A series shorter than the driving one is padded with 0 for the
                             // remaining rows.
                             if (j < item[i].DeviceValue.Count)
-                                aa.Append(item[i].DeviceValue[j].ToString("F3") + ",");
+                                csv.Append(item[i].DeviceValue[j].ToString("F3") + ",");
                             else
-                                aa.Append("0,");
+                                csv.Append("0,");
                         }
-                        aa.AppendLine();
+                        csv.AppendLine();
                     }
                 }
 
@@ -436,7 +436,7 @@ namespace ECF.Framework.Common.DBCore
                 // the same second produce the same path, and WriteAllText overwrites the earlier
                 // file.
                 string path = $"{_path}\\{DateTime.Now:yyyy-MM-dd HH-mm-ss} - {recipeProcessHistoryData.Name}.csv";
-                System.IO.File.WriteAllText(path, aa.ToString());
+                System.IO.File.WriteAllText(path, csv.ToString());
             }
         }
 

@@ -390,9 +390,9 @@ namespace MIDEVO.Framework.Common.Gem
             string fileName = value[0].GetValueAsString();
             string fileSource = value[1].GetValueAsString();
 
-            ReplyMessage replyS7F8 = new ReplyMessage(message);
-            replyS7F8.Body = new SecsBinary(0);
-            _equipment.SendMessage(_equipment.MasterConnectionName, replyS7F8);
+            ReplyMessage replyS7F66 = new ReplyMessage(message);
+            replyS7F66.Body = new SecsBinary(0);
+            _equipment.SendMessage(_equipment.MasterConnectionName, replyS7F66);
         }
 
         private void SendCustomMessage()

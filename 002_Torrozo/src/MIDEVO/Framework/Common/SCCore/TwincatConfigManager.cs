@@ -43,7 +43,7 @@ namespace MIDEVO.Framework.Common.SCCore
         {
             string keyWithSV = key;
             // The module key is the key's first part, the module name SetConfigMap registers.
-            var indexName = keyWithSV.ToString().Split('.')[0];
+            var moduleName = keyWithSV.Split('.')[0];
             // check contains keyWithSV
             if (_TwincatConfigs.Keys.Contains(keyWithSV + ".SV"))
             {
@@ -59,7 +59,7 @@ namespace MIDEVO.Framework.Common.SCCore
             if (splitString.Length == 3 && splitString[0].Contains("Simulator"))
             {
                 keyWithSV = splitString[1] + "." + splitString[0] + "." + splitString[2];
-                indexName = splitString[1];
+                moduleName = splitString[1];
             }
             // Keys that no config file registered are dropped without a log entry.
             if (!_TwincatConfigs.Keys.Contains(keyWithSV))
@@ -67,7 +67,7 @@ namespace MIDEVO.Framework.Common.SCCore
                 return;
             }
 
-            TwincatAdoManager adoManager = TwincatAdoObjectManager.Instance.GetModuleAdoManager(indexName);
+            TwincatAdoManager adoManager = TwincatAdoObjectManager.Instance.GetModuleAdoManager(moduleName);
             if (adoManager != null)
             {
                 object setValue = GetConfigValue(value, type);
@@ -95,7 +95,7 @@ namespace MIDEVO.Framework.Common.SCCore
                 {
                     if (!SC.GetValue<bool>("System.IsSimulatorMode"))
                     {
-                        LOG.Write(eEvent.ERR_TWINCAT, indexName, new string[] { "Twincat write variable " + key + " error" });
+                        LOG.Write(eEvent.ERR_TWINCAT, moduleName, new string[] { "Twincat write variable " + key + " error" });
                     }
                 }
             }

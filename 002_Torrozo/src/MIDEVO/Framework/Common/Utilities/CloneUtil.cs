@@ -131,7 +131,6 @@ namespace MIDEVO.Framework.Common.Utilities
                         // is called on both.
                         if (objTargetCollection is IDictionary)
                         {
-                            objTargetCollection = objTargetCollection as IDictionary;
                             foreach (var item in collection)
                             {
                                 // KeyValuePair
@@ -314,7 +313,6 @@ namespace MIDEVO.Framework.Common.Utilities
 
                         if (objTargetCollection is IDictionary)
                         {
-                            objTargetCollection = objTargetCollection as IDictionary;
                             foreach (var item in collection)
                             {
                                 // KeyValuePair
@@ -473,7 +471,6 @@ namespace MIDEVO.Framework.Common.Utilities
 
                         if (objTargetCollection is IDictionary)
                         {
-                            objTargetCollection = objTargetCollection as IDictionary;
                             foreach (var item in collection)
                             {
                                 // KeyValuePair

@@ -187,8 +187,7 @@ namespace MIDEVO.Framework.Common.Utilities
         public object Clone()
         {
             // Copies through the constructor, so prefix and suffix are trimmed again.
-            var rv = new ReleaseVersion(Major, Minor, Patch, Build, Prefix, Suffix);
-            return rv;
+            return new ReleaseVersion(Major, Minor, Patch, Build, Prefix, Suffix);
         }
 
         public override bool Equals(object obj)

@@ -214,8 +214,7 @@ namespace MIDEVO.Framework.Common.Utilities
                         byte[] compressedBytes = m2.ToArray();
 
                         //convert compressed bytes to base64 string
-                        var rawString = Convert.ToBase64String(compressedBytes);
-                        return rawString;
+                        return Convert.ToBase64String(compressedBytes);
                     }
                 }
             }
@@ -508,9 +507,7 @@ namespace MIDEVO.Framework.Common.Utilities
                     m1.Position = 0;
 
                     //deserialize new object from memory
-                    object newObj = serializer.Deserialize(m1);
-
-                    return newObj;
+                    return serializer.Deserialize(m1);
                 }
             }
             catch (Exception ex)

@@ -96,8 +96,8 @@ namespace Torrozo.Core.RT.Event
                     xm.Load(xmlFile);
 
                     //添加历史事件中相关的label
-                    XmlNodeList nfes = xm.SelectNodes("Displays/HistoryGroup");
-                    foreach (XmlElement group in nfes)
+                    XmlNodeList groups = xm.SelectNodes("Displays/HistoryGroup");
+                    foreach (XmlElement group in groups)
                     {
                         XmlNodeList Items = group.SelectNodes("Display");
                         foreach (XmlElement item in Items)
@@ -118,8 +118,8 @@ namespace Torrozo.Core.RT.Event
                     }
 
                     //添加Chamber过程数据中相关的label
-                    nfes = xm.SelectNodes("Displays/DetailGroup");
-                    foreach (XmlElement group in nfes)
+                    groups = xm.SelectNodes("Displays/DetailGroup");
+                    foreach (XmlElement group in groups)
                     {
                         XmlNodeList Items = group.SelectNodes("Display");
                         foreach (XmlElement item in Items)

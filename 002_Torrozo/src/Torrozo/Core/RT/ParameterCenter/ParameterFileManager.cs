@@ -177,9 +177,9 @@ namespace Torrozo.Core.RT.ParameterCenter
                     {
                         // ModuleName is a comma list whose first entry is "prefix name", so "1
                         // COT,2 COT" gives "COT". An entry without a space is used as it is.
-                        var mane = moduleName.Split(',')[0].Split(' ');
-                        if (mane.Length > 1)
-                            moduleName = mane[1];
+                        var nameParts = moduleName.Split(',')[0].Split(' ');
+                        if (nameParts.Length > 1)
+                            moduleName = nameParts[1];
                     }
                     else
                         continue;
@@ -744,11 +744,10 @@ namespace Torrozo.Core.RT.ParameterCenter
             try
             {
                 string desfile;
-                string destPath = getParameterBackupDirPath(chamId);
+                string backupPath = getParameterBackupDirPath(chamId);
                 foreach (var parameterName in parameterNames)
                 {
-                    var newchamId = chamId;
-                    desfile = GenerateParameterFilePath(newchamId, parameterName);
+                    desfile = GenerateParameterFilePath(chamId, parameterName);
                     var file = GenerateBackupParameterFilePath(chamId, parameterName);
                     // Only names with a folder part need their target folder created; the chamber
                     // folder already exists once the path is built.
@@ -918,13 +917,13 @@ namespace Torrozo.Core.RT.ParameterCenter
                                         {
                                             var file1 = GenerateBackupParameterFilePath(chamId.Split('\\')[0] + "\\System", systemFlow);
 
-                                            var lastId = RestoreDestFileCheck(_chamberId + "\\System", systemFlow);
+                                            var systemDestFile = RestoreDestFileCheck(_chamberId + "\\System", systemFlow);
                                             if (File.Exists(file1))
                                             {
-                                                var destdir = new DirectoryInfo(Path.GetDirectoryName(lastId));
+                                                var destdir = new DirectoryInfo(Path.GetDirectoryName(systemDestFile));
                                                 if (!destdir.Exists)
                                                     destdir.Create();
-                                                File.Copy(file1, lastId, true);
+                                                File.Copy(file1, systemDestFile, true);
                                             }
                                         }
 
@@ -937,9 +936,9 @@ namespace Torrozo.Core.RT.ParameterCenter
 
                                             if (!string.IsNullOrEmpty(moduleName))
                                             {
-                                                var mane = moduleName.Split(',')[0].Split(' ');
-                                                if (mane.Length > 1)
-                                                    moduleName = mane[1];
+                                                var nameParts = moduleName.Split(',')[0].Split(' ');
+                                                if (nameParts.Length > 1)
+                                                    moduleName = nameParts[1];
                                             }
                                             else
                                                 continue;
@@ -967,13 +966,13 @@ namespace Torrozo.Core.RT.ParameterCenter
                                                     moduleName = "Oven";
                                                 }
                                                 var file1 = GenerateBackupParameterFilePath(chamId.Split('\\')[0] + "\\" + moduleName, ProcessName);
-                                                var lastId1 = RestoreDestFileCheck(_chamberId + "\\" + moduleName, ProcessName);
+                                                var processDestFile = RestoreDestFileCheck(_chamberId + "\\" + moduleName, ProcessName);
                                                 if (File.Exists(file1))
                                                 {
-                                                    var destdir = new DirectoryInfo(Path.GetDirectoryName(lastId1));
+                                                    var destdir = new DirectoryInfo(Path.GetDirectoryName(processDestFile));
                                                     if (!destdir.Exists)
                                                         destdir.Create();
-                                                    File.Copy(file1, lastId1, true);
+                                                    File.Copy(file1, processDestFile, true);
 
                                                 }
                                                 // The COT file is read from the live tree, not the
@@ -1015,13 +1014,13 @@ namespace Torrozo.Core.RT.ParameterCenter
                                         if (!string.IsNullOrEmpty(pumpRecipe))
                                         {
                                             var file2 = GenerateBackupParameterFilePath(chamId.Split('\\')[0] + "\\Pump", pumpRecipe);
-                                            var lastile = RestoreDestFileCheck(_chamberId + "\\Pump", pumpRecipe);
+                                            var pumpDestFile = RestoreDestFileCheck(_chamberId + "\\Pump", pumpRecipe);
                                             if (File.Exists(file2))
                                             {
-                                                var destdir = new DirectoryInfo(Path.GetDirectoryName(lastile));
+                                                var destdir = new DirectoryInfo(Path.GetDirectoryName(pumpDestFile));
                                                 if (!destdir.Exists)
                                                     destdir.Create();
-                                                File.Copy(file2, lastile, true);
+                                                File.Copy(file2, pumpDestFile, true);
                                             }
                                         }
                                     }
@@ -1646,8 +1645,7 @@ namespace Torrozo.Core.RT.ParameterCenter
 
         public string GetParameterFormatXml(string chamberId)
         {
-            string rcpFormat = GetParameterBody(chamberId, "/Torrozo/TableParameterFormat");
-            return rcpFormat;
+            return GetParameterBody(chamberId, "/Torrozo/TableParameterFormat");
         }
 
         public string GetParameterTemplate(string chamberId)

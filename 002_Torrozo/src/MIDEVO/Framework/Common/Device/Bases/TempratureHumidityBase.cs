@@ -89,7 +89,7 @@ namespace MIDEVO.Framework.Common.Device.Bases
         {
             // A non-empty "module" attribute on the node wins over the argument. GetAttribute
             // returns an empty string when the attribute is absent, so the argument is used then.
-            this.Module = string.IsNullOrEmpty((string)node.GetAttribute("module")) ? module : node.GetAttribute("module");
+            this.Module = string.IsNullOrEmpty(node.GetAttribute("module")) ? module : node.GetAttribute("module");
             this.Name = node.GetAttribute("id");
         }
 

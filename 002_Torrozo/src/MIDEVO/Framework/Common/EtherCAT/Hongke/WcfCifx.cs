@@ -16,23 +16,17 @@ namespace MIDEVO.Framework.Common.EtherCAT.Hongke
 
         public uint ChannelIOWrite(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, byte[] pvData, uint ulTimeout)
         {
-            uint ret = 0;
-            ret =_plcClient.ChannelIOWrite(hChannel, ulAreaNumber, ulOffset, ulDataLen, pvData, ulTimeout);
-            return ret;
+            return _plcClient.ChannelIOWrite(hChannel, ulAreaNumber, ulOffset, ulDataLen, pvData, ulTimeout);
         }
 
         public uint ChannelIORead(uint hChannel, uint ulAreaNumber, uint ulOffset, uint ulDataLen, ref byte[] pvData, uint ulTimeout)
         {
-            uint ret = 0;
-            ret = _plcClient.ChannelIORead(hChannel, ulAreaNumber, ulOffset, ulDataLen, ref pvData, ulTimeout);
-            return ret;
+            return _plcClient.ChannelIORead(hChannel, ulAreaNumber, ulOffset, ulDataLen, ref pvData, ulTimeout);
         }
 
         public uint DriverGetErrorDescription(uint lError, byte[] szBuffer, uint ulBufferLen)
         {
-            uint ret = 0;
-            ret = _plcClient.DriverGetErrorDescription(lError, szBuffer, ulBufferLen);
-            return ret;
+            return _plcClient.DriverGetErrorDescription(lError, szBuffer, ulBufferLen);
         }
 
         #endregion

@@ -180,8 +180,7 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
             }
 
             _isTimeOut = false;
-            DateTime dt = DateTime.Now;
-            _startDate = dt;
+            _startDate = DateTime.Now;
             _trigDate = null;
             _value = 0;
             ThinknessDataRecorder.InsertPMThinkness(_startDate.ToString(), _info.Module, 0);

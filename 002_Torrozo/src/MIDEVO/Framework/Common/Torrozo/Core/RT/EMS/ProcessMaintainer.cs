@@ -156,8 +156,7 @@ namespace MIDEVO.Framework.Common.Torrozo.Core.RT.EMS
             }
 
             _isTimeOut = false;
-            DateTime dt = DateTime.Now;
-            _startDate = dt;
+            _startDate = DateTime.Now;
             _trigDate = null;
             _value = 0;
             // Clears the stored total so the next UpdateValue does not bring back the old seconds.
