@@ -343,11 +343,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             {
                 string reason = string.Empty;
                 FACallBack.PostLog("FA", "Handle_S7F1, Request the permission of the process program body");
-                SECsMessage s8f4 = _gem.Services.CustomMessage.CreateMessage(7, 2);
-                s8f4.DataItem.AddList();
-                s8f4.DataItem[0].Add("PPGNT", "1", SECsFormat.ASCII);
+                SECsMessage s7f2 = _gem.Services.CustomMessage.CreateMessage(7, 2);
+                s7f2.DataItem.AddList();
+                s7f2.DataItem[0].Add("PPGNT", "1", SECsFormat.ASCII);
 
-                if (e.Inputs.NeedReply) _gem.SendReply(s8f4, e.TransactionID);
+                if (e.Inputs.NeedReply) _gem.SendReply(s7f2, e.TransactionID);
             }
             catch (Exception ex)
             {
@@ -431,33 +431,33 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             try
             {
-                SECsMessage s4f30 = _gem.Services.CustomMessage.CreateMessage(3, 30);
+                SECsMessage s3f30 = _gem.Services.CustomMessage.CreateMessage(3, 30);
 
                 string reason = string.Empty;
                 // The port ID may be sent as "LP2" or "2". The "LP" prefix is stripped before
                 // conversion.
-                int PortId = System.Convert.ToInt16(((object)e.Inputs.DataItem[0][0]).ToString().Replace("LP",""));
-                string RogueCarrierID = ((object)e.Inputs.DataItem[0][1]).ToString();
-                int SensorNo = System.Convert.ToInt16(((object)e.Inputs.DataItem[0][2]).ToString());
+                int PortId = System.Convert.ToInt16(e.Inputs.DataItem[0][0].ToString().Replace("LP",""));
+                string RogueCarrierID = e.Inputs.DataItem[0][1].ToString();
+                int SensorNo = System.Convert.ToInt16(e.Inputs.DataItem[0][2].ToString());
                 int ReadCount = e.Inputs.DataItem[0][3].ToInt();
 
-                s4f30.DataItem.AddList();
+                s3f30.DataItem.AddList();
                 string readid;
                 // On a successful read the carrier ID read from the tag follows CAACK and the
                 // reason.
                 if (FALoadPortManager.Instance.GetLoadPort(PortId).ReadCarrierID(SensorNo, ReadCount, out readid, out reason))
                 {
-                    s4f30.DataItem[0].Add("CAACK", 0, SECsFormat.UInt4);
-                    s4f30.DataItem[0].Add("REASON", "ACK", SECsFormat.ASCII);
-                    s4f30.DataItem[0].Add("DATA", readid ?? "", SECsFormat.ASCII);
+                    s3f30.DataItem[0].Add("CAACK", 0, SECsFormat.UInt4);
+                    s3f30.DataItem[0].Add("REASON", "ACK", SECsFormat.ASCII);
+                    s3f30.DataItem[0].Add("DATA", readid ?? "", SECsFormat.ASCII);
                 }
                 else
                 {
-                    s4f30.DataItem[0].Add("CAACK", 1, SECsFormat.UInt4);
-                    s4f30.DataItem[0].Add("REASON", reason, SECsFormat.ASCII);
+                    s3f30.DataItem[0].Add("CAACK", 1, SECsFormat.UInt4);
+                    s3f30.DataItem[0].Add("REASON", reason, SECsFormat.ASCII);
                 }                
 
-                if (e.Inputs.NeedReply) _gem.SendReply(s4f30, e.TransactionID);
+                if (e.Inputs.NeedReply) _gem.SendReply(s3f30, e.TransactionID);
             }
             catch (Exception ex)
             {
@@ -472,27 +472,27 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             try
             {
-                SECsMessage s4f31 = _gem.Services.CustomMessage.CreateMessage(3, 32);
+                SECsMessage s3f32 = _gem.Services.CustomMessage.CreateMessage(3, 32);
 
                 string reason = string.Empty;
-                int PortId = System.Convert.ToInt16(((object)e.Inputs.DataItem[0][0]).ToString().Replace("LP", ""));
-                string RogueCarrierID = ((object)e.Inputs.DataItem[0][1]).ToString();
-                int SensorNo = System.Convert.ToInt16(((object)e.Inputs.DataItem[0][2]).ToString());
+                int PortId = System.Convert.ToInt16(e.Inputs.DataItem[0][0].ToString().Replace("LP", ""));
+                string RogueCarrierID = e.Inputs.DataItem[0][1].ToString();
+                int SensorNo = System.Convert.ToInt16(e.Inputs.DataItem[0][2].ToString());
                 int ReadCount = e.Inputs.DataItem[0][3].ToInt();
-                string WriteCarrierID = ((object)e.Inputs.DataItem[0][4]).ToString();
+                string WriteCarrierID = e.Inputs.DataItem[0][4].ToString();
 
-                s4f31.DataItem.AddList();
+                s3f32.DataItem.AddList();
                 if (FALoadPortManager.Instance.GetLoadPort(PortId).WriteCarrierID(WriteCarrierID, SensorNo, ReadCount, out reason))
                 {
-                    s4f31.DataItem[0].Add("CAACK", 0, SECsFormat.UInt4);
-                    s4f31.DataItem[0].Add("REASON", "ACK", SECsFormat.ASCII);
+                    s3f32.DataItem[0].Add("CAACK", 0, SECsFormat.UInt4);
+                    s3f32.DataItem[0].Add("REASON", "ACK", SECsFormat.ASCII);
                 }
                 else
                 {
-                    s4f31.DataItem[0].Add("CAACK", 1, SECsFormat.UInt4);
-                    s4f31.DataItem[0].Add("REASON", reason, SECsFormat.ASCII);
+                    s3f32.DataItem[0].Add("CAACK", 1, SECsFormat.UInt4);
+                    s3f32.DataItem[0].Add("REASON", reason, SECsFormat.ASCII);
                 }
-                if (e.Inputs.NeedReply) _gem.SendReply(s4f31, e.TransactionID);
+                if (e.Inputs.NeedReply) _gem.SendReply(s3f32, e.TransactionID);
             }
             catch (Exception ex)
             {
@@ -518,11 +518,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 string reason = string.Empty;
 
                 FACallBack.PostLog("FA", "Handle_S3F26, E87 Action: Port Action");
-                string operation = ((object)e.Inputs.DataItem[0][0]).ToString();
+                string operation = e.Inputs.DataItem[0][0].ToString();
                 int PortID = e.Inputs.DataItem[0][1].ToInt();
                 bool bHandled = false;
                 bool accMode;
-                SECsMessage s4f26 = _gem.Services.CustomMessage.CreateMessage(3, 26);
+                SECsMessage s3f26 = _gem.Services.CustomMessage.CreateMessage(3, 26);
 
                 SECsDataItem dataItem = new SECsDataItem(SECsFormat.List);
                 CMStatus status = new CMStatus();
@@ -535,7 +535,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     case "changeaccess":
                         // Only an accessmode parameter is honored. 0 selects Manual and any other
                         // value Auto.
-                        if (((object)e.Inputs.DataItem[0][2][0][0]).ToString().ToLower() != "accessmode") // handle only known options
+                        if (e.Inputs.DataItem[0][2][0][0].ToString().ToLower() != "accessmode") // handle only known options
                             break;
 
                         accMode = e.Inputs.DataItem[0][2][0][1].ToInt() == 0 ? false : true;
@@ -545,7 +545,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     case "changeservicestatus":
                         // Only a servicestatus parameter is honored. 0 is OutOfService and any
                         // other value InService.
-                        if (((object)e.Inputs.DataItem[0][2][0][0]).ToString().ToLower() != "servicestatus") // handle only known options
+                        if (e.Inputs.DataItem[0][2][0][0].ToString().ToLower() != "servicestatus") // handle only known options
                             break;
                         
                         accMode = e.Inputs.DataItem[0][2][0][1].ToInt() == 0 ? false : true;
@@ -561,10 +561,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
                 // Unhandled or skipped operations still reply, with the default status.
                 dataItem = _CompileReturnItem(25, dataReturn, status);
-                s4f26.DataItem.Add(dataItem);
+                s3f26.DataItem.Add(dataItem);
 
                 if (e.Inputs.NeedReply)
-                    _gem.SendReply(s4f26, e.TransactionID);
+                    _gem.SendReply(s3f26, e.TransactionID);
             }
             catch (Exception ex)
             {
@@ -578,7 +578,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
         {
             try
             {
-                SECsMessage s4f28 = _gem.Services.CustomMessage.CreateMessage(3, 28);
+                SECsMessage s3f28 = _gem.Services.CustomMessage.CreateMessage(3, 28);
 
                 SECsDataItem dataItem = new SECsDataItem(SECsFormat.List);
                 CMStatus status = new CMStatus();
@@ -614,10 +614,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 }
 
                 dataItem = _CompileReturnItem(27, dataReturn, status);
-                s4f28.DataItem.Add(dataItem);
+                s3f28.DataItem.Add(dataItem);
 
                 if (e.Inputs.NeedReply)
-                    _gem.SendReply(s4f28, e.TransactionID);
+                    _gem.SendReply(s3f28, e.TransactionID);
             }
             catch (Exception ex)
             {
@@ -658,10 +658,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     return;
                 }
                 if (dataItem[0].Format == SECsFormat.ASCII)
-                    objSpec = ((object)dataItem[0]).ToString();//objSpec
+                    objSpec = dataItem[0].ToString();//objSpec
                 if (dataItem[1].Format == SECsFormat.ASCII)//objType
                 {
-                    string strType = ((object)dataItem[1]).ToString();
+                    string strType = dataItem[1].ToString();
                     switch (strType.ToLower())
                     {
                         case "processjob":
@@ -691,7 +691,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 {
                     for (int i = 0; i < dataItem[2].Count; i++)
                     {
-                        remainingAttrs.Add(((object)dataItem[2][i][0]).ToString(), dataItem[2][i][1]);//RemainingAttributes
+                        remainingAttrs.Add(dataItem[2][i][0].ToString(), dataItem[2][i][1]);//RemainingAttributes
                     }
                 }
                 SECsDataItem returns = new SECsDataItem(SECsFormat.List);
@@ -700,8 +700,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 // empty list.
                 if (objType == "ControlJob")
                 {
-                    string reti = CJCreate(remainingAttrs, out status);
-                    returns.Add("OBJTYPE", reti, SECsFormat.ASCII);
+                    returns.Add("OBJTYPE", CJCreate(remainingAttrs, out status), SECsFormat.ASCII);
                     AddValue(remainingAttrs, ref returns);
                     AddValue(status, ref returns);
                 }
@@ -743,7 +742,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 }
                 string cjid = string.Empty;
                 if (dataItem[0].Format == SECsFormat.ASCII)//CJID
-                    cjid = ((object)dataItem[0].Value).ToString();
+                    cjid = dataItem[0].Value.ToString();
                 else
                 {
                     ErrorInfo errInfo = _GetErrorInfo(ErrorCode.Parameters_improperly_specified);
@@ -910,10 +909,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     s16f6.DataItem.Add(returnItem);
                     if (e.Inputs.NeedReply) _gem.SendReply(s16f6, e.TransactionID); return;
                 }
-                string prJobId = ((object)dataItem[0].Value).ToString();//<A>
+                string prJobId = dataItem[0].Value.ToString();//<A>
                 string objSpec = "";                                    //<A>
                 if (dataItem[1].Format == SECsFormat.ASCII)
-                    objSpec = ((object)dataItem[1].Value).ToString();
+                    objSpec = dataItem[1].Value.ToString();
                 else
                 {
                     _GetPRStatusForError(ErrorCode.Parameters_improperly_specified, out status);
@@ -924,7 +923,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 PRCmdName PRCommand = PRCmdName.STARTPROCESS;                 //<A>
                 string pjCommand = "";                                        //<A>
                 if (dataItem[2].Format == SECsFormat.ASCII)
-                    pjCommand = ((object)dataItem[2].Value).ToString();
+                    pjCommand = dataItem[2].Value.ToString();
                 else
                 {
                     _GetPRStatusForError(ErrorCode.Parameters_improperly_specified, out status);
@@ -976,7 +975,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 {
                     for (int index = 0; index < dataItem[3].Count; index++)
                     {
-                        cmdParamList[index].CmdParmName = ((object)dataItem[3][index][0].Value).ToString();
+                        cmdParamList[index].CmdParmName = dataItem[3][index][0].Value.ToString();
                         cmdParamList[index].CmdParmValue = (dataItem[3][index][1].Value);
                     }
                 }
@@ -1030,10 +1029,10 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     if (e.Inputs.NeedReply) _gem.SendReply(s16f12, e.TransactionID);
                     return;
                 }
-                string jobID = ((object)dataItem[0].Value).ToString();
+                string jobID = dataItem[0].Value.ToString();
                 string objSpec = "";
                 if (dataItem[1].Format == SECsFormat.ASCII)
-                    objSpec = ((object)dataItem[1].Value).ToString();
+                    objSpec = dataItem[1].Value.ToString();
                 else
                 {
                     _GetPRStatusForError(ErrorCode.Parameters_improperly_specified, out v_status);
@@ -1065,7 +1064,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         for (int outIndex = 0; outIndex < dataItem[3].Count; outIndex++)
                         {
                             PRMtlNameList[i] = new PRMtlName();
-                            PRMtlNameList[i].CarrierID = ((object)dataItem[3][outIndex][0].Value).ToString();
+                            PRMtlNameList[i].CarrierID = dataItem[3][outIndex][0].Value.ToString();
                             //the value of the slot, if no specified, means all slots of this carrier
                             if (dataItem[3][outIndex][1].Count == 0)
                             {
@@ -1092,7 +1091,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         PRMtlNameList[i].SubstrateID = new string[dataItem[3].Count];
                         for (int outIndex = 0; outIndex < dataItem[3].Count; outIndex++)
                         {
-                            PRMtlNameList[i].SubstrateID[outIndex] = ((object)dataItem[3][outIndex]).ToString();
+                            PRMtlNameList[i].SubstrateID[outIndex] = dataItem[3][outIndex].ToString();
                         }
                     }
                 }
@@ -1121,7 +1120,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
                 string prRecID = "";
                 if (dataItem[4][1].Format == SECsFormat.ASCII)
-                    prRecID = ((object)dataItem[4][1]).ToString();
+                    prRecID = dataItem[4][1].ToString();
                 else
                 {
                     _GetPRStatusForError(ErrorCode.Parameters_improperly_specified, out v_status);
@@ -1146,7 +1145,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                             if (dataItem[4][2][i].Count > 0)
                             {
                                 //#1 index
-                                recVar[j].RecipeVarName = ((object)dataItem[4][2][i][0]).ToString();//PRVariableName
+                                recVar[j].RecipeVarName = dataItem[4][2][i][0].ToString();//PRVariableName
                                 //#2 value
                                 recVar[j].RecipeVarValue = (dataItem[4][2][i][1]);
                                 j++;
@@ -1228,7 +1227,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     if (e.Inputs.NeedReply) _gem.SendReply(s16f16, e.TransactionID);
                     return;
                 }
-                string processMethod = ((object)dataItem[0].Value).ToString();
+                string processMethod = dataItem[0].Value.ToString();
                 PRJobMultiSpec[] PRJobMultiSpecs = new PRJobMultiSpec[dataItem[1].Count];
                 if (dataItem[1].Count > 0)
                 {
@@ -1251,7 +1250,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         //MultiSpec of PRJobID
                         string objSpec = "";
                         if (job[0].Format == SECsFormat.ASCII)
-                            PRJobMultiSpecs[i].PRJobID = ((object)job[0].Value).ToString();
+                            PRJobMultiSpecs[i].PRJobID = job[0].Value.ToString();
                         else
                         {
                             _GetPRStatusForError(ErrorCode.Parameters_improperly_specified, out v_status);
@@ -1285,7 +1284,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                                 for (int outIndex = 0; outIndex < job[2].Count; outIndex++)
                                 {
                                     PRMtlNameList[k] = new PRMtlName();
-                                    PRMtlNameList[k].CarrierID = ((object)job[2][outIndex][0].Value).ToString();
+                                    PRMtlNameList[k].CarrierID = job[2][outIndex][0].Value.ToString();
                                     // Index records the carrier's position within the job's list.
                                     PRMtlNameList[k].Index = outIndex;
                                     //Like Create method, if not set Slots list, means all slots of this carrier
@@ -1310,7 +1309,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                                 PRMtlNameList[k].SubstrateID = new string[job[2].Count];
                                 for (int outIndex = 0; outIndex < job[2].Count; outIndex++)
                                 {
-                                    PRMtlNameList[k].SubstrateID[outIndex] = ((object)job[2][outIndex]).ToString();
+                                    PRMtlNameList[k].SubstrateID[outIndex] = job[2][outIndex].ToString();
                                 }
                             }
                             // PRMtlName is only set when the material list is non-empty.
@@ -1340,7 +1339,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
 
                         string prRecID = "";
                         if (job[3][1].Format == SECsFormat.ASCII)
-                            prRecID = ((object)job[3][1]).ToString();
+                            prRecID = job[3][1].ToString();
                         else
                         {
                             _GetPRStatusForError(ErrorCode.Parameters_improperly_specified, out v_status);
@@ -1362,7 +1361,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                                     if (job[3][2][m].Count > 0)
                                 {
                                     //#1 index
-                                    recVar[j].RecipeVarName = ((object)job[3][2][m][0]).ToString();//PRVariableName
+                                    recVar[j].RecipeVarName = job[3][2][m][0].ToString();//PRVariableName
                                     //#2 value
                                     recVar[j].RecipeVarValue = (job[3][2][m][1]);
                                     j++;
@@ -1433,11 +1432,11 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             // Each listed job ID is dequeued in turn. Only IDs that succeed are echoed back.
             for (int i = 0; i < e.Inputs.DataItem[0].Count; i++)// Enter the jobs to be cleared
             {
-                string[] pjIds = { ((object)e.Inputs.DataItem[0][i]).ToString() };
+                string[] pjIds = { e.Inputs.DataItem[0][i].ToString() };
                 Singleton<FAJobController>.Instance.PRJobDequeue(ref pjIds, out PRStatus dequeued);
                 bSucess = dequeued.ack == PRAck.Successful;
                 if (bSucess)
-                    s16f18.DataItem[0][0].Add("PJob", ((object)e.Inputs.DataItem[0][i]).ToString(), SECsFormat.ASCII);
+                    s16f18.DataItem[0][0].Add("PJob", e.Inputs.DataItem[0][i].ToString(), SECsFormat.ASCII);
             }
 
             // The overall ACK follows the last ID only. If the last ID fails, the reply reports
@@ -1528,7 +1527,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             {
                 Singleton<FAJobController>.Instance.PostLog("FA", "Handle_S3F17, E87 Action:");
 
-                SECsMessage s4f18 = _gem.Services.CustomMessage.CreateMessage(3, 18);
+                SECsMessage s3f18 = _gem.Services.CustomMessage.CreateMessage(3, 18);
                 SECsDataItem returnItem = new SECsDataItem(SECsFormat.List);
                 CMStatus status = new CMStatus();
 
@@ -1546,8 +1545,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 {
                     _GetCMStatusForError(ErrorCode.Insufficient_parameters_specified, out status);
                     returnItem = _CompileReturnItem(17, dataReturn, status);
-                    s4f18.DataItem.Add(returnItem);
-                    if (e.Inputs.NeedReply) _gem.SendReply(s4f18, e.TransactionID);
+                    s3f18.DataItem.Add(returnItem);
+                    if (e.Inputs.NeedReply) _gem.SendReply(s3f18, e.TransactionID);
                     return;
                 }
                 if (dataItem[1].Format != SECsFormat.ASCII || dataItem[2].Format != SECsFormat.ASCII
@@ -1555,25 +1554,24 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 {
                     _GetCMStatusForError(ErrorCode.Parameters_improperly_specified, out status);
                     returnItem = _CompileReturnItem(17, dataReturn, status);
-                    s4f18.DataItem.Add(returnItem);
-                    if (e.Inputs.NeedReply) _gem.SendReply(s4f18, e.TransactionID);
+                    s3f18.DataItem.Add(returnItem);
+                    if (e.Inputs.NeedReply) _gem.SendReply(s3f18, e.TransactionID);
                     return;
                 }
 
-                operation = ((object)dataItem[1].Value).ToString();//RCMD
-                if ((object)dataItem[2].Value != null)
-                    carrierID = ((object)dataItem[2].Value).ToString();
+                operation = dataItem[1].Value.ToString();//RCMD
+                if (dataItem[2].Value != null)
+                    carrierID = dataItem[2].Value.ToString();
                 // A port value printed as "*null*" is treated as absent, leaving port 0.
-                if ((object)dataItem[3].Value != null && ((object)dataItem[3].Value).ToString() != "*null*")
-                    loadPortID = System.Convert.ToInt32((object)dataItem[3].Value);
+                if (dataItem[3].Value != null && dataItem[3].Value.ToString() != "*null*")
+                    loadPortID = System.Convert.ToInt32(dataItem[3].Value);
                 if (dataItem[4].Count > 0)
                 {
                     for (int i = 0; i < dataItem[4].Count; i++)
                     {
                         Properties Item = new Properties();
-                        Item.AttributeID = ((object)dataItem[4][i][0]).ToString();//CPNAME
+                        Item.AttributeID = dataItem[4][i][0].ToString();//CPNAME
                         Item.AttributeData = (dataItem[4][i][1].Value);//CPVAL
-                        int a = dataItem[4][i][1].Count;
                         // A CPVAL that is a list replaces the scalar value. Pairs become two-item
                         // lists and scalars stay as values.
                         if (dataItem[4][i][1].Count > 0)
@@ -1649,8 +1647,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                
                 // The reply always comes from status. handleMatch is not used to pick the ACK.
                 returnItem = _CompileReturnItem(17, dataReturn, status);
-                s4f18.DataItem.Add(returnItem);
-                if (e.Inputs.NeedReply) _gem.SendReply(s4f18, e.TransactionID);
+                s3f18.DataItem.Add(returnItem);
+                if (e.Inputs.NeedReply) _gem.SendReply(s3f18, e.TransactionID);
             }
             catch (Exception ex)
             {
@@ -1673,7 +1671,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 Singleton<FAJobController>.Instance.PostLog("FA", "Handle_S7F5, Request the transmission of the process program body");
 
 
-                string ppId = ((object)e.Inputs.DataItem[0]).ToString();
+                string ppId = e.Inputs.DataItem[0].ToString();
                 SECsMessage s7f6 = _gem.Services.CustomMessage.CreateMessage(7, 6);
                 // Recipe names must match an entry of GetRecipeList exactly, because List Contains
                 // is an ordinal comparison. Otherwise the host receives S7F0.
@@ -1715,8 +1713,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 if (e.Inputs.DataItem[0] != null && e.Inputs.DataItem[0].Format == SECsFormat.List)
                 {
                     //  recipe 
-                    string prefix = ((object)e.Inputs.DataItem[0][0]).ToString();
-                    ppId = ((object)e.Inputs.DataItem[0][1]).ToString();
+                    string prefix = e.Inputs.DataItem[0][0].ToString();
+                    ppId = e.Inputs.DataItem[0][1].ToString();
 
                     // An unknown ppid is answered with function 0, not an S7F26 carrying an error
                     // code.
@@ -1740,7 +1738,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                         recipeItem.Add(GetFormattedRecipe(prefix, ppId, out ppid));
                         returnItem.Add(recipeItem);
                     }
-                    else if (e.Inputs.DataItem[0][2] != null && (bool)e.Inputs.DataItem[0][2].ToBoolean())
+                    else if (e.Inputs.DataItem[0][2] != null && e.Inputs.DataItem[0][2].ToBoolean())
                     {
                         recipeStepHeader.Add("CCODE", 3, SECsFormat.UInt2);
                         recipeStepHeader.Add(GetFormattedRecipeHeader(prefix, ppId, out ppid));
@@ -1755,7 +1753,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 }
                 else
                 {
-                    ppId = ((object)e.Inputs.DataItem[0]).ToString();
+                    ppId = e.Inputs.DataItem[0].ToString();
 
                     if (!FACallBack.GetRecipeList().Contains(ppId))
                     {
@@ -2489,7 +2487,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             try
             {
                 FACallBack.PostLog("FA", "Process host single terminal message");
-                string strText = ((object)e.Inputs.DataItem["Ln"]["TEXT"]).ToString();
+                string strText = e.Inputs.DataItem["Ln"]["TEXT"].ToString();
                 OnReceivedSingleTerminalMessage(strText);
                 
                 // Acknowledge 0 is sent after the message is handed on. Any failure, including
@@ -2641,7 +2639,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                                 setECSuccess = false;
                             }
                         }
-                        _gem.SetAttribute(logicalName, AttributeType.EC, ((object)value).ToString());
+                        _gem.SetAttribute(logicalName, AttributeType.EC, value.ToString());
                         continue;
                     }
                     existEC = false;
@@ -2678,7 +2676,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             try
             {
                 FACallBack.PostLog("FA", "Handle_S2F25, Diagnostic loopback feedabck");
-                string loopback = ((object)e.Inputs.DataItem[0]).ToString();
+                string loopback = e.Inputs.DataItem[0].ToString();
                 SECsMessage item = _gem.Services.CustomMessage.CreateMessage(2, 26);
                 // The received data is echoed back as text in binary format.
                 item.DataItem.Add("Echoes", loopback, SECsFormat.Byte);
@@ -2832,12 +2830,12 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 try
                 {
                     SECsMessage item = _gem.Services.CustomMessage.CreateMessage(2, 42);
-                    string command = ((object)trans.Primary.DataItem[0][0]).ToString().ToUpper();
+                    string command = trans.Primary.DataItem[0][0].ToString().ToUpper();
 
                     ThreadSafeList<Properties> properties = new ThreadSafeList<Properties>();
                     for (int i = 0; i < trans.Primary.DataItem[0][1].Count; i++)
                     {
-                        Properties prop = new Properties() { AttributeID = ((object)trans.Primary.DataItem[0][1][i][0]).ToString(), AttributeData = trans.Primary.DataItem[0][1][i][1].Value };
+                        Properties prop = new Properties() { AttributeID = trans.Primary.DataItem[0][1][i][0].ToString(), AttributeData = trans.Primary.DataItem[0][1][i][1].Value };
                         properties.Add(prop);
                     }
 
@@ -2881,12 +2879,12 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                     bool existEC = true;
                     string errMsg = string.Empty;
                     SECsMessage item = _gem.Services.CustomMessage.CreateMessage(2, 50);
-                    string command = ((object)trans.Primary.DataItem[0][2]).ToString();
+                    string command = trans.Primary.DataItem[0][2].ToString();
 
                     ThreadSafeList<Properties> properties = new ThreadSafeList<Properties>();
                     for (int i = 0; i < trans.Primary.DataItem[0][3].Count; i++)
                     {
-                        Properties prop = new Properties() { AttributeID = ((object)trans.Primary.DataItem[0][3][i][0]).ToString(), AttributeData = trans.Primary.DataItem[0][3][i][1].Value };
+                        Properties prop = new Properties() { AttributeID = trans.Primary.DataItem[0][3][i][0].ToString(), AttributeData = trans.Primary.DataItem[0][3][i][1].Value };
                         properties.Add(prop);
                     }
 
@@ -3190,14 +3188,14 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                                 return true;
                             case "SubstHistory":
                                 Torrozo.Core.Common.SubstHistory[] substHistory = (Torrozo.Core.Common.SubstHistory[])value;
-                                foreach (Torrozo.Core.Common.SubstHistory _sbub in substHistory)
+                                foreach (Torrozo.Core.Common.SubstHistory history in substHistory)
                                 {
                                     SECsDataItem childItem = new SECsDataItem(SECsFormat.List);
                                     // Slot numbers are stored from 0 and reported from 1. Slot 0
                                     // at location PM1 becomes "PM1_1".
-                                    childItem.Add("Location", string.Format("{0}_{1}", _sbub.locationID, _sbub.SlotNO + 1));
-                                    childItem.Add("TimeIn", _sbub.AccessTimeIn.ToString(timeFormat));
-                                    childItem.Add("TimeOut", _sbub.AccessTimeOut.ToString(timeFormat));
+                                    childItem.Add("Location", string.Format("{0}_{1}", history.locationID, history.SlotNO + 1));
+                                    childItem.Add("TimeIn", history.AccessTimeIn.ToString(timeFormat));
+                                    childItem.Add("TimeOut", history.AccessTimeOut.ToString(timeFormat));
                                     item.Add(childItem);
                                 }
                                 _gem.SetListAttribute(localName, AttributeType.DVVAL, item);
