@@ -51,8 +51,8 @@ namespace FACore.E87FA
         protected override bool Init()
         {
             
-            // No entry handler is set up for state 0.
-            EnterExitTransition(0, null, (int)FSM_MSG.EXIT, null);
+            // No entry handler is set up for No_state.
+            EnterExitTransition((int)AccessMode.No_state, null, (int)FSM_MSG.EXIT, null);
             // A timer tick while still in No_state runs FsmInit, which picks the first mode once;
             // the target state stays No_state until a mode message arrives.
             Transition(AccessMode.No_state, FSM_MSG.TIMER, FsmInit, AccessMode.No_state);
@@ -67,14 +67,13 @@ namespace FACore.E87FA
 
         private bool FsmInit(object[] objects)
         {
-            // Posts raw 1 for a port whose default is automatic, otherwise 0; these must equal the
-            // AccessModeMsg values for GoAuto and GoManual.
+            // Posts GoAuto for a port whose default is automatic, otherwise GoManual.
             if (_loadport.IsDefaultAccessAuto)
             {
-                CheckToPostMessage(1);
+                CheckToPostMessage((int)AccessModeMsg.GoAuto);
             }
             else
-                CheckToPostMessage(0);
+                CheckToPostMessage((int)AccessModeMsg.GoManual);
                 return true;
         }
 
@@ -83,7 +82,7 @@ namespace FACore.E87FA
             SerializableDictionary<string, object> _para = new SerializableDictionary<string, object>();
             _para["PortID"] = _loadportID;
             // 1 reports Manual to the host; the Auto entry uses 2.
-            _para["AccessMode"] = 1;
+            _para["AccessMode"] = (int)AccessMode.Manual;
             // fsm.State still holds the state being left here, so the event name records where the
             // change came from.
             if ((AccessMode)fsm.State == AccessMode.No_state)
@@ -104,7 +103,7 @@ namespace FACore.E87FA
         {
             SerializableDictionary<string, object> _para = new SerializableDictionary<string, object>();
             _para["PortID"] = _loadportID;
-            _para["AccessMode"] = 2;
+            _para["AccessMode"] = (int)AccessMode.Auto;
             if ((AccessMode)fsm.State == AccessMode.No_state)
             {
                 _controller.NotifyEvent("AM_NtoA", _para);

@@ -41,7 +41,7 @@ namespace FACore.E87FA
         {
             // Entering NO_State runs FsmInit, which reports nothing. A carrier sent back here is
             // therefore silent towards the host.
-            EnterExitTransition((int)CarrierIDStatus.NO_State, FsmInit, 268435441, null);
+            EnterExitTransition((int)CarrierIDStatus.NO_State, FsmInit, (int)Fsm.FSM_MSG.NONE, null);
 
             // This is the only way into ID_NOT_READ. The wait-for-host and verification-ok entries
             // from NO_State skip the read step and raise their own CID_Nto events.

@@ -30,7 +30,7 @@ namespace FACore.E87FA
 
         protected override bool Init()
         {
-            EnterExitTransition((int)LPTransferState.No_state, null, 268435441, null);
+            EnterExitTransition((int)LPTransferState.No_state, null, (int)Fsm.FSM_MSG.NONE, null);
 
             // A timer tick while in No_state runs FsmInit without leaving the state. The move to
             // in or out of service happens only once the message it posts is processed.
@@ -122,9 +122,9 @@ namespace FACore.E87FA
         private bool FsmInit(params object[] args)
         {
             if (_loadport.IsDefaultInservice)
-                CheckToPostMessage(0);
+                CheckToPostMessage((int)LPTransferStateMsg.ChangeServiceToIn);
             else
-                CheckToPostMessage(1);
+                CheckToPostMessage((int)LPTransferStateMsg.ChangeServiceToOut);
             return true;
         }
 

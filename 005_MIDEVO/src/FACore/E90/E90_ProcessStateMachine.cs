@@ -32,7 +32,7 @@ namespace FACore.E90
         {
             // Registers the NEEDS_PROCESSING enter/exit hooks with no handlers; the initial event
             // is sent by FsmEnterNP1 instead.
-            EnterExitTransition((int)SubstProcState.NEEDS_PROCESSING, null, 268435441, null);
+            EnterExitTransition((int)SubstProcState.NEEDS_PROCESSING, null, (int)FSM_MSG.NONE, null);
 
             //Process State Define ;
             Transition(SubstProcState.NEEDS_PROCESSING, SubstProcMsg.ProcessStart, FsmEnterIP, SubstProcState.IN_PROCESS);

@@ -32,7 +32,7 @@ namespace FACore.E90
         {
             // Registers the NoState enter/exit hooks with no handlers; the third argument is
             // passed through as given.
-            EnterExitTransition((int)SubstLocState.NoState, null, 268435441, null);
+            EnterExitTransition((int)SubstLocState.NoState, null, (int)FSM_MSG.NONE, null);
 
             // While in NoState, every timer tick samples the presence sensor and posts move-in or
             // move-out, so the first real state comes from hardware.
@@ -55,7 +55,7 @@ namespace FACore.E90
         {
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = SubstLocation.CurrentSubstID;
-            dicTmp["SubstProcState"] = (int)SubstState.AT_SOURCE;
+            dicTmp["SubstProcState"] = (int)SubstLocState.UNOCCUPIED;
             dicTmp["LocationID"] = SubstLocation.LocationID;
             dicTmp["PrvSubstProcState"] = (int)CurrentLocState;
 
@@ -75,7 +75,7 @@ namespace FACore.E90
 
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = SubstLocation.CurrentSubstID;
-            dicTmp["SubstProcState"] = (int)SubstState.AT_WORK;
+            dicTmp["SubstProcState"] = (int)SubstLocState.OCCUPIED;
             dicTmp["LocationID"] = SubstLocation.LocationID;
             dicTmp["PrvSubstProcState"] = (int)CurrentLocState;
 
@@ -89,15 +89,14 @@ namespace FACore.E90
             return true;
         }
         /// <summary>
-        /// Message 0 and message 1 are the integer values used for move-in and move-out in this
-        /// machine.
+        /// Posts move-in while a substrate is present, move-out otherwise.
         /// </summary>
         private bool FsmMonitorSubstOn(object[] param)
         {
             if (SubstLocation.IsSubstPresent)
-                CheckToPostMessage(0);
+                CheckToPostMessage((int)SubstLocMsg.SubstMoveIn);
             else
-                CheckToPostMessage(1);
+                CheckToPostMessage((int)SubstLocMsg.SubstMoveOut);
 
             return true;
         }

@@ -32,7 +32,7 @@ namespace FACore.E90
         {
             // Registers the NOT_CONFIRMED enter/exit hooks with no handlers, so the initial state
             // raises no event by itself.
-            EnterExitTransition((int)SubstIDStatus.NOT_CONFIRMED, null, 268435441, null);
+            EnterExitTransition((int)SubstIDStatus.NOT_CONFIRMED, null, (int)FSM_MSG.NONE, null);
 
             //Process State Define ;
             Transition(SubstIDStatus.NOT_CONFIRMED, SubstReadingMsg.SubstReadAndMatch, FsmEnterCon, SubstIDStatus.CONFIRMED);
@@ -115,9 +115,8 @@ namespace FACore.E90
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = Substrate.SubstrateID;
             dicTmp["SubstIDState"] = (int)SubstIDStatus.NOT_CONFIRMED;
-            // There is no previous ID state at creation, so the fixed value 4 is sent as the
-            // previous state.
-            dicTmp["PrvSubstIDState"] = 4;
+            // There is no previous ID state at creation.
+            dicTmp["PrvSubstIDState"] = (int)SubstIDStatus.NO_STATE;
 
             _controller.NotifyEvent("STS_ID_NOT_CONFIRMED", dicTmp);
             _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} ID state change from None to {SubstIDStatus.NOT_CONFIRMED}");

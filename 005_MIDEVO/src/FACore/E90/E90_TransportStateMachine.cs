@@ -32,7 +32,7 @@ namespace FACore.E90
         {
             // Registers the AT_SOURCE enter/exit hooks with no handlers; the creation event is
             // sent by FsmEnterAS1.
-            EnterExitTransition((int)SubstState.AT_SOURCE, null, 268435441, null);
+            EnterExitTransition((int)SubstState.AT_SOURCE, null, (int)FSM_MSG.NONE, null);
 
             //Process State Define ;
             Transition(SubstState.AT_SOURCE, SubstTransportMsg.MoveToLocInEqp, FsmEnterAW, SubstState.AT_WORK);
@@ -106,9 +106,8 @@ namespace FACore.E90
             SerializableDictionary<string, object> dicTmp = new SerializableDictionary<string, object>();
             dicTmp["SubstID"] = Substrate.objID;
             dicTmp["SubstState"] = (int)SubstState.AT_SOURCE;
-            // There is no previous transport state at creation, so the fixed value 4 is sent as
-            // the previous state.
-            dicTmp["PrvSubstState"] = 4;
+            // There is no previous transport state at creation.
+            dicTmp["PrvSubstState"] = (int)SubstState.NO_STATE;
 
             _controller.NotifyEvent("STS_AT SOURCE#1", dicTmp);
 

@@ -63,7 +63,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             // The QUEUED entry handler also runs for the initial state, and it sends the creation
             // event to the host.
-            EnterExitTransition((int)PRJobState.QUEUED, FsmEnterPOOLED, 0x0FFFFFF1, null);
+            EnterExitTransition((int)PRJobState.QUEUED, FsmEnterPOOLED, (int)FSM_MSG.NONE, null);
 
             // Timer ticks while QUEUED keep the job queued and run a monitor that only returns
             // true.
@@ -145,8 +145,8 @@ namespace MIDEVO.Framework.FA.Core.E40FA
             // pj_created (1, pjid, pjstate:0[p], prev:13[pj_created], rcpid, prid, prvariname, prvarivalue, info)
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 0;
-            dictargs["PrvPRJobState"] = 13;
+            dictargs["PRJobState"] = (int)PRJobState.QUEUED;
+            dictargs["PrvPRJobState"] = (int)PRJobState.NO_STATE;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
             dictargs["RecipeID"] = _processjob.RecID;
@@ -176,7 +176,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 1;
+            dictargs["PRJobState"] = (int)PRJobState.SETTING_UP;
             // Records the state being left, because fsm.State has not yet changed while the entry
             // handler runs.
             dictargs["PrvPRJobState"] = fsm.State;
@@ -213,7 +213,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 2;
+            dictargs["PRJobState"] = (int)PRJobState.WAITING_FOR_START;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
@@ -231,7 +231,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 3;
+            dictargs["PRJobState"] = (int)PRJobState.PROCESSING;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
@@ -262,7 +262,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 4;
+            dictargs["PRJobState"] = (int)PRJobState.PROCESS_COMPLETE;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
@@ -321,7 +321,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 6;
+            dictargs["PRJobState"] = (int)PRJobState.PAUSING;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
@@ -339,7 +339,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 7;
+            dictargs["PRJobState"] = (int)PRJobState.PAUSED;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
@@ -357,7 +357,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 8;
+            dictargs["PRJobState"] = (int)PRJobState.STOPPING;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;
@@ -379,7 +379,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         {
             SerializableDictionary<string, object> dictargs = new SerializableDictionary<string, object>();
             dictargs["PRJobID"] = _processjob.objID;
-            dictargs["PRJobState"] = 9;
+            dictargs["PRJobState"] = (int)PRJobState.ABORTING;
             dictargs["PrvPRJobState"] = fsm.State;
             dictargs["PRMtlNameList"] = ConvertToSecsDataItem(_processjob.PRMtlNameList);
             dictargs["RecID"] = _processjob.RecID;

@@ -47,7 +47,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 			this._controller = controller;
 			this.Name = cj.objID;
 			// The machine is named after the job ID, so two jobs with the same ID share a name.
-			fsm = new StateMachine<E94_ControlJobStateMachine>(cj.objID + @"ControJobState", 0, 500);
+			fsm = new StateMachine<E94_ControlJobStateMachine>(cj.objID + @"ControJobState", (int)CtrlJobState.Queued, 500);
 		}
 
 		#region StateChange Handle Method
@@ -55,7 +55,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 		{
 			// Queued is entered through its enter handler, so a newly created job reports
 			// CJ_CREATED and joins the end of CTRLJOBQUEUE.
-			EnterExitTransition((int)CtrlJobState.Queued, new FsmFunc(FsmEnterQueued), 268435441, null);
+			EnterExitTransition((int)CtrlJobState.Queued, new FsmFunc(FsmEnterQueued), (int)FSM_MSG.NONE, null);
 
 			// Cancel, abort and stop from Queued all end the job straight away without going
 			// through Completed.
