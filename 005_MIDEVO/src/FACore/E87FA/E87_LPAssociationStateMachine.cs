@@ -68,7 +68,7 @@ namespace FACore.E87FA
 
             // Published under per-port keys, for example "LP1.intAssociationState" for port 1, so
             // that other parts can read the state without holding this object.
-            DATA.Subscribe($"LP{_loadport.PortId}.intAssociationState", () => (int)fsm.State);
+            DATA.Subscribe($"LP{_loadport.PortId}.intAssociationState", () => fsm.State);
             DATA.Subscribe($"LP{_loadport.PortId}.AssociationState", () => ((LPAssociationState)fsm.State).ToString());
             Running = true;
             return true;

@@ -855,7 +855,6 @@ namespace MIDEVO.Framework.FA.Core.E87FA
 
                 if (carrier.objID != null && m_ObjectList.ContainsKey(carrier.objID))
                 {
-                    FACarrier abCarrier = GetCarrierByCarrierId(carrier.objID);
                     CarrierSubstrateDelete(carrier.objID);
                 }
                 else
@@ -957,7 +956,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                             //if association request for Loaded state of LP, need to cancel Bind to proceed with next carrier
                             if (LP.CurrentAssociationState == LPAssociationState.ASSOCIATED)
                             {
-                                CancelBind((int)LP.PortId, LP.CurrentCarrier.objID, out Status);
+                                CancelBind(LP.PortId, LP.CurrentCarrier.objID, out Status);
 
                                 LP.LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.ReAssociate);
 
@@ -977,7 +976,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                         //if association request for Loaded state of LP, need to cancel Bind to proceed with next carrier
                         if (LP.CurrentAssociationState == LPAssociationState.ASSOCIATED)
                         {
-                            CancelBind((int)LP.PortId, LP.CurrentCarrier.objID, out Status);
+                            CancelBind(LP.PortId, LP.CurrentCarrier.objID, out Status);
                             LP.LPAssociationStateMachine.CheckToPostMessage(E87_LPAssociationStateMachine.LPAssocationStateMsg.CancelCarrier);
                         }
 

@@ -139,7 +139,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                 {
                     if (_controller.FAProcessJobs.ContainsKey(prJob))
                     {
-                        PrJobs.Add((IE40ProcessJob)_controller.FAProcessJobs[prJob]);
+                        PrJobs.Add(_controller.FAProcessJobs[prJob]);
                     }
                 }
 
@@ -560,7 +560,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 
                             if (_controller.FAProcessJobs[obj].PRJobState == PRJobState.QUEUED)
                             {
-                                deleteJobList.Add((IE40ProcessJob)_controller.FAProcessJobs[obj]);
+                                deleteJobList.Add(_controller.FAProcessJobs[obj]);
                             }
                         }
 
@@ -585,7 +585,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
 
                             if (_controller.FAProcessJobs[obj].PRJobState == PRJobState.QUEUED)
                             {
-                                deleteJobList.Add((IE40ProcessJob)_controller.FAProcessJobs[obj]);
+                                deleteJobList.Add(_controller.FAProcessJobs[obj]);
                             }
                         }
 

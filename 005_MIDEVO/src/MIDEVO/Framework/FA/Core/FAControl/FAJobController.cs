@@ -682,9 +682,8 @@ namespace MIDEVO.Framework.FA.Core.FAControl
             bool cjSelected = false;
             foreach (var job in FACore.Util.Singleton<FAJobController>.Instance.FAControlJobs.Values)
             {
-                foreach (var pjObj in job.CurrentPrJob)
+                foreach (var pj in job.CurrentPrJob)
                 {
-                    IE40ProcessJob pj = (IE40ProcessJob)pjObj;
                     // Only the first material entry's carrier is matched against the carrier that
                     // became ready. The job must be in Selected, WaitingForStart or Queued, and
                     // QueueEnable must be set.
@@ -1150,8 +1149,7 @@ namespace MIDEVO.Framework.FA.Core.FAControl
                 if (!m_ProcessJobList.ContainsKey(ctrl.PRJobID))
                     continue;
 
-                var iep = m_ProcessJobList[ctrl.PRJobID];
-                iep.WaferProcessComplete();
+                m_ProcessJobList[ctrl.PRJobID].WaferProcessComplete();
             }
 
             return true;
