@@ -502,7 +502,8 @@ namespace Torrozo.Tests
         }
 
         /// <summary>
-        /// S3F29 (read) or S3F31 (write data) of LP2's tag; the reply's &lt;L CAACK REASON&gt;.
+        /// S3F29 (read) or S3F31 (write data) of LP2's tag; the reply's &lt;L CAACK REASON&gt;, and a
+        /// successful read's DATA.
         /// </summary>
         private SECsDataItem Tag(int function, string data)
         {
