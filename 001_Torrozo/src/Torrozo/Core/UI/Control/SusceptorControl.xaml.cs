@@ -189,12 +189,9 @@ namespace Torrozo.Core.UI.Control
             }
 
             // Keeps each notch's read-only flag in step with IsReadonly on every render.
-            if (layout.Children.Count > 1)
+            for (int index = 1; index < layout.Children.Count; index++)
             {
-                for (int index = 1; index < layout.Children.Count; index++)
-                {
-                    (layout.Children[index] as SusceptorNotchControl).IsReadonly = IsReadonly;
-                }                
+                (layout.Children[index] as SusceptorNotchControl).IsReadonly = IsReadonly;
             }
         }
 
