@@ -111,6 +111,18 @@ namespace Torrozo.Tests
 
             Assert.Contains("Pump1", _parameters.LoadParameterByPath("Track\\COT", "Coat(1)"));
             Assert.Contains("pump", _parameters.LoadParameterByPath("Parameter\\Pump", "Pump1(1)"));
+
+            // Names that already end in "(n)": a folder and a plain name with longer prefixes.
+            Directory.CreateDirectory(backup + "COT/Line(1)");
+            File.WriteAllText(backup + "COT/Line(1)/Step.rcp", "<Torrozo><TableParameterData Description=\"step\" /></Torrozo>");
+            File.WriteAllText(backup + "COT/Rinse(2).rcp", "<Torrozo><TableParameterData Description=\"rinse\" /></Torrozo>");
+            string line = PathManager.GetParameterDir() + "Track/COT/Line(1)";
+            if (Directory.Exists(line))
+                Directory.Delete(line, true);
+            Assert.True(_parameters.RestoreParameter("Track20260102030405\\COT", false, new System.Collections.Generic.List<string> { "Line(1)\\Step", "Rinse(2)" }));
+
+            Assert.Contains("step", _parameters.LoadParameterByPath("Track\\COT", "Line(1)\\Step"));
+            Assert.Contains("rinse", _parameters.LoadParameterByPath("Track\\COT", "Rinse(1)"));
         }
 
         [Fact]

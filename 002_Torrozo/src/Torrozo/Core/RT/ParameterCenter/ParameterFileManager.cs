@@ -791,8 +791,8 @@ namespace Torrozo.Core.RT.ParameterCenter
 
                     if (firstSrtring.Contains("(") && firstSrtring.Contains(")") && firstSrtring.IndexOf("(") < firstSrtring.IndexOf(")") && firstSrtring.IndexOf(")") == firstSrtring.Length - 1)
                     {
-                        var strname = firstSrtring.Remove(firstSrtring.IndexOf("("), firstSrtring.IndexOf(")"));
-                        newparameterName = string.Format("{0}({1}){2}", strname, i, secondSrtring);
+                        var strname = firstSrtring.Remove(firstSrtring.IndexOf("("));
+                        newparameterName = string.Format("{0}({1})\\{2}", strname, i, secondSrtring);
 
                         compareString = string.Format("{0}({1})", strname, i);
                     }
@@ -841,9 +841,10 @@ namespace Torrozo.Core.RT.ParameterCenter
                 {
                     if (parameterName.Contains("(") && parameterName.Contains(")") && parameterName.IndexOf("(") < parameterName.IndexOf(")") && parameterName.IndexOf(")") == parameterName.Length - 1)
                     {
-                        var strname = parameterName.Remove(parameterName.IndexOf("("), parameterName.IndexOf(")"));
+                        var strname = parameterName.Remove(parameterName.IndexOf("("));
 
                         newparameterName = string.Format("{0}({1})", strname, i);
+                        break;
                     }
                     else
                     {
