@@ -88,6 +88,21 @@ namespace Torrozo.Tests
             await Task.Delay(1200);
             Assert.False(DEVICE.GetDevice<IoMfm>("PM1.Mfm1").AlarmToleranceWarning.IsTriggered);
             Assert.True(OP.DoOperation("PM1.Mfm1.SetParameters", "0"));
+
+            // With the N2 scale twice the physical one, the band follows the setpoint in flow units.
+            SC.SetItemValue("PM1.MFM.Mfm1.N2Scale", 200.0);
+            try
+            {
+                Assert.True(await Until(() => (double)DATA.Poll("PM1.Mfm1.Feedback") == 100));
+                Assert.True(OP.DoOperation("PM1.Mfm1.SetParameters", "100;1"));
+                await Task.Delay(1200);
+                Assert.False(DEVICE.GetDevice<IoMfm>("PM1.Mfm1").AlarmToleranceWarning.IsTriggered);
+            }
+            finally
+            {
+                SC.SetItemValue("PM1.MFM.Mfm1.N2Scale", 100.0);
+                OP.DoOperation("PM1.Mfm1.SetParameters", "0");
+            }
         }
 
         [Fact]

@@ -383,14 +383,15 @@ namespace Torrozo.Core.RT.Device.Unit
             }
             else
             {
+                // FeedBack is in logical units while _setpoint is in physical units, so the band
+                // is set around the setpoint mapped back to logical units.
+                var setpoint = Converter.Phy2Logic(_setpoint, 0, Scale, 0, _phyScale);
                 // A zero range or non-positive time disables that level; the band is symmetric,
                 // e.g. setpoint 5 and range 0.5 gives 4.5..5.5.
                 if (_warningJudgmentRange != 0 && _warningJudgmentTime > 0)
                 {
-                    // FeedBack is in logical units while _setpoint is in physical units, so the
-                    // band matches only when both scales agree.
-                    _toleranceCheckerWarning.Monitor(FeedBack, _setpoint - Math.Abs(_warningJudgmentRange),
-                            _setpoint + Math.Abs(_warningJudgmentRange), _warningJudgmentTime);
+                    _toleranceCheckerWarning.Monitor(FeedBack, setpoint - Math.Abs(_warningJudgmentRange),
+                            setpoint + Math.Abs(_warningJudgmentRange), _warningJudgmentTime);
                     if (_toleranceCheckerWarning.Trig)
                     {
                         AlarmToleranceWarning.Set(
@@ -401,8 +402,8 @@ namespace Torrozo.Core.RT.Device.Unit
 
                 if (_alarmJudgmentRange != 0 && _alarmJudgmentTime > 0)
                 {
-                    _toleranceCheckerAlarm.Monitor(FeedBack, _setpoint - Math.Abs(_alarmJudgmentRange),
-                            _setpoint + Math.Abs(_alarmJudgmentRange), _alarmJudgmentTime);
+                    _toleranceCheckerAlarm.Monitor(FeedBack, setpoint - Math.Abs(_alarmJudgmentRange),
+                            setpoint + Math.Abs(_alarmJudgmentRange), _alarmJudgmentTime);
                     if (_toleranceCheckerAlarm.Trig)
                     {
                         AlarmToleranceAlarm.Set(
