@@ -113,6 +113,17 @@ namespace Torrozo.Tests
             Assert.Equal(5, CarrierAction("ProceedWithCarrier", "E87-A9")[0].ToInt());
             Assert.Equal(id, carrier.CarrierID);
             Assert.Null(_fa.GetCarrier("E87-A9"));
+            var unknown = Send(3, 17, b =>
+            {
+                b.AddList();
+                b[0].Add("DATAID", 1u, SECsFormat.UInt4);
+                b[0].Add("CARRIERACTION", "ProceedWithCarrier", SECsFormat.ASCII);
+                b[0].Add("CARRIERSPEC", "E87-A9", SECsFormat.ASCII);
+                b[0].Add("PTN", (byte)9, SECsFormat.UInt1);
+                b[0].AddList();
+            }).DataItem[0];
+            Assert.Equal((int)CMAcknowledge.Invalid_data_or_argument, unknown[0].ToInt());
+            Assert.Equal((int)ErrorCode.Unknown_object_instance, unknown[1][0][0].ToInt());
             Assert.True(carrier.IsAllVerificationOK);
             Assert.True(carrier.AccessStarted());
             Event(mark, "CA_NAtoIA", "CarrierID", id);
@@ -322,6 +333,14 @@ namespace Torrozo.Tests
             WaitLocation("LP2", SubstLocState.OCCUPIED);
             _fa.Eqp_NoteSubstrateIdUpdate("E90-W0", id, "LOT-2");
             Assert.Equal("LOT-2", Substrate(id).LotID);
+            // A rename onto an ID in use changes nothing; a bare substrate moves in and out.
+            _fa.Eqp_NoteSubstrateIdUpdate("E90-B1", "E90-B1", "");
+            _fa.Eqp_NoteSubstrateIdUpdate("E90-B1", id, "LOT-3");
+            Assert.Equal("LOT-2", Substrate(id).LotID);
+            _fa.Eqp_NoteSubstrateMoveToWorkLocation("E90-B1", "PM1");
+            WaitLocation("PM1", SubstLocState.OCCUPIED);
+            _fa.Eqp_NoteDeleteSubstrateObject("E90-B1");
+            WaitLocation("PM1", SubstLocState.UNOCCUPIED);
 
             _fa.Eqp_NoteSubstrateMoveToWorkLocation(id, "PM1");
             Assert.Equal("0", Value(Event(mark, "STS_AT WORK#2", "SubstID", id), "PrvSubstState"));

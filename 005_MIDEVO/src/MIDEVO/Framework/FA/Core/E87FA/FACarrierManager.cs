@@ -770,7 +770,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
         /// <returns>FACarrier</returns>
         public FACarrier PsudoCarrierCreate(FaLoadPort LPObj)
         {
-            int nHandle = 0;
+            int nHandle = LPObj.PortId;
             string lpLocation = "";
             string locationID = "LP" + LPObj.PortId.ToString();
             FACarrier psudoCarrier = new FACarrier("", _controller, LPObj);
@@ -1244,7 +1244,10 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                 }
             }
             else
-                return true;
+            {
+                GetCMStatus(carrierID, "ProceedWithCarrier", CMAcknowledge.Invalid_data_or_argument, ErrorCode.Unknown_object_instance, ref Status);
+                return false;
+            }
         }
 
 

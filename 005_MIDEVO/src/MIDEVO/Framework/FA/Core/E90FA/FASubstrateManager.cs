@@ -106,10 +106,13 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 
 		/// <summary>
 		/// Re-keys the substrate under its new ID. An empty lotId keeps the old LotID. An unknown
-		/// original ID creates a bare substrate under the new ID.
+		/// original ID creates a bare substrate under the new ID. A new ID that another substrate
+		/// already holds changes nothing.
 		/// </summary>
 		public void UpdateSubstrateObjID(string originSubstId, string newSubstId, string lotId = "")
 		{
+			if (originSubstId != newSubstId && m_ObjectList.ContainsKey(newSubstId))
+				return;
 			if (m_ObjectList.ContainsKey(originSubstId))
 			{
 				var obj = (FACore.E90FA.FASubstrate)m_ObjectList[originSubstId];
@@ -120,7 +123,6 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 				}
 
 				m_ObjectList.Remove(originSubstId);
-				// If newSubstId already exists, Add throws after the old key has been removed.
 				m_ObjectList.Add(newSubstId, obj);
 			}
 			else
@@ -157,33 +159,33 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 
 		/// <summary>
 		/// The order is move out of the old location, update the substrate, then move in to the new
-		/// one. A location that was never subscribed returns null here and throws.
+		/// one. A location that was never subscribed, or none, is skipped.
 		/// </summary>
 		public void SubstrateMoveToWorkLocation(string SubstID, string locId)
 		{
 			var tempSubst = GetSubstrateObj(SubstID);
 			var preLocId = tempSubst.SubstLocID;
-			SubstrateLocationManager.Instance.GetLocation(preLocId).SubstMoveOut(SubstID);
+			SubstrateLocationManager.Instance.GetLocation(preLocId)?.SubstMoveOut(SubstID);
 			tempSubst.SubstMoveToLocInEqp(locId);
-			SubstrateLocationManager.Instance.GetLocation(locId).SubstMoveIn(SubstID);
+			SubstrateLocationManager.Instance.GetLocation(locId)?.SubstMoveIn(SubstID);
 		}
 
 		public void SubstrateMoveToDestination(string SubstID, string locId)
 		{
 			var tempSubst = GetSubstrateObj(SubstID);
 			var preLocId = tempSubst.SubstLocID;
-			SubstrateLocationManager.Instance.GetLocation(preLocId).SubstMoveOut(SubstID);
+			SubstrateLocationManager.Instance.GetLocation(preLocId)?.SubstMoveOut(SubstID);
 			tempSubst.SubstMoveToDestination(locId);
-			SubstrateLocationManager.Instance.GetLocation(locId).SubstMoveIn(SubstID);
+			SubstrateLocationManager.Instance.GetLocation(locId)?.SubstMoveIn(SubstID);
 		}
 
 		public void SubstrateReturnToSource(string SubstID, string locId)
 		{
 			var tempSubst = GetSubstrateObj(SubstID);
 			var preLocId = tempSubst.SubstLocID;
-			SubstrateLocationManager.Instance.GetLocation(preLocId).SubstMoveOut(SubstID);
+			SubstrateLocationManager.Instance.GetLocation(preLocId)?.SubstMoveOut(SubstID);
 			tempSubst.SubstReturnToSource(locId);
-			SubstrateLocationManager.Instance.GetLocation(locId).SubstMoveIn(SubstID);
+			SubstrateLocationManager.Instance.GetLocation(locId)?.SubstMoveIn(SubstID);
 		}
 
 		public void SubstrateProcessStart(string SubstID)

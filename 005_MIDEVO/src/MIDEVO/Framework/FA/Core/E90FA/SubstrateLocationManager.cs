@@ -61,12 +61,12 @@ namespace MIDEVO.Framework.FA.Core.E90FA
 		}
 
 		/// <summary>
-		/// Returns null for an unsubscribed ID, so callers must check the result before calling
-		/// SubstMoveIn or SubstMoveOut.
+		/// Returns null for an unsubscribed or null ID, so callers must check the result before
+		/// calling SubstMoveIn or SubstMoveOut.
 		/// </summary>
 		public FALocation GetLocation(string locId)
 		{
-			if (m_ObjectList.ContainsKey(locId))
+			if (locId != null && m_ObjectList.ContainsKey(locId))
 			{
 				return (FALocation)m_ObjectList[locId];
 			}
