@@ -193,6 +193,7 @@ namespace Torrozo.Tests
 
             Assert.Equal(new[] { 301, 303, 306, 307, 308, 309, 312 }, Events(mark, "FJ-J8", 312));
             Assert.Equal(CtrlJobState.Completed, _fa.FAControlJobs["FJ-J8"].State);
+            WaitFor(() => PjState("FJ-P8") == PRJobState.ABORTING);
         }
 
         [Fact]
@@ -237,14 +238,16 @@ namespace Torrozo.Tests
         {
             Carrier(2, "FJ-C12");
             Pj("FJ-P12", "FJ-C12", true, 1);
+            Pj("FJ-P23", "FJ-C12", false, 2);
             _fa.Eqp_NoteCarrierRemoved(2, true);
             int mark = _host.HostInbox().Length;
-            Cj("FJ-J12", true, "FJ-C12", "FJ-P12");
+            Cj("FJ-J12", true, "FJ-C12", "FJ-P12", "FJ-P23");
 
             _fa.Instance_eCtrlJobChoose();
             WaitFor(() => CjState("FJ-J12") == CtrlJobState.Selected);
             Thread.Sleep(300);
             Assert.Equal(PRJobState.QUEUED, PjState("FJ-P12"));
+            Assert.Equal(PRJobState.QUEUED, PjState("FJ-P23"));
             Assert.True(CjCommand("FJ-J12", CrtlJobCMD.CJDeselect));
             WaitFor(() => CjState("FJ-J12") == CtrlJobState.Queued);
             Assert.Contains("FJ-J12", _fa.CTRLJOBQUEUE);

@@ -264,14 +264,14 @@ namespace MIDEVO.Framework.FA.Core.E94FA
         private bool _TryCJExecuting()
         {
             // Always returns true; it only triggers setup for process jobs with material that have
-            // not yet started.
+            // not yet started and whose carrier is verified.
             bool isReady = true;
 
             foreach (IE40ProcessJob prJob in this.CurrentPrJob)
             {
                 if (prJob.PRMtlNameList.Length != 0)
                 {
-                    if (!prJob.PRProcessStart)
+                    if (!prJob.PRProcessStart && CheckPRJobsToSetUp(ProcessingCtrlSpec).Contains(prJob.objID))
                     {
                         ThreadSafeList<string> prJobList = new ThreadSafeList<string>();
                         prJobList.Add(prJob.objID);
@@ -451,7 +451,7 @@ namespace MIDEVO.Framework.FA.Core.E94FA
         }
 
         /// <summary>
-        /// remove PRJob
+        /// remove PRJob; the others are asked to stop or abort, as newPJState says
         /// </summary>
         /// <param name="PRJobList"></param>
         private void HandlePRJobs(List<IE40ProcessJob> PRJobList, Action action, PRJobState newPJState)
@@ -472,6 +472,10 @@ namespace MIDEVO.Framework.FA.Core.E94FA
                         obj.Dispose();
                         _controller.FAProcessJobs.Remove(prJob.objID);
                     }
+                    else if (newPJState == PRJobState.STOPPING)
+                        obj.RequestStop();
+                    else
+                        obj.RequestAbort();
                 }
             }
         }
