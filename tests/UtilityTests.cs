@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using MIDEVO.Framework.Common.Utilities;
 using Torrozo.Core.Util;
 using Xunit;
@@ -21,6 +22,13 @@ namespace Torrozo.Tests
             ReleaseVersion none = null;
             Assert.True(none == null);
             Assert.Equal(new ReleaseVersion(), new ReleaseVersion().Clone());
+            var listClone = (WithList)CloneUtil.CloneObject(new WithList { Items = new ArrayList { 1, "a" } });
+            Assert.Equal(new object[] { 1, "a" }, listClone.Items.ToArray());
+        }
+
+        public class WithList
+        {
+            public ArrayList Items { get; set; }
         }
     }
 }

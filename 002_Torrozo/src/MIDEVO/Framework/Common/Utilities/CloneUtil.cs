@@ -193,13 +193,13 @@ namespace MIDEVO.Framework.Common.Utilities
                     }
                     else
                     {
-                        // Any non-generic IEnumerable lands here and is treated as an array. The
-                        // new array has the same length as the source, and each element must be
-                        // non-null.
+                        // Any non-generic IEnumerable lands here. An array is copied into a new
+                        // array of the same length, and each element must be non-null; another
+                        // collection, such as an ArrayList, is copied by its own Clone.
                         Array ss = property.GetValue(objSource, null) as Array;
                         if (null == ss)
                         {
-                            property.SetValue(objTarget, null, null);
+                            property.SetValue(objTarget, (property.GetValue(objSource, null) as ICloneable)?.Clone(), null);
                             continue;
                         }
                         Array objTargetCollection = Activator.CreateInstance(property.PropertyType, new object[] { ss.Length }) as Array;
@@ -374,7 +374,7 @@ namespace MIDEVO.Framework.Common.Utilities
                         Array ss = property.GetValue(objSource, null) as Array;
                         if (null == ss)
                         {
-                            property.SetValue(objTarget, null, null);
+                            property.SetValue(objTarget, (property.GetValue(objSource, null) as ICloneable)?.Clone(), null);
                             continue;
                         }
                         Array objTargetCollection = Activator.CreateInstance(property.PropertyType, new object[] { ss.Length }) as Array;
@@ -532,7 +532,7 @@ namespace MIDEVO.Framework.Common.Utilities
                         Array ss = property.GetValue(objSource, null) as Array;
                         if (null == ss)
                         {
-                            property.SetValue(objTarget, null, null);
+                            property.SetValue(objTarget, (property.GetValue(objSource, null) as ICloneable)?.Clone(), null);
                             continue;
                         }
                         Array objTargetCollection = Activator.CreateInstance(property.PropertyType, new object[] { ss.Length }) as Array;
