@@ -112,6 +112,8 @@ namespace MIDEVO.Framework.Common.Utilities
                 System_SetUp.Block1.WaferCheckPosition.SetParameterValue(parameter.Blocks[0].WaferCheckPosition);
             }
 
+          // The shared dispense list is refilled by Block2 and Block3 below on every call.
+          ParameterManager.Instance.ModuleDispenseConfigList.Clear();
           if(System_SetUp.Block2 != null)
             {
                 // Slots 0 through 29 are all copied, so parameter.Blocks[1].Modules must hold at
@@ -151,9 +153,6 @@ namespace MIDEVO.Framework.Common.Utilities
                 System_SetUp.Block2.AccessHomePosition.SetParameterValue(parameter.Blocks[1].AccessHomePosition);
                 System_SetUp.Block2.WaferCheckPosition.SetParameterValue(parameter.Blocks[1].WaferCheckPosition);
 
-                // The shared dispense list is cleared only here. If Block2 is null, entries from
-                // an earlier call remain and Block3's adds below can fail on duplicate IDs.
-                ParameterManager.Instance.ModuleDispenseConfigList.Clear();
                 // Only modules 1 through 4 are checked as spin modules, and only modules 5, 15 and
                 // 17 as adhesion modules. Other slots never get a dispense entry, whatever their
                 // name.
@@ -212,8 +211,7 @@ namespace MIDEVO.Framework.Common.Utilities
                 System_SetUp.Block3.AccessHomePosition.SetParameterValue(parameter.Blocks[2].AccessHomePosition);
                 System_SetUp.Block3.WaferCheckPosition.SetParameterValue(parameter.Blocks[2].WaferCheckPosition);
 
-                // Block3 appends to the list Block2 just filled, without clearing it. This depends
-                // on Block2 running first in this method.
+                // Block3 appends to the list Block2 just filled, without clearing it.
                 if (ParameterManager.IsSpinModule(System_SetUp.Block3.Module1.Name))
                   ParameterManager.Instance.ModuleDispenseConfigList.Add(parameter.Blocks[2].Modules[1].ID, GetDispenseConfigs(System_SetUp.Block3.Module1.DispenseConfig, System_SetUp.Block3.Module1.Name));
                 if (ParameterManager.IsSpinModule(System_SetUp.Block3.Module2.Name))
