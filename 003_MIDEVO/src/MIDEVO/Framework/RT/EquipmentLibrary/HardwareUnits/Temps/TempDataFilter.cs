@@ -128,7 +128,7 @@ namespace MIDEVO.Framework.RT.EquipmentLibrary.HardwareUnits.Temps
         public TempPoint(double value)
         {
             Value = value;
-            TimeStamp = DateTime.Now.Ticks;
+            TimeStamp = DateTime.UtcNow.Ticks;
         }
 
         public double Value { get; }
