@@ -210,7 +210,7 @@ namespace Torrozo.Core.RT.Device.Unit
             }
             _scGasName = SC.GetConfigItem(scModule + "." + Name + ".GasName");
             _scEnable = SC.GetConfigItem(scModule + "." + Name + ".Enable");
-            _isMFCInstalled = SC.GetConfigItem(scModule + "." + Name + ".IsMFCInstalled").BoolValue;
+            _isMFCInstalled = SC.GetConfigItem(scModule + "." + Name + ".IsMFCInstalled")?.BoolValue ?? false;
 
             _scN2Scale = ParseScNode("scN2Scale", node, ioModule, scModule + "." + Name + ".N2Scale");
 
