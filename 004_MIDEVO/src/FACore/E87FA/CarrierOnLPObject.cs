@@ -580,7 +580,7 @@ namespace FACore.E87FA
         }
         public LPReservedState GetReservedState()
         {
-            return m_LPAssociationStateMachine.LPCarrierAssocationState;
+            return m_LPReservationStateMachine.CurrentReserveState;
         }
         public SlotMapStatus GetSlotMapStatus()
         {

@@ -46,6 +46,8 @@ namespace FACore.E87FA
         }
         #endregion
 
+        public LPReservationState CurrentReserveState { get { return (LPReservationState)fsm.State; } }
+
         private CarrierOnLPObject _loadport = null;       
 
         public string Name;

@@ -28,6 +28,10 @@ namespace FACore.E87FA
             CarrierArrived
         }
 
+        public LPReservationState CurrentReserveState
+        {
+            get { return (LPReservationState)this.fsm.State; }
+        }
         private CarrierOnLPObject<T> _loadport;
         private R_TRIG _transitionTrig = new R_TRIG();
         public string Name;
