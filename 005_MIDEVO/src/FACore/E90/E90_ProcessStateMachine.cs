@@ -74,7 +74,7 @@ namespace FACore.E90
 
             _controller.NotifyEvent("STS_NEEDS PROCESSING#13", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.NEEDS_PROCESSING}");
             return true;
         }
 
@@ -93,7 +93,7 @@ namespace FACore.E90
                 _controller.NotifyEvent("STS_SKIPPED#14", dicTmp);
 
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.SKIPPED}");
             return true;
         }
 
@@ -109,7 +109,7 @@ namespace FACore.E90
             if (CurrentSubstrateProcState == SubstProcState.NEEDS_PROCESSING)
                 _controller.NotifyEvent("STS_LOST#14", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.LOST}");
             return true;
         }
 
@@ -122,7 +122,7 @@ namespace FACore.E90
 
             _controller.NotifyEvent("STS_REJECTED", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.REJECTED}");
             return true;
         }
 
@@ -135,7 +135,7 @@ namespace FACore.E90
 
             _controller.NotifyEvent("STS_STOPPED", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.STOPPED}");
             return true;
         }
 
@@ -148,7 +148,7 @@ namespace FACore.E90
 
             _controller.NotifyEvent("STS_ABORTED", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.ABORTED}");
             return true;
         }
 
@@ -161,7 +161,7 @@ namespace FACore.E90
 
             _controller.NotifyEvent("STS_PROCESSED", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from None to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.PROCESSED}");
             return true;
         }
 
@@ -191,7 +191,7 @@ namespace FACore.E90
 
             _controller.NotifyEvent("STS_IN PROCESS", dicTmp);
 
-            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.NEEDS_PROCESSING}");
+            _controller.PostLog("E90", $"Substrate:{Substrate.SubstrateID} process state change from {CurrentSubstrateProcState} to {SubstProcState.IN_PROCESS}");
             return true;
         }
 
