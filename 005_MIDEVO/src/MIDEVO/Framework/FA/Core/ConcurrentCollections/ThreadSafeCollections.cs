@@ -670,7 +670,10 @@ namespace MIDEVO.Framework.FA.Core.ConcurrentCollections
 
         public Dictionary<TKey, TValue> ToDictionary()
         {
-            return _dict as Dictionary<TKey, TValue>;
+            using (new ReadLock(_lock))
+            {
+                return new Dictionary<TKey, TValue>(_dict);
+            }
         }
 
         /// <summary>
