@@ -314,8 +314,15 @@ namespace MIDEVO.Framework.FA.Core.E39FA
           [Description( "Manditory. ObjStatus structure. Information concerning the result of the requested action." )] out ObjectActionStatus objectActionStatus
         )
         {
-            // The indexer of the registered ServiceCallList is used directly, so an unregistered
-            // action name or a missing handler table fails there instead of returning a status.
+            // An unregistered action name, or no handler table, is answered as an action that
+            // does not exist.
+            if (m_TypeObj.serviceCallList == null || !m_TypeObj.serviceCallList.ContainsKey(objectAction))
+            {
+                objectActionParameterResultList = null;
+                objectLinklD = 0;
+                objectActionStatus = new ObjectActionStatus { actAck = ObjectActionAcknowledgement.NonExist };
+                return;
+            }
             m_TypeObj.serviceCallList[objectAction](objSpec, operationID, objectAction, objectActionParameterRequestList, out objectActionParameterResultList, out objectLinklD, out objectActionStatus);
         }
 #endregion
