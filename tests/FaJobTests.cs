@@ -294,6 +294,10 @@ namespace Torrozo.Tests
 
             Assert.True(PjCommand("FJ-P15", "START"));
             WaitFor(() => PjState("FJ-P15") == PRJobState.PROCESSING);
+            var xml = new System.IO.StringWriter();
+            using (var writer = System.Xml.XmlWriter.Create(xml))
+                new System.Runtime.Serialization.DataContractSerializer(typeof(E40ProcessJob)).WriteObject(writer, _fa.FAProcessJobs["FJ-P15"]);
+            Assert.Contains("FJ-P15", xml.ToString());
             Assert.True(PjCommand("FJ-P15", "PAUSE"));
             WaitFor(() => PjState("FJ-P15") == PRJobState.PAUSING);
             _fa.FAProcessJobs["FJ-P15"].PJPaused();

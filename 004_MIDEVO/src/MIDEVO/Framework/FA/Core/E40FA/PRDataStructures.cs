@@ -21,21 +21,22 @@ namespace MIDEVO.Framework.FA.Core.E40FA
         [DataMemberAttribute]
         public string ObjtID { get; set; }
         [DataMemberAttribute]
-        public int[] PauseEvent { get { return (int[])GetMemberAttr(ATTRIBUTE.PauseEvent); } }
+        public int[] PauseEvent { get { return (int[])GetMemberAttr(ATTRIBUTE.PauseEvent); } private set { attrSettingList[ATTRIBUTE.PauseEvent] = value; } }
         [DataMemberAttribute]
-        public PRMtlName[] PRMtlNameList { get { return (PRMtlName[])GetMemberAttr(ATTRIBUTE.PRMtlNameList); } }
+        public PRMtlName[] PRMtlNameList { get { return (PRMtlName[])GetMemberAttr(ATTRIBUTE.PRMtlNameList); } private set { attrSettingList[ATTRIBUTE.PRMtlNameList] = value; } }
         [DataMemberAttribute]
-        public PRMtlType PRMtlType { get { return (PRMtlType)(GetMemberAttr(ATTRIBUTE.PRMtlType) ?? default(PRMtlType)); } }
+        public PRMtlType PRMtlType { get { return (PRMtlType)(GetMemberAttr(ATTRIBUTE.PRMtlType) ?? default(PRMtlType)); } private set { attrSettingList[ATTRIBUTE.PRMtlType] = value; } }
         [DataMemberAttribute]
-        public bool PRProcessStart { get { return (bool)(GetMemberAttr(ATTRIBUTE.PRProcessStart) ?? false); } }
+        public bool PRProcessStart { get { return (bool)(GetMemberAttr(ATTRIBUTE.PRProcessStart) ?? false); } private set { attrSettingList[ATTRIBUTE.PRProcessStart] = value; } }
         [DataMemberAttribute]
-        public PRRecipeMethod PRRecipeMethod { get { return (PRRecipeMethod)(GetMemberAttr(ATTRIBUTE.PRRecipeMethod) ?? default(PRRecipeMethod)); } }
+        public PRRecipeMethod PRRecipeMethod { get { return (PRRecipeMethod)(GetMemberAttr(ATTRIBUTE.PRRecipeMethod) ?? default(PRRecipeMethod)); } private set { attrSettingList[ATTRIBUTE.PRRecipeMethod] = value; } }
         [DataMemberAttribute]
-        public string RecID { get { return (string)GetMemberAttr(ATTRIBUTE.RecID); } }
+        public string RecID { get { return (string)GetMemberAttr(ATTRIBUTE.RecID); } private set { attrSettingList[ATTRIBUTE.RecID] = value; } }
         [DataMemberAttribute]
-        public RecipeVariable[] RecVariableList { get { return (RecipeVariable[])GetMemberAttr(ATTRIBUTE.RecVariableList); } }
+        public RecipeVariable[] RecVariableList { get { return (RecipeVariable[])GetMemberAttr(ATTRIBUTE.RecVariableList); } private set { attrSettingList[ATTRIBUTE.RecVariableList] = value; } }
         /// <summary>
-        /// Read-only and taken from the state machine, so it reports NO_STATE until InitSM has run.
+        /// Taken from the state machine, so it reports NO_STATE until InitSM has run. The setter is
+        /// there for the data contract only; a state read back is not kept.
         /// </summary>
         [DataMemberAttribute]
         public PRJobState PJstate
@@ -45,6 +46,7 @@ namespace MIDEVO.Framework.FA.Core.E40FA
                 if (_e40sm == null) return PRJobState.NO_STATE;
                 return _e40sm.CurrentPjState;
             }
+            private set { }
         }
         [DataMemberAttribute]
         public DateTime CreateTime { get; set; }
