@@ -170,6 +170,15 @@ namespace Torrozo.Tests
             Assert.Equal(0, CarrierAction("CancelCarrier", cancelled)[0].ToInt());
             Event(mark, "CSM_WFHtoSMVF", "CarrierID", cancelled);
             WaitState(LPTransferState.READY_TO_UNLOAD);
+
+            // Mapped before its ID is read: the carrier is still the port's pseudo carrier.
+            _fa.Eqp_NoteCarrierRemoved(Port, true);
+            _fa.Eqp_NoteLoadPortTransferReady(Port, false);
+            WaitState(LPTransferState.READY_TO_LOAD);
+            mark = Mark();
+            _fa.Eqp_NoteCarrierArrived(Port, "E87-S3");
+            _fa.Eqp_NoteCarrierSlotMapRead(Port, "3311111111111111111111111", "E87-S3");
+            Event(mark, "CSM_SMNRtoSMVO", "CarrierID", "E87-S3");
         }
 
         [Fact]

@@ -926,7 +926,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
                         }
                         else
                         {
-                            tempPsCarrier.CarrierIDStateMachine.CheckToPostMessage(CarrierIDStateMsg.CarrierIDNotAvailableNotBypassReadID);
+                            tempPsCarrier.CarrierIDStateMachine.CheckToPostMessage(CarrierIDStateMsg.CarrierIDReadFail);
                         }
 
                         break;
@@ -1084,7 +1084,7 @@ namespace MIDEVO.Framework.FA.Core.E87FA
         internal void InformSlotMapRead(int portId, string slotMap, string carrierID)
         {
             FaLoadPort port = FALoadPortManager.Instance.GetLoadPort(portId);
-            FACarrier carrier = GetCarrierByCarrierId(carrierID);
+            FACarrier carrier = GetCarrierByCarrierId(carrierID) ?? port?.CurrentCarrier;
 
             carrier.OnSlotmapRead(slotMap);            
         }
